@@ -1,0 +1,435 @@
+using java.lang;
+using bririlin.common.cfg;
+using bririlin.common.util;
+using bririlin.editor;
+using bririlin.unity.buffer;
+using bririlin.unity.form;
+using bririlin.unity.ui;
+using bririlin.unity.util;
+using main;
+using System;
+using UnityEngine;
+using Type = bririlin.unity.util.Type;
+using Canvas = bririlin.unity.ui.Canvas;
+using Graphics = bririlin.unity.ui.Graphics;
+
+namespace form {
+	public partial class GameForm : MyFormBase {
+
+		/// <summary>
+		/// Draws the report panel body. Pages 0 and 2 animate with frameMonthryReport_, and pages 1
+		/// and 3 draw the same content with the animation finished (frame 20). The rank badge is
+		/// drawn over any page.
+		/// </summary>
+		private void DrawMonthlySales(Graphics g, int page) {
+			int color = Graphics.GetColorOfRGB(212, 212, 212);
+			int color2 = Graphics.GetColorOfRGB(233, 233, 233);
+			int color3 = Graphics.GetColorOfRGB(119, 152, 255);
+			int color4 = Graphics.GetColorOfRGB(142, 204, 206);
+			int color5 = Graphics.GetColorOfRGB(208, 234, 235);
+			int color6 = Graphics.GetColorOfRGB(255, 179, 197);
+			int color7 = Graphics.GetColorOfRGB(255, 212, 222);
+			int color8 = Graphics.GetColorOfRGB(190, 255, 80);
+			int color9 = Graphics.GetColorOfRGB(255, 250, 198);
+			int color10 = Graphics.GetColorOfRGB(234, 232, 230);
+			int color11 = Graphics.GetColorOfRGB(247, 249, 251);
+			int[] array = new int[]{
+				color10, color11
+			};
+			int num = 89;
+			int num2 = 11;
+			int num3 = 222;
+			int num4 = 83;
+			g.SetColor(color);
+			// Three nested fills, each inset 1 px, make the panel border. The tiled background
+			// below is clipped to the innermost 216x77 area.
+			g.FillRect((float)num2, (float)num, (float)num3, (float)num4);
+			g.SetColor(color2);
+			g.FillRect((float)(num2 + 1), (float)(num + 1), (float)(num3 - 2), (float)(num4 - 2));
+			g.SetColor(color3);
+			g.FillRect((float)(num2 + 2), (float)(num + 2), (float)(num3 - 4), (float)(num4 - 4));
+			g.SetClip((float)(num2 + 3), (float)(num + 3), (float)(num3 - 6), 77f);
+			for (int i = num2 + 3; i < num3 - 6; i += 36) {
+				this.apdat_.resCom_.seb[108].DrawFrame(g, i, num + 3, this.apdat_.resCom_.img, 0, -1);
+			}
+			g.ClearClip();
+			if (page == 0 || page == 1) {
+				int num5 = this.frameMonthryReport_;
+				if (page == 1) {
+					// Frame 20 is the end of the growth animation, so page 1 shows the
+					// current-month bar at full height.
+					num5 = 20;
+				}
+				int num6 = 55;
+				int num7 = 160;
+				int num8 = 13;
+				int num9 = 9;
+				g.SetColor(color4);
+				g.FillRect((float)(num2 + 2), (float)(num7 - 1), (float)(num3 - 4), 1f);
+				// The chart scale is the largest absolute monthly value, but never less than
+				// 10000. This keeps small or all-zero years from filling the chart height.
+				long num10 = 10000L;
+				for (int j = 0; j < this.apdat_.monthlySales_.Length; j++) {
+					long num11 = this.apdat_.monthlySales_[j];
+					if (num11 < 0L) {
+						num11 *= -1L;
+					}
+					if (num10 < num11) {
+						num10 = num11;
+					}
+				}
+				int num12 = num6;
+				int num13 = num7;
+				// Starts one month back because it is incremented before the first label is drawn,
+				// so column 0 is labelled with save_.ints[5].
+				int num14 = (this.apdat_.save_.ints[5] + 11) % 12;
+				for (int k = 0; k < 12; k++) {
+					g.SetColor(color5);
+					g.FillRect((float)num12, (float)num13, (float)num8, (float)num9);
+					g.SetColor(array[(k + 1) % 2]);
+					g.FillRect((float)(num12 + 1), (float)num13, (float)(num8 - 2), (float)num9);
+					num14 = (num14 + 1) % 12;
+					this.apdat_.resNum_.seb[33].DrawFrame(g, num12, num13 + 1, this.apdat_.resNum_.img, num14, -1);
+					// Column 0 gets a label but no bar.
+					if (k != 0 && k - 1 < this.apdat_.monthlySales_.Length) {
+						long num15 = this.apdat_.monthlySales_[k];
+						bool flag = false;
+						if (num15 < 0L) {
+							flag = true;
+							num15 *= -1L;
+						}
+						// Bars are at most 48 px tall. With a scale of 20000 and a value of 5000:
+						// 5000*1000/20000 = 250, and 250*48/1000 = 12 px.
+						int num16 = (int)(num15 * 1000L / num10 * 48L / 1000L);
+						// Any non-zero value shows at least 1 px.
+						if (num16 == 0 && num15 > 0L) {
+							num16 = 1;
+						}
+						// The last column is the current month. It grows linearly over frames
+						// 0..20.
+						if (k == 11 && num5 < 20) {
+							num16 = num16 * num5 / 20;
+							num15 = num15 * (long)num5 / 20L;
+						}
+						int num17 = num6 + k * num8;
+						// Losses use sprite frame 1 and profits frame 0. Both use the absolute
+						// height.
+						if (flag) {
+							this.apdat_.DrawSeb(g, num17 + 2, num7 - 1 - num16, this.apdat_.resCom_.seb[45], this.apdat_.resCom_.img, 1, 1000, (int)(num15 * 1000L / num10));
+						} else {
+							this.apdat_.DrawSeb(g, num17 + 2, num7 - 1 - num16, this.apdat_.resCom_.seb[45], this.apdat_.resCom_.img, 0, 1000, (int)(num15 * 1000L / num10));
+						}
+						if (k == 11) {
+							// The highlight height uses the unanimated value, so the box does not
+							// jump while the bar grows. Values below 30% of the scale (under about
+							// 14 px) get the short box.
+							num15 = this.apdat_.monthlySales_[k];
+							if (num15 < 0L) {
+								num15 *= -1L;
+							}
+							if (num15 * 100L / num10 < 30L) {
+								g.SetColor(color6);
+								g.DrawRect((float)(num12 - 1), 132f, 13f, 38f);
+								g.SetColor(color7);
+								g.DrawRect((float)num12, 133f, 11f, 36f);
+							} else {
+								g.SetColor(color6);
+								g.DrawRect((float)(num12 - 1), 109f, 13f, 61f);
+								g.SetColor(color7);
+								g.DrawRect((float)num12, 110f, 11f, 59f);
+							}
+						}
+					}
+					num12 += num8;
+				}
+				// Extra label cell left of column 0, using number frame 12.
+				num12 = num6 - num8;
+				g.SetColor(color5);
+				g.FillRect((float)num12, (float)num13, (float)num8, (float)num9);
+				g.SetColor(array[0]);
+				g.FillRect((float)(num12 + 1), (float)num13, (float)(num8 - 2), (float)num9);
+				this.apdat_.resNum_.seb[33].DrawFrame(g, num12, num13 + 1, this.apdat_.resNum_.img, 12, -1);
+				g.SetColor(AppData.COLOR_TEXT_BLUE);
+				g.DrawString2(MyFormBase.LF("12, , -1"), "今月利益", 20f, 94f, 1);
+				bool flag2 = this.apdat_.GetBestMonthlySalesCount() > 0;
+				// Blinks: hidden for 4 frames out of every 16.
+				if (flag2 && this.frameMonthryReport_ / 4 % 4 != 0) {
+					this.apdat_.resCom_.seb[73].DrawFrame(g, 71f, 93f, this.apdat_.resCom_.img, 0, -1);
+				}
+				g.SetColor(AppData.COLOR_TEXT_BLACK);
+				if (MyFormBase.Jp() && this.apdat_.sysSave_.ints[17] == 0) {
+					g.DrawString2(MyFormBase.LF("12, , "), AppData.GetJPMoney(this.apdat_.GetMonthSales()), 222f, 94f, 4);
+				} else {
+					g.DrawString2(MyFormBase.LF("12, , -1"), MyFormBase.YEN("円", this.apdat_.GetMonthSales()), 222f, 94f, 4);
+				}
+			} else if (page == 2 || page == 3) {
+				int color12 = Graphics.GetColorOfRGB(204, 255, 154);
+				int num18 = this.frameMonthryReport_;
+				if (page == 3) {
+					num18 = 20;
+				}
+				// The roll-over animation is capped at 20 frames.
+				num18 = ((num18 <= 20) ? num18 : 20);
+				int num19 = this.apdat_.save_.ints[4] + 1;
+				int num20 = this.apdat_.save_.ints[5] + 1;
+				g.SetColor(AppData.COLOR_TEXT_BLACK);
+				g.DrawString2(MyFormBase.LF("12, ,"), StringUtil.Replace(MyFormBase.LT("<0>年目 <1>月"), num19 + "\t" + num20), 120f, 94f, 2);
+				int num21 = 20;
+				// Previous month, wrapping January back to index 11.
+				num20 = (this.apdat_.save_.ints[5] - 1 + 12) % 12;
+				int num22 = this.apdat_.weathers_[num20];
+				int num23 = this.apdat_.weathers_[this.apdat_.save_.ints[5]];
+				g.SetColor(color12);
+				if (Language.Japanese()) {
+					g.FillRect(160f, 116f, 58f, 20f);
+				} else {
+					g.FillRect(160f, 116f, 62f, 20f);
+				}
+				g.SetColor(AppData.COLOR_TEXT_GRAY);
+				if (Language.Japanese()) {
+					g.DrawString("天気", 129f, 121f, 1);
+				} else {
+					g.DrawString2(MyFormBase.LF("9, , +1"), "天気", 121f, 121f, 1);
+				}
+				// The previous month's value slides down out of the 116..136 window as num18 goes
+				// 0..20. At 20 its clip height is 0 and it is skipped.
+				int num24 = 116 + num18;
+				int num25 = num21 - num18;
+				if (num25 > 0) {
+					g.ClipRect(0f, (float)num24, (float)GameForm.VIEW_W, (float)num25, true);
+					this.apdat_.resCom_.seb[48].DrawFrame(g, 163f, num24, this.apdat_.resCom_.img, num22, -1);
+					g.SetColor(AppData.WEATHER_TEXT_COLOR[num22]);
+					if (Language.Japanese()) {
+						g.DrawString(AppData.WEATHER_TEXT[num22], 186f, (float)(num24 + 5), 1);
+					} else {
+						g.DrawString(AppData.WEATHER_TEXT[num22], 185f, (float)(num24 + 5), 1);
+					}
+					g.PopClip();
+				}
+				// The current month's value starts 20 px above and slides into the same window.
+				num24 -= num21;
+				num25 = num21;
+				if (num25 > 0) {
+					g.ClipRect(0f, 116f, (float)GameForm.VIEW_W, (float)num25, true);
+					this.apdat_.resCom_.seb[48].DrawFrame(g, 163f, num24, this.apdat_.resCom_.img, num23, -1);
+					g.SetColor(AppData.WEATHER_TEXT_COLOR[num23]);
+					if (Language.Japanese()) {
+						g.DrawString(AppData.WEATHER_TEXT[num23], 186f, (float)(num24 + 5), 1);
+					} else {
+						g.DrawString(AppData.WEATHER_TEXT[num23], 185f, (float)(num24 + 5), 1);
+					}
+					g.PopClip();
+				}
+				int num26 = this.apdat_.economies_[num20];
+				int num27 = this.apdat_.economies_[this.apdat_.save_.ints[5]];
+				g.SetColor(color12);
+				if (Language.Japanese()) {
+					g.FillRect(55f, 116f, 70f, 20f);
+				} else {
+					g.FillRect(55f, 116f, 62f, 20f);
+				}
+				g.SetColor(AppData.COLOR_TEXT_GRAY);
+				if (Language.Japanese()) {
+					g.DrawString("景気", 22f, 121f, 1);
+				} else {
+					g.DrawString2(MyFormBase.LF("9, , +1"), "景気", 15f, 121f, 1);
+				}
+				num24 = 116 + num18;
+				num25 = num21 - num18;
+				if (num25 > 0) {
+					g.ClipRect(0f, (float)num24, (float)GameForm.VIEW_W, (float)num25, true);
+					this.apdat_.resCom_.seb[47].DrawFrame(g, 57f, num24, this.apdat_.resCom_.img, num26, -1);
+					g.SetColor(AppData.WEATHER_TEXT_COLOR[num26]);
+					if (Language.Japanese()) {
+						g.DrawString(AppData.ECONOMY_TEXT[num26], 86f, (float)(num24 + 5), 1);
+					} else {
+						g.DrawString(AppData.ECONOMY_TEXT[num26], 78f, (float)(num24 + 5), 1);
+					}
+					g.PopClip();
+				}
+				num24 -= num21;
+				num25 = num21;
+				if (num25 > 0) {
+					g.ClipRect(0f, 116f, (float)GameForm.VIEW_W, (float)num25, true);
+					this.apdat_.resCom_.seb[47].DrawFrame(g, 57f, num24, this.apdat_.resCom_.img, num27, -1);
+					g.SetColor(AppData.WEATHER_TEXT_COLOR[num27]);
+					if (Language.Japanese()) {
+						g.DrawString(AppData.ECONOMY_TEXT[num27], 86f, (float)(num24 + 5), 1);
+					} else {
+						g.DrawString(AppData.ECONOMY_TEXT[num27], 78f, (float)(num24 + 5), 1);
+					}
+					g.PopClip();
+				}
+				g.SetColor(AppData.COLOR_TEXT_BLUE);
+				g.DrawString("ｲﾍﾞﾝﾄ", 34f, 148f, 2);
+				string text = null;
+				int num28 = 0;
+				for (int l = 0; l < this.apdat_.map_.Length; l++) {
+					if (this.apdat_.map_[l].enable_ && this.apdat_.map_[l].stageState_ == 1) {
+						// Only the first active stage's name is shown. When more than one is
+						// active, the suffix marks that there are others.
+						if (text == null) {
+							text = this.apdat_.stages_[this.apdat_.map_[l].stage_].name_;
+						}
+						num28++;
+					}
+				}
+				if (num28 == 0) {
+					text = "本日の予定はありません";
+				} else if (num28 > 1) {
+					text = StringUtil.Replace(MyFormBase.LT("<0>など"), text);
+				}
+				g.SetColor(AppData.COLOR_TEXT_BLACK);
+				g.DrawString(text, 78f, 148f, 1);
+			}
+			// On page 0 the badge waits until the bar animation (20 frames) has ended.
+			if ((page == 0 && this.frameMonthryReport_ > 20) || page != 0) {
+				int salesRanking = this.apdat_.GetSalesRanking();
+				bool flag3 = this.apdat_.GetBestMonthlySalesCount() > 0;
+				// No badge when ranked first and the best-monthly-sales count is zero.
+				if (salesRanking == 1 && !flag3) {
+					return;
+				}
+				int color13 = Graphics.GetColorOfRGB(255, 195, 83);
+				int color14 = Graphics.GetColorOfRGB(223, 169, 0);
+				int color15 = Graphics.GetColorOfRGB(255, 215, 91);
+				int color16 = Graphics.GetColorOfRGB(255, 99, 129);
+				int color17 = Graphics.GetColorOfRGB(255, 39, 51);
+				int color18 = Graphics.GetColorOfRGB(114, 0, 20);
+				int color19 = Graphics.GetColorOfRGB(95, 0, 4);
+				int num29 = 116;
+				int num30 = 50;
+				int num31 = 110;
+				int num32 = 17;
+				int num33 = 65;
+				int num34 = 33;
+				g.SetColor(color13);
+				g.FillRect((float)num33, (float)num34, (float)num29, (float)num30);
+				g.SetColor(color14);
+				g.FillRect((float)(num33 + 1), (float)(num34 + 1), (float)(num29 - 2), (float)(num30 - 2));
+				g.SetColor(color15);
+				g.FillRect((float)(num33 + 2), (float)(num34 + 2), (float)(num29 - 4), (float)(num30 - 4));
+				g.SetColor(color16);
+				g.FillRect((float)(num33 + 3), (float)(num34 + 3), (float)(num29 - 6), (float)(num30 - 6));
+				g.SetColor(color18);
+				g.FillRect((float)(num33 + 4), (float)(num34 + 4), (float)(num29 - 8), (float)(num30 - 8));
+				g.SetColor(color17);
+				g.FillRect((float)(num33 + 3), (float)(num34 + 4), (float)num31, (float)num32);
+				g.SetColor(color19);
+				g.FillRect((float)(num33 + 4), (float)(num34 + 4), (float)(num31 - 2), (float)num32);
+				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+				g.DrawString(this.apdat_.save_.strs[0], 120f, 38f, 2);
+				g.DrawString("今月 ", 75f, 66f, 1);
+				// Draws the ranking value with the number sprite sheet.
+				AppData.DrawNumImage(g, this.apdat_.resNum_, 23, 2147483647, (long)salesRanking, 2147483647, 130, 60, 0, 2);
+				g.DrawString("位", 160f, 66f, 1);
+				if (flag3 && this.frameMonthryReport_ / 4 % 4 != 0) {
+					this.apdat_.resCom_.seb[73].DrawFrame(g, 70f, 64f, this.apdat_.resCom_.img, 0, -1);
+				}
+			}
+		}
+
+		public override bool Update() {
+			base.Update();
+			if (this.dialog_ != null && this.dialog_.dialogId_ == DLGID_TESTLIMIT) {
+				this.formMan_.RemoveAllForms();
+				string text = IApplication.GetCurrentApp().GetPackageName();
+				// The package name is used without its last character.
+				text = StringEx.SubstringJ(text, 0, StringEx.Length(text) - 1);
+				Canvas.OpenBrowser("market://details?id=" + text);
+				return true;
+			}
+			// Progress markers for error reporting, updated at checkpoints through the frame.
+			GameForm.errFunc_ = 200;
+			GameForm.errLine_ = 0;
+			bool result = true;
+			long num = 0L;
+			if (Config.DEBUG && Config.COUNT_ENABLE) {
+				num = JSystem.CurrentTimeMillis();
+			}
+			if (Config.DEBUG && this.canvas_.CheckKeyPulse(1)) {
+				GameForm.errFunc_ = -1;
+				return this.formMan_.Push(new DebugForm());
+			}
+			// Logic steps to run this frame. Speed setting 1 runs two steps, but only in state 0.
+			int num2 = 1;
+			if (this.apdat_.save_.ints[2] == 1) {
+				num2 = 2;
+			}
+			if (this.state_ != 0) {
+				num2 = 1;
+			}
+			// touchSkip_ is read and cleared, so it forces a single step for one frame only.
+			bool flag = this.touchSkip_;
+			this.touchSkip_ = false;
+			if (flag) {
+				num2 = 1;
+			}
+			if (this.apdat_.IsPushSoftLabel(8)) {
+				return base.Push(this.menu_);
+			}
+			if (this.apdat_.IsPushSoftLabel(7)) {
+				return base.Push(new SubForm(7));
+			}
+			GameForm.errLine_ = 10;
+			if (Config.DEBUG_FAST && this.canvas_.CheckKeyState(16)) {
+				num2 = 20;
+				if (this.canvas_.CheckKeyState(32)) {
+					// Debug fast-forward: 20 steps, or 400 with the second key also held.
+					num2 *= 20;
+				}
+			}
+			GameForm.errLine_ = 20;
+			this.samePosCount_++;
+			if (this.flgDrag_ == 4) {
+				this.subWndDragFrame_++;
+				// The slide speed grows by 4 per frame up to 20 and is squared. The offsets are
+				// 16, 64, 144, 256, then 400 px per frame.
+				int num3 = this.subWndDragFrame_ * 4;
+				if (num3 > 20) {
+					num3 = 20;
+				}
+				if ((this.dragDir_ & 4) != 0) {
+					this.subWndX_ += num3 * num3;
+				}
+				if ((this.dragDir_ & 8) != 0) {
+					this.subWndX_ -= num3 * num3;
+				}
+				// Bit 8 slides left and bit 4 slides right. Reaching ±240 with a neighbour state
+				// switches to that state. Crossing 0 back toward the start snaps home without a
+				// change.
+				if ((((this.dragDir_ & 8) != 0 && this.rightState_ != -1 && this.subWndX_ <= -240) || ((this.dragDir_ & 8) != 0 && this.leftState_ != -1 && this.subWndX_ <= 0)) || (((this.dragDir_ & 4) != 0 && this.leftState_ != -1 && this.subWndX_ >= 240) || ((this.dragDir_ & 4) != 0 && this.rightState_ != -1 && this.subWndX_ >= 0))) {
+					if ((this.dragDir_ & 8) != 0 && this.rightState_ != -1 && this.subWndX_ <= -240) {
+						this.ChangeState(this.rightState_);
+					} else if ((this.dragDir_ & 8) == 0 || this.leftState_ == -1 || this.subWndX_ > 0) {
+						if ((this.dragDir_ & 4) != 0 && this.leftState_ != -1 && this.subWndX_ >= 240) {
+							this.ChangeState(this.leftState_);
+						}
+					}
+					// All drag state is reset together so the next drag starts from a centred
+					// panel with no neighbours.
+					this.subWndX_ = 0;
+					this.subWndY_ = 0;
+					this.flgDrag_ = 0;
+					this.leftState_ = -1;
+					this.rightState_ = -1;
+					this.dragDir_ = 0;
+				}
+			}
+			for (int i = 0; i < num2; i++) {
+				this._update(i);
+			}
+			// Saves after this frame's logic steps so the save includes them. The flag is cleared
+			// so each request saves once.
+			if (this.autoSave_) {
+				this.apdat_.SaveGame(true);
+				this.autoSave_ = false;
+			}
+			GameForm.errLine_ = 30;
+			if (Config.DEBUG && Config.COUNT_ENABLE) {
+				cfg.MyConfig.updateTime_ = JSystem.CurrentTimeMillis() - num;
+			}
+			return result;
+		}
+	}
+}

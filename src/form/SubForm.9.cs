@@ -1,0 +1,914 @@
+namespace form
+{
+    using System;
+    using data;
+    using game;
+    using java.util;
+    using bririlin.common;
+    using bririlin.unity.ui;
+    using main;
+
+    public partial class SubForm : MyFormBase
+    {
+        public bool _update3()
+        {
+            FormManager instance = FormManager.GetInstance();
+            if (this.type_ == 0x1a)
+            {
+                int num7 = 2;
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.select2_ > -1)
+                {
+                    this.selectXi_ = this.select2_ & 0xff;
+                    this.selectYi_ = (this.select2_ & 0xff00) >> 8;
+                    this.select2_ = -1;
+                }
+                if (this.canvas_.CheckKeyRepeat(0x10000))
+                {
+                    this.selectXi_ = ((this.selectXi_ - 1) + this.items_[this.selectYi_].Size()) % this.items_[this.selectYi_].Size();
+                }
+                else if (this.canvas_.CheckKeyRepeat(0x40000))
+                {
+                    this.selectXi_ = ((this.selectXi_ + 1) + this.items_[this.selectYi_].Size()) % this.items_[this.selectYi_].Size();
+                }
+                else
+                {
+                    int num8;
+                    if (this.canvas_.CheckKeyRepeat(0x20000))
+                    {
+                        num8 = (this.scrollMaximum_ != 0) ? (this.scrollMaximum_ - 1) : 0;
+                        this.selectYi_--;
+                        if (this.selectYi_ < this.scrollValue_)
+                        {
+                            this.scrollValue_--;
+                        }
+                        if (this.scrollValue_ < 0)
+                        {
+                            if (num8 != 0)
+                            {
+                                this.scrollValue_ = num8 - 1;
+                            }
+                            else
+                            {
+                                this.scrollValue_ = 0;
+                            }
+                            this.selectYi_ = this.items_.Length - 1;
+                            if (this.selectXi_ >= this.items_[this.selectYi_].Size())
+                            {
+                                this.selectYi_--;
+                            }
+                        }
+                        if (this.selectXi_ >= this.items_[this.selectYi_].Size())
+                        {
+                            this.selectXi_ = this.items_[this.selectYi_].Size() - 1;
+                        }
+                    }
+                    else if (this.canvas_.CheckKeyRepeat(0x80000))
+                    {
+                        num8 = (this.scrollMaximum_ != 0) ? (this.scrollMaximum_ - 1) : 0;
+                        this.selectYi_++;
+                        if (this.selectYi_ >= (this.scrollValue_ + num7))
+                        {
+                            this.scrollValue_++;
+                        }
+                        if (this.scrollValue_ >= num8)
+                        {
+                            this.scrollValue_ = 0;
+                            this.selectYi_ = 0;
+                        }
+                        if (this.selectXi_ >= this.items_[this.selectYi_].Size())
+                        {
+                            this.selectXi_ = this.items_[this.selectYi_].Size() - 1;
+                        }
+                    }
+                }
+                this.select_ = ((this.page_ * 0x15) + (this.selectYi_ * 7)) + this.selectXi_;
+                if (this.canvas_.CheckKeyPulse(0x100000))
+                {
+                    data.Item item1 = (data.Item) this.items_[this.selectYi_].ElementAt(this.selectXi_);
+                    if (item1.count_ <= 0)
+                    {
+                        return this.Push(this.MakeDialog("アイテムがありません。"));
+                    }
+                    if (data.Item.ITEM_GROUP[item1.type_] == 0)
+                    {
+                        SubForm form = new SubForm(0x1d);
+                        item1.CountDown(1);
+                        form.item_ = item1;
+                        return this.Push(form);
+                    }
+                    if (data.Item.ITEM_GROUP[item1.type_] == 1)
+                    {
+                        SubForm form3 = this.apdat_.ExecEvent(0x53);
+                        this.Push(form3);
+                        form3 = new SubForm(0x30);
+                        form3.item_ = item1;
+                        if (item1.type_ == 6)
+                        {
+                            form3.page_ = 2;
+                        }
+                        else
+                        {
+                            form3.page_ = 1;
+                        }
+                        return this.Push(form3);
+                    }
+                    if (data.Item.ITEM_GROUP[item1.type_] == 2)
+                    {
+                        this.apdat_.selItem_ = item1;
+                        this.apdat_.frmGame_.ChangeState(4);
+                        this.Pop();
+                        this.apdat_.ExecEvent(0x36);
+                    }
+                    else if (data.Item.ITEM_GROUP[item1.type_] == 3)
+                    {
+                        SubForm form2 = new SubForm(0x31);
+                        form2.item_ = item1;
+                        return this.Push(form2);
+                    }
+                }
+                if (this.apdat_.IsPushSoftLabel(3))
+                {
+                    instance.Pop();
+                }
+            }
+            else if (this.type_ == 0x1b)
+            {
+                int num9 = 5;
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.canvas_.CheckKeyPulse(0x10000))
+                {
+                    int index = this.humans_.IndexOf(this.selHuman_);
+                    index--;
+                    if (index < 0)
+                    {
+                        index = this.humans_.Size() - 1;
+                    }
+                    this.selHuman_ = (game.Human) this.humans_.ElementAt(index);
+                    this.select_ = 0;
+                    this.scrollValue_ = 0;
+                }
+                if (this.canvas_.CheckKeyPulse(0x40000))
+                {
+                    int num12 = this.humans_.IndexOf(this.selHuman_);
+                    num12++;
+                    if (num12 >= this.humans_.Size())
+                    {
+                        num12 = 0;
+                    }
+                    this.selHuman_ = (game.Human) this.humans_.ElementAt(num12);
+                    this.select_ = 0;
+                    this.scrollValue_ = 0;
+                }
+                if (this.canvas_.CheckKeyRepeat(0x20000))
+                {
+                    data.Character character = this.selHuman_.chara_;
+                    this.select_ = ((this.select_ - 1) + character.talents_.Size()) % character.talents_.Size();
+                    if ((this.select_ - this.scrollValue_) < 0)
+                    {
+                        this.scrollValue_--;
+                    }
+                    if ((this.select_ == (character.talents_.Size() - 1)) && (character.talents_.Size() > num9))
+                    {
+                        this.scrollValue_ = character.talents_.Size() - num9;
+                    }
+                }
+                if (this.canvas_.CheckKeyRepeat(0x80000))
+                {
+                    data.Character character2 = this.selHuman_.chara_;
+                    this.select_ = ((this.select_ + 1) + character2.talents_.Size()) % character2.talents_.Size();
+                    if ((this.select_ - this.scrollValue_) >= num9)
+                    {
+                        this.scrollValue_ = this.select_ - (num9 - 1);
+                    }
+                    if (this.select_ == 0)
+                    {
+                        this.scrollValue_ = 0;
+                    }
+                }
+                if (this.canvas_.CheckKeyPulse(0x100000))
+                {
+                    game.Talent talent = (game.Talent) this.selHuman_.chara_.talents_.ElementAt(this.select_);
+                    if (talent.lv_ > talent.talentData_.lvUpPoints_.Length)
+                    {
+                        return this.Push(this.MakeDialog("レベルが最大です。"));
+                    }
+                    int num13 = talent.talentData_.lvUpPoints_[talent.lv_ - 1];
+                    if (num13 > this.apdat_.GetMedal())
+                    {
+                        return this.Push(this.MakeDialog("メダルが足りません。"));
+                    }
+                    this.apdat_.SubMedal(num13);
+                    SubForm form4 = new SubForm(0x1c);
+                    form4.selHuman_ = this.selHuman_;
+                    form4.chara_ = this.selHuman_.chara_;
+                    form4.talent_ = talent;
+                    return this.Push(form4);
+                }
+            }
+            else if (this.type_ == 50)
+            {
+                int num = 5;
+                if (this.dialog_ != null)
+                {
+                    this.dialog_ = null;
+                }
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.canvas_.CheckKeyRepeat(0x20000))
+                {
+                    this.select_ = ((this.select_ - 1) + this.talents_.Size()) % this.talents_.Size();
+                    if ((this.select_ - this.scrollValue_) < 0)
+                    {
+                        this.scrollValue_--;
+                    }
+                    if ((this.select_ == (this.talents_.Size() - 1)) && (this.talents_.Size() > num))
+                    {
+                        this.scrollValue_ = this.talents_.Size() - num;
+                    }
+                }
+                if (this.canvas_.CheckKeyRepeat(0x80000))
+                {
+                    this.select_ = ((this.select_ + 1) + this.talents_.Size()) % this.talents_.Size();
+                    if ((this.select_ - this.scrollValue_) >= num)
+                    {
+                        this.scrollValue_ = this.select_ - (num - 1);
+                    }
+                    if (this.select_ == 0)
+                    {
+                        this.scrollValue_ = 0;
+                    }
+                }
+                if (this.canvas_.CheckKeyPulse(0x100000))
+                {
+                    this.Pop();
+                    SubForm form5 = new SubForm(0x1d);
+                    this.item_.CountDown(1);
+                    form5.item_ = this.item_;
+                    form5.selHuman_ = this.selHuman_;
+                    form5.talentData_ = (TalentData) this.talents_.ElementAt(this.select_);
+                    return this.Push(form5);
+                }
+            }
+            else if (this.type_ == 0x1c)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.dialog_ != null)
+                {
+                    int dialogType = this.dialog_.type_;
+                    this.dialog_ = null;
+                    if (dialogType == 70)
+                    {
+                        this.Pop();
+                        if (this.addSalary_ > 0)
+                        {
+                            SubForm salaryForm = new SubForm(0x2f);
+                            salaryForm.selHuman_ = this.selHuman_;
+                            this.Push(salaryForm);
+                            this.apdat_.ExecEvent(0x4c, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                        }
+                        this.chara_.AddTalent(this.apdat_.talents_[this.talent_.talentData_.learnTalent_]);
+                        if (this.talent_.talentData_.learnEvent_ > -1)
+                        {
+                            TalentData learned = this.apdat_.talents_[this.talent_.talentData_.learnTalent_];
+                            this.apdat_.ExecEvent(this.talent_.talentData_.learnEvent_, learned.name_, new int[] { this.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                        }
+                    }
+                    return this.Pop();
+                }
+                if (this.frame_ >= 130)
+                {
+                    this.SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[3], null, null);
+                }
+                if (this.apdat_.IsPushSoftLabel(3, 0x100000))
+                {
+                    if (this.frame_ >= 130)
+                    {
+                        this.talent_.lv_ += this.addLv_;
+                        this.chara_.UpdateParameter();
+                        this.chara_.love_ += this.addLove_;
+                        this.apdat_.UpdateClerkParamAverage();
+                        if ((this.talent_.talentData_.learnTalent_ != -1) && (this.talent_.lv_ == this.talent_.talentData_.learnLevel_) && (this.chara_.ExistTalent(this.apdat_.talents_[this.talent_.talentData_.learnTalent_]) == -1))
+                        {
+                            this.dialog_ = new SubForm(70);
+                            this.dialog_.selHuman_ = this.selHuman_;
+                            this.dialog_.talentData_ = this.apdat_.talents_[this.talent_.talentData_.learnTalent_];
+                            return this.Push(this.dialog_);
+                        }
+                        if (this.addSalary_ > 0)
+                        {
+                            this.Pop();
+                            SubForm salaryForm = new SubForm(0x2f);
+                            salaryForm.selHuman_ = this.selHuman_;
+                            this.Push(salaryForm);
+                            this.apdat_.ExecEvent(0x4c, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                        }
+                        return this.Pop();
+                    }
+                    return true;
+                }
+            }
+            else if (this.type_ == 0x1d)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.frame_ <= 1)
+                {
+                    this.apdat_.PlaySe(0x13);
+                }
+                if (this.canvas_.CheckKeyPulse(0x100000) && (this.frame_ >= 0x3a))
+                {
+                    this.SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[3], null, null);
+                    if (data.Item.ITEM_GROUP[this.item_.type_] == 0)
+                    {
+                        this.item_.ExecItem();
+                    }
+                    else if (data.Item.ITEM_GROUP[this.item_.type_] == 1)
+                    {
+                        if (this.item_.type_ == 7)
+                        {
+                            this.item_.ExecItem(new int[] { this.selHuman_.chara_.id_, this.talentData_.id_ });
+                            if (this.item_.count_ == 0)
+                            {
+                                this.Pop();
+                            }
+                        }
+                        else
+                        {
+                            this.item_.ExecItem(this.selHuman_.chara_.id_);
+                        }
+                    }
+                    else if (data.Item.ITEM_GROUP[this.item_.type_] == 2)
+                    {
+                        this.item_.ExecItem(this.chip_.model_.id_);
+                    }
+                    else if (data.Item.ITEM_GROUP[this.item_.type_] == 3)
+                    {
+                        this.item_.ExecItem(this.cloth_.id_);
+                    }
+                    return this.Pop();
+                }
+            }
+            else if (this.type_ == 30)
+            {
+                this.apdat_.resCom_.seb[10].Frame();
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if ((this.page_ == 1) && (this.frame_ >= 50))
+                {
+                    this.SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[3], null, null);
+                }
+                if (this.apdat_.IsPushSoftLabel(3, 0x100000))
+                {
+                    if (this.page_ == 0)
+                    {
+                        if (this.frame_ >= 40)
+                        {
+                            this.page_++;
+                            this.frame_ = 0;
+                        }
+                    }
+                    else if ((this.page_ == 1) && (this.frame_ >= 50))
+                    {
+                        this.chip_.preParameter_ = null;
+                        this.chip_.cloth_.UpdateBestPopularity(this.chip_.GetPopularity(false));
+                        this.chip_.cloth_.UpdateBestAppeal(this.chip_.GetAppeal(false));
+                        this.chip_.cloth_.UpdateBestCapacity(this.chip_.capacity_);
+                        this.chip_.cloth_.UpdateBestPrice(this.chip_.GetPrice(false));
+                        instance.Pop();
+                        if (this.apdat_.frmGame_.state_ == 2)
+                        {
+                            this.apdat_.frmGame_.InitRackList();
+                            if (this.apdat_.selChip_ != null)
+                            {
+                                int selIndex = this.apdat_.frmGame_.rackList_.IndexOf(this.apdat_.selChip_);
+                                int chipIndex = this.apdat_.frmGame_.rackList_.IndexOf(this.chip_);
+                                if (chipIndex < selIndex)
+                                {
+                                    this.apdat_.frmGame_.select_ = selIndex + 1;
+                                    if (this.apdat_.frmGame_.select_ > (this.apdat_.frmGame_.scrollValue_ + 8))
+                                    {
+                                        this.apdat_.frmGame_.scrollValue_ = this.apdat_.frmGame_.select_ - 8;
+                                    }
+                                }
+                            }
+                        }
+                        if (this.chip_.reinforcementCount_ > 0)
+                        {
+                            if (this.apdat_.save_.ints[0x3b] == 0)
+                            {
+                                this.apdat_.ExecEvent(0x52, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                                this.apdat_.save_.ints[0x3b] = 1;
+                            }
+                            this.chip_.reinforcementCount_ = 0;
+                        }
+                        else if (this.apdat_.save_.ints[0x39] == 0)
+                        {
+                            this.apdat_.ExecEvent(80, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                            this.apdat_.save_.ints[0x39] = 1;
+                        }
+                        return true;
+                    }
+                }
+            }
+            else if (this.type_ == 0x1f)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                FloorData floor = (FloorData) this.floorData_.ElementAt(this.select_);
+                if (this.dialog_ != null)
+                {
+                    int answer = this.dialog_.result_;
+                    if (answer == 0)
+                    {
+                        this.apdat_.enlargeFloor_ = this.floor_;
+                        this.apdat_.enlargeFloorType_ = floor.id_;
+                        this.apdat_.enlargeType_ = 0;
+                        int hour = this.apdat_.GetTime() / 0xe10;
+                        if (hour < 8)
+                        {
+                            this.apdat_.eventWaitMonth_ = 0;
+                        }
+                        else
+                        {
+                            this.apdat_.eventWaitMonth_ = 1;
+                        }
+                        this.apdat_.AddPopup(this.apdat_.popupFix_[8]);
+                        this.apdat_.SubMoney(4, (long) floor.price_);
+                        data.Character builder = this.apdat_.characters_[0x7c];
+                        this.apdat_.ExecEvent(0x55, (string) null, new int[] { builder.id_, builder.GetHead(true), builder.GetBodyLower(true), builder.GetBodyUpper(true) });
+                    }
+                    this.dialog_ = null;
+                    this.result_ = answer;
+                    return this.Pop();
+                }
+                if (this.canvas_.CheckKeyPulse(0x10000))
+                {
+                    this.select_ = ((this.select_ - 1) + this.floorData_.Size()) % this.floorData_.Size();
+                }
+                if (this.canvas_.CheckKeyPulse(0x40000))
+                {
+                    this.select_ = ((this.select_ + 1) + this.floorData_.Size()) % this.floorData_.Size();
+                }
+                if (this.canvas_.CheckKeyPulse(0x100000))
+                {
+                    if (this.apdat_.save_.lngs[0] < floor.price_)
+                    {
+                        return this.Push(this.MakeDialog("お金が足りません。"));
+                    }
+                    this.dialog_ = this.MakeDialog("増築を実行しますか。", BUTTONSTR_HAI_IIE);
+                    return this.Push(this.dialog_);
+                }
+            }
+            else if (this.type_ == 0x20)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                this.apdat_.resCom_.seb[10].Frame();
+                if (this.canvas_.CheckKeyPulse(0x100000) || (bririlin.common.cfg.Config.DEBUG_CMD && this.canvas_.CheckKeyState(0x40)) || this.apdat_.IsPushSoftLabel(3))
+                {
+                    this.result_ = -1;
+                    if ((this.announceType_ == 2) && !this.chara_.job_.visible_)
+                    {
+                        this.chara_.job_.visible_ = true;
+                    }
+                    return this.Pop();
+                }
+            }
+            else if ((this.type_ == 0x21) || (this.type_ == 0x33) || (this.type_ == 0x34) || (this.type_ == 0x3e))
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.frame_ >= 0x2a)
+                {
+                    this.SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[3], null, null);
+                }
+                if (this.canvas_.CheckKeyPulse(0x100000) || (bririlin.common.cfg.Config.DEBUG_CMD && this.canvas_.CheckKeyState(0x40)))
+                {
+                    if (this.frame_ >= 0x2a)
+                    {
+                        this.result_ = -1;
+                        instance.Pop();
+                        return true;
+                    }
+                }
+                if (this.apdat_.IsPushSoftLabel(3) && (this.frame_ >= 0x2a))
+                {
+                    this.result_ = -1;
+                    instance.Pop();
+                    return true;
+                }
+            }
+            else if (this.type_ == 0x39)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.frame_ >= 0x30)
+                {
+                    this.SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[3], null, null);
+                }
+                if (this.apdat_.IsPushSoftLabel(3, 0x100000) || (bririlin.common.cfg.Config.DEBUG_CMD && this.canvas_.CheckKeyState(0x40)))
+                {
+                    if (this.frame_ >= 0x30)
+                    {
+                        this.result_ = -1;
+                        instance.Pop();
+                        if (this.apdat_.save_.ints[0x8a] == 0)
+                        {
+                            this.apdat_.ExecEvent(0x5e);
+                            this.apdat_.save_.ints[0x8a] = 1;
+                        }
+                        return true;
+                    }
+                }
+            }
+            else if (this.type_ == 0x23)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.canvas_.CheckKeyRepeat(0x20000))
+                {
+                    if (this.scrollValue_ == 0)
+                    {
+                        this.select_--;
+                        if (this.select_ < 0)
+                        {
+                            this.select_ = 0;
+                            this.scrollValue_ = ((this.scrollValue_ - 1) + this.scrollMaximum_) % this.scrollMaximum_;
+                        }
+                    }
+                    else
+                    {
+                        this.scrollValue_ = ((this.scrollValue_ - 1) + this.scrollMaximum_) % this.scrollMaximum_;
+                        this.select_ = 4;
+                    }
+                    if (this.scrollValue_ == 1)
+                    {
+                        this.select_ = this.apdat_.monthlySales_.Length - 1;
+                    }
+                }
+                if (this.canvas_.CheckKeyRepeat(0x80000))
+                {
+                    if (this.scrollValue_ == 0)
+                    {
+                        this.select_++;
+                        if (this.select_ > 4)
+                        {
+                            this.select_ = 0;
+                            this.scrollValue_ = ((this.scrollValue_ + 1) + this.scrollMaximum_) % this.scrollMaximum_;
+                        }
+                    }
+                    else
+                    {
+                        this.scrollValue_ = ((this.scrollValue_ + 1) + this.scrollMaximum_) % this.scrollMaximum_;
+                        this.select_ = 0;
+                    }
+                    if (this.scrollValue_ == 1)
+                    {
+                        this.select_ = this.apdat_.monthlySales_.Length - 1;
+                    }
+                }
+                if (this.canvas_.CheckKeyPulse(0x10000) && (this.scrollValue_ == 1))
+                {
+                    this.select_ = ((this.select_ - 1) + this.apdat_.monthlySales_.Length) % this.apdat_.monthlySales_.Length;
+                }
+                if (this.canvas_.CheckKeyPulse(0x40000) && (this.scrollValue_ == 1))
+                {
+                    this.select_ = ((this.select_ + 1) + this.apdat_.monthlySales_.Length) % this.apdat_.monthlySales_.Length;
+                }
+                if (this.canvas_.CheckKeyPulse(0x100000) && (this.scrollValue_ == 0))
+                {
+                    if (this.select_ == 0)
+                    {
+                        return this.Push(new SubForm(0x2d));
+                    }
+                    if (this.select_ == 1)
+                    {
+                        return this.Push(new SubForm(0x37));
+                    }
+                    if (this.select_ == 2)
+                    {
+                        return this.Push(new SubForm(0x3f));
+                    }
+                    if (this.select_ == 3)
+                    {
+                        return this.Push(new SubForm(0x41));
+                    }
+                    if (this.select_ == 4)
+                    {
+                        return this.Push(new SubForm(0x2e));
+                    }
+                }
+            }
+            else if (this.type_ == 0x24)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                int num4 = 4;
+                if (this.canvas_.CheckKeyRepeat(0x20000))
+                {
+                    this.select_ = ((this.select_ - 1) + this.scrollMaximum_) % this.scrollMaximum_;
+                    if ((this.select_ - this.scrollValue_) < 0)
+                    {
+                        this.scrollValue_--;
+                    }
+                    else if (this.select_ == (this.scrollMaximum_ - 1))
+                    {
+                        this.scrollValue_ = this.scrollMaximum_ - num4;
+                        if (this.scrollValue_ < 0)
+                        {
+                            this.scrollValue_ = 0;
+                        }
+                    }
+                }
+                if (this.canvas_.CheckKeyRepeat(0x80000))
+                {
+                    this.select_ = ((this.select_ + 1) + this.scrollMaximum_) % this.scrollMaximum_;
+                    if ((this.select_ - this.scrollValue_) >= num4)
+                    {
+                        this.scrollValue_ = this.select_ - (num4 - 1);
+                    }
+                    if (this.select_ == 0)
+                    {
+                        this.scrollValue_ = 0;
+                    }
+                }
+                if (this.canvas_.CheckKeyPulse(0x100000))
+                {
+                    data.Maker item = (data.Maker) this.makers_.ElementAt(this.select_);
+                    SubForm form6 = new SubForm(0x25);
+                    form6.maker_ = item;
+                    this.Pop();
+                    return this.Push(form6);
+                }
+                if (this.apdat_.IsPushSoftLabel(3))
+                {
+                    return this.Pop();
+                }
+            }
+            else if (this.type_ == 0x2c)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.canvas_.CheckKeyPulse(0x10000))
+                {
+                    this.Pop();
+                    return this.Push(new SubForm(0x29));
+                }
+                if (this.canvas_.CheckKeyPulse(0x40000))
+                {
+                    this.Pop();
+                    return this.Push(new SubForm(0x29));
+                }
+                if (this.apdat_.IsPushSoftLabel(3))
+                {
+                    return this.Pop();
+                }
+            }
+            else if (this.type_ == 0x25)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.dialog_ != null)
+                {
+                    int result = this.dialog_.result_;
+                    this.dialog_ = null;
+                    if (result == 0)
+                    {
+                        this.maker_.contract_ = true;
+                        this.apdat_.SubMoney(4, (long) this.maker_.contractPrice_);
+                        this.apdat_.ExecEvent(this.maker_.contractEvent_);
+                        SubForm form12 = new SubForm(60);
+                        form12.maker_ = this.maker_;
+                        return this.Push(form12);
+                    }
+                }
+                this.clothList_ = new Vector();
+                for (int i = 0; i < this.apdat_.clothes_.Length; i++)
+                {
+                    data.Cloth item = this.apdat_.clothes_[i];
+                    if (!item.visible_ && (item.maker_ == this.maker_))
+                    {
+                        if (item.contractVisible_)
+                        {
+                            this.clothList_.AddElement(item);
+                        }
+                    }
+                }
+                if (this.canvas_.CheckKeyRepeat(0x10000))
+                {
+                    this.maker_.FlagOn(0);
+                    this.select_ = ((this.select_ - 1) + this.makers_.Size()) % this.makers_.Size();
+                    this.maker_ = (data.Maker) this.makers_.ElementAt(this.select_);
+                    this.scrollValue_ = 0;
+                }
+                else if (this.canvas_.CheckKeyRepeat(0x40000))
+                {
+                    this.maker_.FlagOn(0);
+                    this.select_ = ((this.select_ + 1) + this.makers_.Size()) % this.makers_.Size();
+                    this.maker_ = (data.Maker) this.makers_.ElementAt(this.select_);
+                    this.scrollValue_ = 0;
+                }
+                if (this.maker_.contract_)
+                {
+                    if (this.canvas_.CheckKeyRepeat(0x20000))
+                    {
+                        this.scrollValue_ = ((this.scrollValue_ - 1) + this.scrollMaximum_) % this.scrollMaximum_;
+                    }
+                    if (this.canvas_.CheckKeyRepeat(0x80000))
+                    {
+                        this.scrollValue_ = ((this.scrollValue_ + 1) + this.scrollMaximum_) % this.scrollMaximum_;
+                    }
+                    if (this.canvas_.CheckKeyPulse(0x100000))
+                    {
+                        if (this.clothList_.Size() > 0)
+                        {
+                            SubForm form11 = new SubForm(60);
+                            form11.maker_ = this.maker_;
+                            return this.Push(form11);
+                        }
+                        return this.Pop();
+                    }
+                }
+                else if (this.canvas_.CheckKeyPulse(0x100000))
+                {
+                    if (this.apdat_.save_.lngs[0] < this.maker_.contractPrice_)
+                    {
+                        return this.Push(this.MakeDialog("お金が足りません。"));
+                    }
+                    this.dialog_ = this.MakeDialog("契約を結びますか？", BUTTONSTR_HAI_IIE);
+                    return this.Push(this.dialog_);
+                }
+                if (this.apdat_.IsPushSoftLabel(3))
+                {
+                    this.maker_.FlagOn(0);
+                    return this.Pop();
+                }
+                if (this.apdat_.IsPushSoftLabel(0x12))
+                {
+                    this.Pop();
+                    SubForm form13 = new SubForm(0x24);
+                    form13.maker_ = this.maker_;
+                    return this.Push(form13);
+                }
+            }
+            else if (this.type_ == 0x26)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.apdat_.IsPushSoftLabel(3, 0x100000) && (this.frame_ >= 0x4b))
+                {
+                    int num5 = this.apdat_.GetMakerYearlySalesCount(this.maker_);
+                    long num6 = this.maker_.bonus_;
+                    if ((num5 >= 200) && (num5 < 0x3e8))
+                    {
+                        num6 *= num5 / 100;
+                    }
+                    else if ((num5 >= 0x3e8) && (num5 < 0x7d0))
+                    {
+                        num6 = 10L * num6;
+                    }
+                    else if ((num5 >= 0x7d0) && (num5 < 0xbb8))
+                    {
+                        num6 = 20L * num6;
+                    }
+                    else if (num5 >= 0xbb8)
+                    {
+                        num6 = 30L * num6;
+                    }
+                    this.apdat_.AddMoney(4, num5 * num6);
+                    return this.Pop();
+                }
+            }
+            else if (this.type_ == 0x27)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.apdat_.IsPushSoftLabel(3, 0x100000) && (this.frame_ >= 0x2d))
+                {
+                    this.Pop();
+                    data.Character character3 = this.apdat_.characters_[this.maker_.chara_];
+                    SubForm next = new SubForm(60);
+                    next.maker_ = this.maker_;
+                    this.Push(next);
+                    this.apdat_.ExecEvent(0x56, (string) null, new int[] { character3.id_, character3.GetHead(true), character3.GetBodyLower(true), character3.GetBodyUpper(true) });
+                    return true;
+                }
+            }
+            else if ((this.type_ == 40) || (this.type_ == 0x3d))
+            {
+                if (this.canvas_.CheckKeyPulse(0x100000))
+                {
+                    if (this.type_ == 40)
+                    {
+                        this.BuildRack(this.chip_, this.cloth_, true);
+                        this.result_ = 0;
+                        this.chip_.reinforcementCount_ = 0;
+                        this.Pop();
+                        if (this.apdat_.save_.ints[0x38] == 0)
+                        {
+                            game.Human clerk = this.chip_.GetNearClerk(false);
+                            if (clerk == null)
+                            {
+                                for (int j = 0; j < this.apdat_.clerks_.Length; j++)
+                                {
+                                    if (this.apdat_.clerks_[j].Length > 0)
+                                    {
+                                        clerk = this.apdat_.clerks_[j][0];
+                                    }
+                                }
+                            }
+                            if (clerk != null)
+                            {
+                                this.apdat_.ExecEvent(0x4f, (string) null, new int[] { clerk.chara_.id_, clerk.head_, clerk.bodyLower_, clerk.bodyUpper_ });
+                                this.apdat_.save_.ints[0x38] = 1;
+                            }
+                        }
+                        else
+                        {
+                            this.apdat_.PlaySe(0x18);
+                        }
+                        return true;
+                    }
+                    if (this.apdat_.save_.lngs[0] >= this.cloth_.lvCondition_[this.cloth_.lv_ - 1])
+                    {
+                        this.chip_.EscapeHuman();
+                        this.chip_.ResetOrder();
+                        this.chip_.RemakeRack();
+                        this.chip_.ResetBonus();
+                        this.chip_.makeCount_ = 0;
+                        this.apdat_.SubMoney(6, (long) this.cloth_.lvCondition_[this.cloth_.lv_ - 1]);
+                        this.chip_.preParameter_ = new int[4];
+                        this.chip_.preParameter_[0] = this.chip_.capacity_;
+                        this.chip_.preParameter_[1] = this.chip_.GetPopularity(false);
+                        this.chip_.preParameter_[2] = this.chip_.GetAppeal(false);
+                        this.chip_.preParameter_[3] = this.chip_.GetPrice(false);
+                        this.chip_.reinforcementCount_ = 1;
+                        this.result_ = 0;
+                        this.Pop();
+                        if (this.apdat_.save_.ints[0x3a] == 0)
+                        {
+                            game.Human nearClerk = this.chip_.GetNearClerk(false);
+                            if (nearClerk == null)
+                            {
+                                for (int k = 0; k < this.apdat_.clerks_.Length; k++)
+                                {
+                                    if (this.apdat_.clerks_[k].Length > 0)
+                                    {
+                                        nearClerk = this.apdat_.clerks_[k][0];
+                                    }
+                                }
+                            }
+                            if (nearClerk != null)
+                            {
+                                this.apdat_.ExecEvent(0x51, (string) null, new int[] { nearClerk.chara_.id_, nearClerk.head_, nearClerk.bodyLower_, nearClerk.bodyUpper_ });
+                                this.apdat_.save_.ints[0x3a] = 1;
+                            }
+                        }
+                        else
+                        {
+                            this.apdat_.PlaySe(0x18);
+                        }
+                        return true;
+                    }
+                    return this.Push(this.MakeDialog("お金が足りません。"));
+                }
+                if (this.apdat_.IsPushSoftLabel(3))
+                {
+                    this.result_ = -1;
+                    return this.Pop();
+                }
+            }
+            else if (this.type_ == 0x29)
+            {
+                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                if (this.scrollMaximum_ != 0)
+                {
+                    if (this.canvas_.CheckKeyRepeat(0x20000))
+                    {
+                        this.scrollValue_ = ((this.scrollValue_ - 1) + this.scrollMaximum_) % this.scrollMaximum_;
+                    }
+                    if (this.canvas_.CheckKeyRepeat(0x80000))
+                    {
+                        this.scrollValue_ = ((this.scrollValue_ + 1) + this.scrollMaximum_) % this.scrollMaximum_;
+                    }
+                    if (this.scrollValue_ >= (this.scrollMaximum_ - 1))
+                    {
+                        this.scrollValue_ = this.scrollMaximum_ - 1;
+                    }
+                    if (this.scrollValue_ < 0)
+                    {
+                        this.scrollValue_ = this.scrollMaximum_;
+                    }
+                }
+                if (this.canvas_.CheckKeyPulse(0x10000))
+                {
+                    this.Pop();
+                    return this.Push(new SubForm(0x2c));
+                }
+                if (this.canvas_.CheckKeyPulse(0x40000))
+                {
+                    this.Pop();
+                    return this.Push(new SubForm(0x2c));
+                }
+            }
+            else
+            {
+                return this._update4();
+            }
+            if (this.apdat_.IsPushSoftLabel(3, 0x100000))
+            {
+                this.result_ = -1;
+                instance.Pop();
+            }
+            return true;
+        }
+    }
+}
