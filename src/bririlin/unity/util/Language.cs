@@ -1,0 +1,6 @@
+namespace bririlin.unity.util {
+	/// <summary>The language the game shows: its texts are Japanese.</summary>
+	public static class Language {
+		public static bool Japanese() { return true; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace java.lang {
+	public static class JString {
+		public static string ValueOf(long value) {
+			return value.ToString();
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using bririlin.unity.form;
+using bririlin.unity.ui;
+using UnityEngine;
+
+namespace main
+{
+	/// <summary>
+	/// The program's start, the class Unity attaches to its scene: Start() builds the game's
+	/// objects and shows the title, each Update() runs one frame.
+	/// </summary>
+	public class GameMain : MonoBehaviour, IApplication
+	{
+		public const string PACKAGE_NAME = "game.clothshopL";
+
+		private AppData apdat_;
+		private Canvas canvas_;
+		private FormManager formMan_;
+
+		public void Start()
+		{
+			IApplication.current_ = this;
+			canvas_ = new Canvas();
+			formMan_ = new FormManager();
+			apdat_ = new AppData();
+			formMan_.Push(apdat_.frmTitle_);
+		}
+
+		/// <summary>One frame: input, the top form's Update, then drawing every form.</summary>
+		public void Update()
+		{
+			canvas_.DecideKeyState();
+			FormBase top = formMan_.GetTopForm();
+			if (top != null) top.Update();
+			Graphics g = canvas_.GetGraphics();
+			g.Clear();
+			formMan_.DrawAllForms(g);
+		}
+
+		public string GetPackageName()
+		{
+			return PACKAGE_NAME;
+		}
+
+		/// <summary>The device's orientation: 0, portrait.</summary>
+		public int GetOrientation()
+		{
+			return 0;
+		}
+	}
+}
