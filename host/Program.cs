@@ -82,6 +82,10 @@ static class Program
 					Input.SetTouch(false, 0, 0);
 					Frame();
 					break;
+				case "type":
+					if (!TouchScreenKeyboard.Type(rest)) Console.WriteLine("no keyboard open");
+					Frame();
+					break;
 				case "screen":
 					Screen();
 					break;

@@ -25,5 +25,41 @@ namespace tests
 			Assert.Contains("▶ つづきから", Strings());
 			Assert.IsType<form.TitleForm>(FormManager.GetInstance().GetTopForm());
 		}
+
+		static void Press(main.GameMain game, KeyCode key)
+		{
+			Input.SetKey(key, true);
+			game.Update();
+			Input.SetKey(key, false);
+			game.Update();
+		}
+
+		[Fact]
+		public void NewGameRefusesABannedNameAndContinueListsTheSavedSlot()
+		{
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "title-" + System.Guid.NewGuid());
+			UnityEngine.Application.persistentDataPath = dir;
+			var game = new main.GameMain();
+			game.Start();
+			game.Update();
+			Press(game, KeyCode.Return);
+			TouchScreenKeyboard.Type("shit");
+			game.Update();
+			Assert.Contains(form.TitleForm.BANNED, Strings());
+			Assert.Null(main.AppData.GetInstance().save_);
+			Press(game, KeyCode.Return);
+			TouchScreenKeyboard.Type("Blue");
+			game.Update();
+			Assert.DoesNotContain(form.TitleForm.BANNED, Strings());
+			Assert.Equal("Blue", main.AppData.GetInstance().save_.strs[0]);
+			main.AppData.GetInstance().SaveGame();
+
+			Press(game, KeyCode.DownArrow);
+			Press(game, KeyCode.Return);
+			Assert.Contains("▶ Blue 1年目 1月1日 1,000,000円", Strings());
+			main.AppData.GetInstance().save_ = null;
+			Press(game, KeyCode.Return);
+			Assert.Equal(30600, main.AppData.GetInstance().save_.ints[7]);
+		}
 	}
 }

@@ -1,0 +1,107 @@
+using bririlin.unity.util;
+using java.io;
+
+namespace data
+{
+	/// <summary>
+	/// A kind of fixture the shop can build: a rack for clothes, equipment, or a tenant.
+	/// </summary>
+	public class ChipModel : BaseData
+	{
+		/// <summary>resChip_ sprite sheets of the fitting-room curtain opening and closing, by layout.</summary>
+		public static int[] SEB_CURTAIN00 = {38, 39};
+		/// <summary>resChip_ sprite sheets of the closed fitting-room curtain, by layout.</summary>
+		public static int[] SEB_CURTAIN01 = {40, 41};
+
+		public string name_;
+		/// <summary>0 rack for clothes, 1 equipment, 2 tenant.</summary>
+		public int buildCategory_;
+		/// <summary>Size in cells.</summary>
+		public int cellWidth_, cellHeight_;
+		/// <summary>Price to build.</summary>
+		public int buildCost_;
+		/// <summary>Monthly running cost.</summary>
+		public int price_;
+		/// <summary>The player can build it (discovered).</summary>
+		public bool build_;
+		public bool new_;
+		/// <summary>Stock a rack holds; 0 for other fixtures.</summary>
+		public int capacity_;
+		public int popularity_, appeal_, casual_, grade_, dandy_, sexy_;
+		public int itemBonusPrice_, itemBonusPopularity_, itemBonusAppeal_, itemBonusCasual_, itemBonusGrade_, itemBonusDandy_, itemBonusSexy_;
+		/// <summary>Bonus per clientele (8).</summary>
+		public int[] itemBonusCompatibility_;
+		/// <summary>The character whose use of it starts an event, -1 none.</summary>
+		public int charaId_;
+		/// <summary>Variant of the seized-goods sprite.</summary>
+		public int seizeGoods_;
+
+		/// <summary>
+		/// Row: id, name, buildCategory, cellWidth, cellHeight, buildCost, price, build (0/1),
+		/// capacity, popularity, appeal, casual, grade, dandy, sexy, charaId, seizeGoods.
+		/// </summary>
+		public ChipModel(string[] row)
+		{
+			id_ = int.Parse(row[0]);
+			name_ = row[1];
+			buildCategory_ = int.Parse(row[2]);
+			cellWidth_ = int.Parse(row[3]);
+			cellHeight_ = int.Parse(row[4]);
+			buildCost_ = int.Parse(row[5]);
+			price_ = int.Parse(row[6]);
+			build_ = row[7] == "1";
+			capacity_ = int.Parse(row[8]);
+			popularity_ = int.Parse(row[9]);
+			appeal_ = int.Parse(row[10]);
+			casual_ = int.Parse(row[11]);
+			grade_ = int.Parse(row[12]);
+			dandy_ = int.Parse(row[13]);
+			sexy_ = int.Parse(row[14]);
+			charaId_ = int.Parse(row[15]);
+			seizeGoods_ = int.Parse(row[16]);
+			itemBonusCompatibility_ = new int[Character.CLIENTELE_TEXT.Length];
+		}
+
+		/// <summary>Writes the flags, whether it is buildable or new, and the item bonuses.</summary>
+		public void Serialize(ByteArrayOutputStream bytes)
+		{
+			StreamUtil.WriteInt(bytes, id_);
+			StreamUtil.WriteInt(bytes, flag_);
+			StreamUtil.WriteBoolean(bytes, build_);
+			StreamUtil.WriteBoolean(bytes, new_);
+			StreamUtil.WriteInt(bytes, itemBonusPrice_);
+			StreamUtil.WriteInt(bytes, itemBonusPopularity_);
+			StreamUtil.WriteInt(bytes, itemBonusAppeal_);
+			StreamUtil.WriteInt(bytes, itemBonusCasual_);
+			StreamUtil.WriteInt(bytes, itemBonusGrade_);
+			StreamUtil.WriteInt(bytes, itemBonusDandy_);
+			StreamUtil.WriteInt(bytes, itemBonusSexy_);
+			for(int i = 0;i < itemBonusCompatibility_.Length;i++)
+			{
+				StreamUtil.WriteInt(bytes, itemBonusCompatibility_[i]);
+			}
+		}
+
+		public void Deserialize(ByteArrayInputStream bytes)
+		{
+			if(StreamUtil.ReadInt(bytes) != id_)
+			{
+				throw new System.IO.InvalidDataException("model " + id_);
+			}
+			flag_ = StreamUtil.ReadInt(bytes);
+			build_ = StreamUtil.ReadBoolean(bytes);
+			new_ = StreamUtil.ReadBoolean(bytes);
+			itemBonusPrice_ = StreamUtil.ReadInt(bytes);
+			itemBonusPopularity_ = StreamUtil.ReadInt(bytes);
+			itemBonusAppeal_ = StreamUtil.ReadInt(bytes);
+			itemBonusCasual_ = StreamUtil.ReadInt(bytes);
+			itemBonusGrade_ = StreamUtil.ReadInt(bytes);
+			itemBonusDandy_ = StreamUtil.ReadInt(bytes);
+			itemBonusSexy_ = StreamUtil.ReadInt(bytes);
+			for(int i = 0;i < itemBonusCompatibility_.Length;i++)
+			{
+				itemBonusCompatibility_[i] = StreamUtil.ReadInt(bytes);
+			}
+		}
+	}
+}

@@ -1,0 +1,136 @@
+using bririlin.unity.util;
+using java.io;
+
+namespace data
+{
+	/// <summary>A garment a maker supplies and the shop sells.</summary>
+	public class Cloth : BaseData
+	{
+		public string name_;
+		/// <summary>List price.</summary>
+		public int price_;
+		public int primeCost_;
+		public Maker maker_;
+		/// <summary>1-5.</summary>
+		public int lv_;
+		public int icon_;
+		/// <summary>0 male, 1 female, 2 both.</summary>
+		public int gender_;
+		/// <summary>0 tops, 1 bottoms, 2 one-piece, 3 shoes and accessories.</summary>
+		public int coordinateType_;
+		/// <summary>1 shows the marker beside the garment.</summary>
+		public int state_;
+		/// <summary>Available to the shop.</summary>
+		public bool visible_;
+		public bool new_;
+		public int casual_, grade_, dandy_, sexy_, popularity_, appeal_;
+		/// <summary>Racks showing it.</summary>
+		public int refCount_;
+		/// <summary>Times it was stocked on a rack.</summary>
+		public int makeCount_;
+		public int itemBonusPrice_, itemBonusPopularity_, itemBonusAppeal_, itemBonusCasual_, itemBonusGrade_, itemBonusDandy_, itemBonusSexy_;
+		/// <summary>Bonus per clientele (8).</summary>
+		public int[] itemBonusCompatibility_;
+
+		private int makerId_;
+
+		/// <summary>
+		/// Row: id, name, maker, lv, icon, gender, coordinateType, price, primeCost, casual, grade,
+		/// dandy, sexy, popularity, appeal, visible (0/1).
+		/// </summary>
+		public Cloth(string[] row)
+		{
+			id_ = int.Parse(row[0]);
+			name_ = row[1];
+			makerId_ = int.Parse(row[2]);
+			lv_ = int.Parse(row[3]);
+			icon_ = int.Parse(row[4]);
+			gender_ = int.Parse(row[5]);
+			coordinateType_ = int.Parse(row[6]);
+			price_ = int.Parse(row[7]);
+			primeCost_ = int.Parse(row[8]);
+			casual_ = int.Parse(row[9]);
+			grade_ = int.Parse(row[10]);
+			dandy_ = int.Parse(row[11]);
+			sexy_ = int.Parse(row[12]);
+			popularity_ = int.Parse(row[13]);
+			appeal_ = int.Parse(row[14]);
+			visible_ = row[15] == "1";
+			itemBonusCompatibility_ = new int[Character.CLIENTELE_TEXT.Length];
+		}
+
+		/// <summary>Resolves the maker.</summary>
+		public void Link()
+		{
+			maker_ = apdat_.makers_[makerId_];
+		}
+
+		public void UpRefCount()
+		{
+			refCount_++;
+		}
+
+		public void DownRefCount()
+		{
+			if(refCount_ > 0)
+			{
+				refCount_--;
+			}
+		}
+
+		public void UpMakeCount()
+		{
+			makeCount_++;
+		}
+
+		/// <summary>Writes the flags, state, level, counts and item bonuses.</summary>
+		public void Serialize(ByteArrayOutputStream bytes)
+		{
+			StreamUtil.WriteInt(bytes, id_);
+			StreamUtil.WriteInt(bytes, flag_);
+			StreamUtil.WriteInt(bytes, state_);
+			StreamUtil.WriteBoolean(bytes, visible_);
+			StreamUtil.WriteBoolean(bytes, new_);
+			StreamUtil.WriteInt(bytes, lv_);
+			StreamUtil.WriteInt(bytes, refCount_);
+			StreamUtil.WriteInt(bytes, makeCount_);
+			StreamUtil.WriteInt(bytes, itemBonusPrice_);
+			StreamUtil.WriteInt(bytes, itemBonusPopularity_);
+			StreamUtil.WriteInt(bytes, itemBonusAppeal_);
+			StreamUtil.WriteInt(bytes, itemBonusCasual_);
+			StreamUtil.WriteInt(bytes, itemBonusGrade_);
+			StreamUtil.WriteInt(bytes, itemBonusDandy_);
+			StreamUtil.WriteInt(bytes, itemBonusSexy_);
+			for(int i = 0;i < itemBonusCompatibility_.Length;i++)
+			{
+				StreamUtil.WriteInt(bytes, itemBonusCompatibility_[i]);
+			}
+		}
+
+		public void Deserialize(ByteArrayInputStream bytes)
+		{
+			if(StreamUtil.ReadInt(bytes) != id_)
+			{
+				throw new System.IO.InvalidDataException("cloth " + id_);
+			}
+			flag_ = StreamUtil.ReadInt(bytes);
+			state_ = StreamUtil.ReadInt(bytes);
+			visible_ = StreamUtil.ReadBoolean(bytes);
+			new_ = StreamUtil.ReadBoolean(bytes);
+			lv_ = StreamUtil.ReadInt(bytes);
+			refCount_ = StreamUtil.ReadInt(bytes);
+			makeCount_ = StreamUtil.ReadInt(bytes);
+			itemBonusPrice_ = StreamUtil.ReadInt(bytes);
+			itemBonusPopularity_ = StreamUtil.ReadInt(bytes);
+			itemBonusAppeal_ = StreamUtil.ReadInt(bytes);
+			itemBonusCasual_ = StreamUtil.ReadInt(bytes);
+			itemBonusGrade_ = StreamUtil.ReadInt(bytes);
+			itemBonusDandy_ = StreamUtil.ReadInt(bytes);
+			itemBonusSexy_ = StreamUtil.ReadInt(bytes);
+			for(int i = 0;i < itemBonusCompatibility_.Length;i++)
+			{
+				itemBonusCompatibility_[i] = StreamUtil.ReadInt(bytes);
+			}
+		}
+	}
+}

@@ -1,0 +1,57 @@
+using bririlin.unity.util;
+using java.io;
+
+namespace data
+{
+	/// <summary>A clothing maker that supplies garments and can sign a contract with the shop.</summary>
+	public class Maker : BaseData
+	{
+		public string name_;
+		public int icon_;
+		/// <summary>1 shows the marker beside its garments.</summary>
+		public int state_;
+		/// <summary>Known to the player.</summary>
+		public bool visible_;
+		public int friendship_;
+		public int salesCount_;
+		public bool contract_;
+		/// <summary>Price of the contract.</summary>
+		public long contractPrice_;
+
+		/// <summary>Row: id, name, icon, contractPrice, visible (0/1).</summary>
+		public Maker(string[] row)
+		{
+			id_ = int.Parse(row[0]);
+			name_ = row[1];
+			icon_ = int.Parse(row[2]);
+			contractPrice_ = long.Parse(row[3]);
+			visible_ = row[4] == "1";
+		}
+
+		/// <summary>Writes the flags, state, friendship, sales count and contract.</summary>
+		public void Serialize(ByteArrayOutputStream bytes)
+		{
+			StreamUtil.WriteInt(bytes, id_);
+			StreamUtil.WriteInt(bytes, flag_);
+			StreamUtil.WriteInt(bytes, state_);
+			StreamUtil.WriteBoolean(bytes, visible_);
+			StreamUtil.WriteInt(bytes, friendship_);
+			StreamUtil.WriteInt(bytes, salesCount_);
+			StreamUtil.WriteBoolean(bytes, contract_);
+		}
+
+		public void Deserialize(ByteArrayInputStream bytes)
+		{
+			if(StreamUtil.ReadInt(bytes) != id_)
+			{
+				throw new System.IO.InvalidDataException("maker " + id_);
+			}
+			flag_ = StreamUtil.ReadInt(bytes);
+			state_ = StreamUtil.ReadInt(bytes);
+			visible_ = StreamUtil.ReadBoolean(bytes);
+			friendship_ = StreamUtil.ReadInt(bytes);
+			salesCount_ = StreamUtil.ReadInt(bytes);
+			contract_ = StreamUtil.ReadBoolean(bytes);
+		}
+	}
+}

@@ -1,0 +1,118 @@
+using bririlin.unity.util;
+using java.io;
+
+namespace data
+{
+	/// <summary>
+	/// A plan for the shop, most often asked for by a customer. It appears once its character
+	/// meets the condition of its row.
+	/// </summary>
+	public class RequestData : BaseData
+	{
+		/// <summary>The name; &lt;0&gt; stands for the asking character's last name.</summary>
+		public string name_;
+		/// <summary>Kind of plan (2 a coordinate asked for by a customer).</summary>
+		public int type_;
+		/// <summary>The asking character, an index into characters_.</summary>
+		public int chara_;
+		/// <summary>0 none, 1 offered, 2 running, 3 done.</summary>
+		public int state_;
+		public long price_;
+		public bool visible_, new_;
+		/// <summary>The coordinate asked for, or null.</summary>
+		public Coordinate coordinate_;
+		/// <summary>What the character must reach: 0 visits, 1 satisfaction, 2 love.</summary>
+		public int conditionType_;
+		public int conditionValue_;
+
+		private int coordinateId_;
+
+		/// <summary>
+		/// Row: id, name, type, chara, price, coordinate (-1 none), conditionType, conditionValue.
+		/// </summary>
+		public RequestData(string[] row)
+		{
+			id_ = int.Parse(row[0]);
+			name_ = row[1];
+			type_ = int.Parse(row[2]);
+			chara_ = int.Parse(row[3]);
+			price_ = long.Parse(row[4]);
+			coordinateId_ = int.Parse(row[5]);
+			conditionType_ = int.Parse(row[6]);
+			conditionValue_ = int.Parse(row[7]);
+		}
+
+		/// <summary>Resolves the coordinate.</summary>
+		public void Link()
+		{
+			coordinate_ = coordinateId_ >= 0 ? apdat_.coordinates_[coordinateId_] : null;
+		}
+
+		public string GetName()
+		{
+			if(chara_ < 0)
+			{
+				return name_;
+			}
+			return name_.Replace("<0>", apdat_.characters_[chara_].lastName_);
+		}
+
+		/// <summary>
+		/// Whether the character is the one asking and has reached the condition (visits,
+		/// satisfaction or love at least conditionValue_). A request not offered yet is then
+		/// offered: it becomes visible and new.
+		/// </summary>
+		public bool CheckAppearCondition(Character chara)
+		{
+			if(chara.id_ != chara_)
+			{
+				return false;
+			}
+			int value;
+			if(conditionType_ == 0)
+			{
+				value = chara.visitCount_;
+			}
+			else if(conditionType_ == 1)
+			{
+				value = chara.satisfaction_;
+			}
+			else
+			{
+				value = chara.love_;
+			}
+			if(value < conditionValue_)
+			{
+				return false;
+			}
+			if(state_ == 0)
+			{
+				state_ = 1;
+				visible_ = true;
+				new_ = true;
+			}
+			return true;
+		}
+
+		public void Serialize(ByteArrayOutputStream bytes)
+		{
+			StreamUtil.WriteInt(bytes, id_);
+			StreamUtil.WriteInt(bytes, flag_);
+			StreamUtil.WriteInt(bytes, state_);
+			StreamUtil.WriteBoolean(bytes, visible_);
+			StreamUtil.WriteBoolean(bytes, new_);
+		}
+
+		public void Deserialize(ByteArrayInputStream bytes)
+		{
+			if(StreamUtil.ReadInt(bytes) != id_)
+			{
+				throw new System.IO.InvalidDataException("request " + id_);
+			}
+			flag_ = StreamUtil.ReadInt(bytes);
+			state_ = StreamUtil.ReadInt(bytes);
+			visible_ = StreamUtil.ReadBoolean(bytes);
+			new_ = StreamUtil.ReadBoolean(bytes);
+		}
+	}
+}
