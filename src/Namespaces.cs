@@ -1,2 +1,12 @@
+// Some first-commit files use FormBase, FormManager and ArrayUtil without importing their
+// namespace; every file sees them.
+global using bririlin.unity.form;
+global using ArrayUtil = bririlin.unity.util.ArrayUtil;
+
 // Namespaces that the first commit names only in using lines.
 namespace bririlin.unity.debug { }
+namespace system { }
+namespace common.math { }
+namespace app { }
+namespace unity { }
+namespace game.model { }

@@ -8,8 +8,11 @@ namespace form {
 		public main.AppData apdat_;
 		public Canvas canvas_;
 		public FormManager formMan_;
-		public surface.GameView view_;
+		public surface.GameView view_ = surface.GameView.GetInstance();
 		public int frame_;
+
+		/// <summary>Progress markers (function, step) of the drawing and updating, for the crash log.</summary>
+		public static int errFunc_, errLine_;
 
 		public override bool Init() {
 			apdat_ = main.AppData.GetInstance();
@@ -24,6 +27,33 @@ namespace form {
 
 		public bool Pop() {
 			return formMan_.Pop();
+		}
+
+		public int GetGameWidth() {
+			return view_.GetGameWidth();
+		}
+
+		public int GetGameHeight() {
+			return view_.GetGameHeight();
+		}
+
+		/// <summary>The touch value bound to key (a setting a slider or Tv area sets), or def.</summary>
+		public int GetTouchValue(int key, int def) {
+			return surface.GameView.GetValue(key, def);
+		}
+
+		public void SetTouchValue(int key, int value) {
+			surface.GameView.SetValue(key, value);
+		}
+
+		/// <summary>A touch area value that sets the touch value bound to key to value.</summary>
+		public static int Tv(int key, int value) {
+			return surface.GameView.Tv(key, value);
+		}
+
+		/// <summary>The template with &lt;0&gt;, &lt;1&gt; ... filled from the tab-separated args.</summary>
+		public static string Replace(string template, string args) {
+			return StringUtil.Replace(template, args);
 		}
 
 		/// <summary>The text in the player's language; the key itself where no translation exists.</summary>

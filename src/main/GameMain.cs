@@ -25,7 +25,7 @@ namespace main
 			formMan_.Push(apdat_.frmTitle_);
 		}
 
-		/// <summary>One frame: input, the top form's Update, then drawing every form.</summary>
+		/// <summary>One frame: input, the top form's Update, drawing every form, then the tap on the areas they drew.</summary>
 		public void Update()
 		{
 			canvas_.DecideKeyState();
@@ -34,6 +34,7 @@ namespace main
 			Graphics g = canvas_.GetGraphics();
 			g.Clear();
 			formMan_.DrawAllForms(g);
+			surface.GameView.EndFrame(g);
 		}
 
 		public string GetPackageName()

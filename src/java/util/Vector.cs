@@ -15,6 +15,9 @@ namespace java.util {
 
 		public void AddElement(object o) { list_.Add(o); }
 
+		/// <summary>Inserts o at index, moving the later elements up.</summary>
+		public void InsertElementAt(object o, int index) { list_.Insert(index, o); }
+
 		public bool RemoveElement(object o) { return list_.Remove(o); }
 
 		public void RemoveElementAt(int index) { list_.RemoveAt(index); }

@@ -8,5 +8,9 @@ namespace bririlin.common.cfg {
 		public const bool SHOW_DEBUG = false;
 		public const bool PRINT = false;
 		public const bool COUNT_ENABLE = false;
+
+		/// <summary>Draw counts of a frame, kept when COUNT_ENABLE.</summary>
+		public static int drawImageCount_, drawStringCount_, drawShapeCount_;
+		public static long drawImageArea_;
 	}
 }

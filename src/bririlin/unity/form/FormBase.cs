@@ -13,6 +13,9 @@ namespace bririlin.unity.form {
 
 		public virtual void Draw(Graphics g) { }
 
+		/// <summary>What kind of form this is, for a form that asks what lies on top (0 unless a form says).</summary>
+		public virtual int GetId() { return 0; }
+
 		public void SetSoftLabel(string left, string right, string left2, string right2) {
 			softLabel_ = new string[] { left, right, left2, right2 };
 		}

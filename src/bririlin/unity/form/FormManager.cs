@@ -7,6 +7,8 @@ namespace bririlin.unity.form {
 		private static FormManager instance_;
 
 		private readonly List<FormBase> forms_ = new List<FormBase>();
+		/// <summary>The index of the form DrawAllForms is drawing, else -1.</summary>
+		private int drawing_ = -1;
 
 		public FormManager() {
 			instance_ = this;
@@ -45,8 +47,9 @@ namespace bririlin.unity.form {
 			return Push(form);
 		}
 
-		public void RemoveAllForms() {
+		public bool RemoveAllForms() {
 			forms_.Clear();
+			return true;
 		}
 
 		public void DrawAllForms() {
@@ -54,7 +57,14 @@ namespace bririlin.unity.form {
 		}
 
 		public void DrawAllForms(Graphics g) {
-			foreach (FormBase form in forms_.ToArray()) form.Draw(g);
+			FormBase[] forms = forms_.ToArray();
+			for (drawing_ = 0; drawing_ < forms.Length; drawing_++) forms[drawing_].Draw(g);
+			drawing_ = -1;
+		}
+
+		/// <summary>The index (0 is the bottom) of the form being drawn, or -1 outside DrawAllForms.</summary>
+		public int GetDrawingIndex() {
+			return drawing_;
 		}
 	}
 }

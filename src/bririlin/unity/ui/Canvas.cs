@@ -21,6 +21,8 @@ namespace bririlin.unity.ui {
 		private static Canvas instance_;
 
 		private int keyState_, keyPulse_, keyRepeat_, holdFrames_;
+		/// <summary>Key bits pressed by PressKey, which the next DecideKeyState adds as pressed.</summary>
+		private int keyPressed_;
 		private bool touchHeld_;
 
 		/// <summary>A tap began this frame, at (touchX_, touchY_) in game coordinates.</summary>
@@ -52,6 +54,9 @@ namespace bririlin.unity.ui {
 			keyRepeat_ = keyPulse_;
 			if (holdFrames_ >= REPEAT_DELAY && (holdFrames_ - REPEAT_DELAY) % REPEAT_INTERVAL == 0) keyRepeat_ |= state;
 			keyState_ = state;
+			keyPulse_ |= keyPressed_;
+			keyRepeat_ |= keyPressed_;
+			keyPressed_ = 0;
 
 			bool held = Input.GetMouseButton(0);
 			touch_ = held && !touchHeld_;
@@ -67,6 +72,11 @@ namespace bririlin.unity.ui {
 		public bool CheckKeyRepeat(int mask) { return (keyRepeat_ & mask) != 0; }
 
 		public bool CheckKeyState(int mask) { return (keyState_ & mask) != 0; }
+
+		/// <summary>Presses key code k (bit 1 &lt;&lt; k) for the next frame, as a pulse and a repeat (a tap on a key area).</summary>
+		public void PressKey(int k) {
+			keyPressed_ |= 1 << k;
+		}
 
 		/// <summary>Forgets this frame's presses, so the next form sees none of them.</summary>
 		public void ClearKeyBuffer() {

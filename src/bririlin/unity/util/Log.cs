@@ -5,6 +5,10 @@ namespace bririlin.unity.util {
 			System.Console.Error.WriteLine(extra == null ? message : message + " " + extra);
 		}
 
+		public static void Info(System.Exception e) {
+			System.Console.Error.WriteLine(e);
+		}
+
 		public static void Error(System.Exception e) {
 			System.Console.Error.WriteLine(e);
 		}
