@@ -45,7 +45,7 @@ static class Program
 	static void Screen()
 	{
 		Graphics g = Canvas.GetInstance().GetGraphics();
-		foreach (var d in g.drawn_.Where(d => d.kind_ == "string").OrderBy(d => d.y_).ThenBy(d => d.x_))
+		foreach (var d in g.drawn_.Where(d => d.kind_ == "string" || d.kind_ == "number").OrderBy(d => d.y_).ThenBy(d => d.x_))
 			Console.WriteLine($"{(int)d.x_,4} {(int)d.y_,4}  {d.text_}");
 		FormBase top = FormManager.GetInstance().GetTopForm();
 		if (top != null) Console.WriteLine($"[SOFT1] {top.softLabel_[0]}  [SOFT2] {top.softLabel_[1]}");

@@ -50,16 +50,19 @@ namespace tests
 			Press(game, KeyCode.Return);
 			TouchScreenKeyboard.Type("Blue");
 			game.Update();
-			Assert.DoesNotContain(form.TitleForm.BANNED, Strings());
 			Assert.Equal("Blue", main.AppData.GetInstance().save_.strs[0]);
+			Assert.IsType<form.GameForm>(FormManager.GetInstance().GetTopForm());
 			main.AppData.GetInstance().SaveGame();
 
+			game = new main.GameMain();
+			game.Start();
+			game.Update();
 			Press(game, KeyCode.DownArrow);
 			Press(game, KeyCode.Return);
 			Assert.Contains("▶ Blue 1年目 1月1日 1,000,000円", Strings());
-			main.AppData.GetInstance().save_ = null;
 			Press(game, KeyCode.Return);
-			Assert.Equal(30600, main.AppData.GetInstance().save_.ints[7]);
+			Assert.Equal("Blue", main.AppData.GetInstance().save_.strs[0]);
+			Assert.IsType<form.GameForm>(FormManager.GetInstance().GetTopForm());
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using bririlin.unity.ui;
 using bririlin.unity.util;
 using java.io;
 using java.lang;
@@ -26,6 +27,29 @@ namespace data
 			new int[] {20, 90, 50, 60},
 			new int[] {50, 60, 50, 70},
 		};
+
+		/// <summary>Assets (wealth rank) of each clientele.</summary>
+		public static int[] CLIENTELE_ASSETS = { 1, 1, 2, 3, 2, 3, 5, 3 };
+
+		/// <summary>Sprite sheets of the body parts by direction (0 up-right, 1 down-right, 2 down-left, 3 up-left).</summary>
+		public static int[] SEB_BODY_LOWER_MOVE = { 0, 1, 2, 3 };
+		public static int[] SEB_BODY_UPPER_MOVE00 = { 0, 1, 2, 3 };
+		/// <summary>Upper body holding an item.</summary>
+		public static int[] SEB_BODY_UPPER_MOVE01 = { 4, 5, 6, 7 };
+		public static int[] SEB_BODY_MOVE_CLERK = { 8, 9, 10, 11 };
+		public static int[] SEB_BODY_UPPER_SHAKE = { 12, 13, 14, 15 };
+		public static int[] SEB_BODY_SHAKE_CLERK = { 16, 17, 18, 19 };
+		public static int[] SEB_BODY_UPPER_CLEAN = { 20, 21, 22, 23 };
+		public static int[] SEB_BODY_UPPER_CLEANER = { 24, 25, 26, 27 };
+		public static int[] SEB_HEAD_MOVE = { 0, 1, 2, 3 };
+		public static int[] SEB_HEAD_SHAKE = { 4, 5, 6, 7 };
+		public static int[] SEB_HEAD_SEIZE = { 8, 9, 10, 11 };
+		public static int[] SEB_HEAD_CLEAN = { 12, 13, 14, 15 };
+		public static int[] SEB_HEAD_CLEANER = { 16, 17, 18, 19 };
+		/// <summary>One step (dx, dy) in each direction.</summary>
+		public static int[][] ROUTE_VECTOR = { new int[] { 2, -1 }, new int[] { 2, 1 }, new int[] { -2, 1 }, new int[] { -2, -1 } };
+		/// <summary>Walk speed without the speed parameter, in 1/100 px a step.</summary>
+		public const int WALK_SPEED = 300;
 
 		public string lastName_, firstName_;
 		/// <summary>0 customer, 1 clerk, 2 appears only in events (never visits).</summary>
@@ -64,6 +88,12 @@ namespace data
 		/// for clothes of the other gender), indexed by id. Set by UpdateCompatibilityChip.
 		/// </summary>
 		public int[] clothCompatibility_, modelCompatibility_;
+		/// <summary>The request the character brings to the shop, or null.</summary>
+		public RequestData request_;
+		/// <summary>The panel shown while this customer is followed.</summary>
+		public CoordinateInfo coordinateInfo_;
+		/// <summary>People on the map playing this character.</summary>
+		public int refCount_;
 
 		private int paramSense_, paramCharisma_, paramRepair_, paramSpeed_;
 		private int jobId_;
@@ -77,6 +107,7 @@ namespace data
 		/// </summary>
 		public Character(string[] row)
 		{
+			coordinateInfo_ = new CoordinateInfo(this);
 			id_ = int.Parse(row[0]);
 			lastName_ = row[1];
 			firstName_ = row[2];
@@ -120,6 +151,112 @@ namespace data
 		public string GetFullName()
 		{
 			return lastName_ + " " + firstName_;
+		}
+
+		public void UpRefCount()
+		{
+			refCount_++;
+		}
+
+		public void DownRefCount()
+		{
+			if(refCount_ > 0)
+			{
+				refCount_--;
+			}
+		}
+
+		/// <summary>Face image; the job never changes it.</summary>
+		public int GetHead(bool job)
+		{
+			return head_;
+		}
+
+		/// <summary>Upper body image, the job's uniform when job is true and the job has one.</summary>
+		public int GetBodyUpper(bool job)
+		{
+			return job && job_ != null && job_.bodyUpper_ != -1 ? job_.bodyUpper_ : bodyUpper_;
+		}
+
+		public int GetBodyLower(bool job)
+		{
+			return job && job_ != null && job_.bodyLower_ != -1 ? job_.bodyLower_ : bodyLower_;
+		}
+
+		/// <summary>Takes a job: the job counts one more change to it.</summary>
+		public void ChangeJob(Job job)
+		{
+			job_ = job;
+			job.changeJobCount_++;
+			apdat_.IntJobHumanNum();
+		}
+
+		public int GetWalkSpeed()
+		{
+			return WALK_SPEED + GetSpeed();
+		}
+
+		/// <summary>Satisfaction (0-100), plus 5 a love point when love is true.</summary>
+		public int GetSoul(bool love)
+		{
+			return satisfaction_ + (love ? love_ * 5 : 0);
+		}
+
+		/// <summary>Assets of the clientele, plus 1 for every 5 love points when love is true.</summary>
+		public int GetAssets(bool love)
+		{
+			return CLIENTELE_ASSETS[clientele_] + (love ? love_ / 5 : 0);
+		}
+
+		/// <summary>Books a purchase in the history (one entry a cloth) and raises satisfaction by the count.</summary>
+		public void UpdatePurchaseHistory(Cloth cloth, int count, int price)
+		{
+			for(int i = 0;i < history_.Size();i++)
+			{
+				object[] o = (object[])history_.ElementAt(i);
+				if(o[0] == cloth)
+				{
+					count += ((JInteger)o[1]).IntValue();
+					history_.RemoveElementAt(i);
+					break;
+				}
+			}
+			history_.AddElement(new object[] {cloth, new JInteger(count), new JInteger(price)});
+			satisfaction_ = System.Math.Min(100, satisfaction_ + count);
+		}
+
+		/// <summary>A fifth of the talents' bonus of a kind (0 sense, 1 charisma, 2 repair, 3 speed) times their levels.</summary>
+		public int GetTalentBonusValue(int kind)
+		{
+			int value = 0;
+			for(int i = 0;i < talents_.Size();i++)
+			{
+				game.Talent talent = (game.Talent)talents_.ElementAt(i);
+				TalentData t = talent.talentData_;
+				value += new int[] {t.bonusSense_, t.bonusCharisma_, t.bonusRepair_, t.bonusSpeed_}[kind] * talent.lv_;
+			}
+			return value / 5;
+		}
+
+		/// <summary>
+		/// The change of clothes behind the curtain: the old outfit and the new one take turns every 4
+		/// frames for 24 frames, then the new one stays.
+		/// </summary>
+		/// <summary>The face looking in a direction; old chooses the face before a change.</summary>
+		public void DrawHead(Graphics g, int x, int y, int direction, bool old)
+		{
+			apdat_.DrawSeb(g, x, y, apdat_.resHead_.seb[SEB_HEAD_MOVE[direction]], apdat_.resHead_.img[GetHead(old)], 0);
+		}
+
+		public void DrawChangeCloth(Graphics g, int x, int y, int bodyLower, int bodyUpper, int head, int bodyLower2, int bodyUpper2, int head2, int hand, int direction, int type, int frame)
+		{
+			bool old = frame < 24 && (frame / 4) % 2 == 0;
+			if(type != 1)
+			{
+				apdat_.DrawSeb(g, x, y, apdat_.resBodyLower_.seb[SEB_BODY_LOWER_MOVE[direction]], apdat_.resBodyLower_.img[old ? bodyLower : bodyLower2], 0);
+			}
+			apdat_.DrawSeb(g, x, y, apdat_.resBodyUpper_.seb[(type == 1 ? SEB_BODY_MOVE_CLERK : SEB_BODY_UPPER_MOVE00)[direction]], apdat_.resBodyUpper_.img[old ? bodyUpper : bodyUpper2], 0);
+			apdat_.DrawSeb(g, x, y, apdat_.resHead_.seb[SEB_HEAD_MOVE[direction]], apdat_.resHead_.img[old ? head : head2], 0);
 		}
 
 		/// <summary>Learns a talent at level 1.</summary>

@@ -13,6 +13,9 @@ namespace data
 		/// <summary>resChip_ sprite sheets of the closed fitting-room curtain, by layout.</summary>
 		public static int[] SEB_CURTAIN01 = {40, 41};
 
+		/// <summary>Event run the first time the character a model is tied to uses it.</summary>
+		public const int EVENT_CHARACTER_USE = 59;
+
 		public string name_;
 		/// <summary>0 rack for clothes, 1 equipment, 2 tenant.</summary>
 		public int buildCategory_;
@@ -60,6 +63,13 @@ namespace data
 			charaId_ = int.Parse(row[15]);
 			seizeGoods_ = int.Parse(row[16]);
 			itemBonusCompatibility_ = new int[Character.CLIENTELE_TEXT.Length];
+		}
+
+		/// <summary>The tied character used the fixture: its event runs, once (flag 0).</summary>
+		public void ExecEventCharacterUse()
+		{
+			FlagOn(0);
+			apdat_.ExecEvent(EVENT_CHARACTER_USE, null, new int[] { charaId_, id_ });
 		}
 
 		/// <summary>Writes the flags, whether it is buildable or new, and the item bonuses.</summary>

@@ -24,10 +24,15 @@ namespace data
 			rank_ = -1;
 		}
 
-		/// <summary>A month passes: the sales grow by growth_ percent.</summary>
+		/// <summary>The game month (year * 12 + month) the sales stand for; -1 before the first update.</summary>
+		private int month_ = -1;
+
+		/// <summary>Each step: when a new month has begun, the sales grow by growth_ percent.</summary>
 		public void Update()
 		{
-			sales_ += sales_ * growth_ / 100;
+			int month = apdat_.save_.ints[4] * 12 + apdat_.save_.ints[5];
+			if (month_ != -1 && month != month_) sales_ += sales_ * growth_ / 100;
+			month_ = month;
 		}
 
 		public void Serialize(ByteArrayOutputStream bytes)

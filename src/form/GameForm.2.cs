@@ -286,8 +286,8 @@ namespace form {
 			if ((page == 0 && this.frameMonthryReport_ > 20) || page != 0) {
 				int salesRanking = this.apdat_.GetSalesRanking();
 				bool flag3 = this.apdat_.GetBestMonthlySalesCount() > 0;
-				// No badge when ranked first and the best-monthly-sales count is zero.
-				if (salesRanking == 1 && !flag3) {
+				// No badge when ranked first and the best-monthly-sales count is zero, or unranked.
+				if ((salesRanking == 1 && !flag3) || salesRanking == int.MaxValue) {
 					return;
 				}
 				int color13 = Graphics.GetColorOfRGB(255, 195, 83);

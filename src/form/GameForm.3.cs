@@ -98,7 +98,7 @@ namespace form
 			{
 				return false;
 			}
-			if ((selectionFrame_ -= 1) > -1)
+			if (selectionFrame_ > -1)
 			{
 				selectionFrame_--;
 			}
@@ -484,7 +484,7 @@ namespace form
 								{
 									scrollValue2_ = select2_ - (customerRows - 1);
 								}
-								else
+								else if (select2_ == 0)
 								{
 									scrollValue2_ = 0;
 								}
@@ -953,10 +953,10 @@ namespace form
 				// opens the site and closes every form.
 				if (Config.TRIAL_VERSION && apdat_.save_.ints[4] >= 1 && apdat_.save_.ints[5] >= 2 && hour > 22 && hour != 24)
 				{
-					Push(SubForm.MakeTalkForm(0, "おつかれさまでした。\nここでLite版は終了となります"));
-					Push(SubForm.MakeTalkForm(0, "なお製品版では年数制限なく心ゆくまでゲームが遊べ、素敵な洋品店を経営できます。"));
+					Push(SubForm.MakeTalkForm(0, "それではまた会いましょう。"));
 					Push(SubForm.MakeTalkForm(0, "このあと正式版のサイトにアクセスすることが出来ます。"));
-					dialog_ = SubForm.MakeTalkForm(0, "それではまた会いましょう。");
+					Push(SubForm.MakeTalkForm(0, "なお製品版では年数制限なく心ゆくまでゲームが遊べ、素敵な洋品店を経営できます。"));
+					dialog_ = SubForm.MakeTalkForm(0, "おつかれさまでした。\nここでLite版は終了となります");
 					dialog_.dialogId_ = DLGID_TESTLIMIT;
 					return Push(dialog_);
 				}

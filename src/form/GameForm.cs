@@ -691,6 +691,8 @@ namespace form
 					g.SetRenderMode(0, 255, 0);
 					
 					g.SetOrigin(ox, oy);
+					VIEW_W = old_w;
+					VIEW_H = old_h;
 				}
 			}
 

@@ -62,7 +62,10 @@ namespace form {
 			if (mode_ == MODE_NAME) {
 				if (keyboard_.done) {
 					mode_ = MODE_CHOICE;
-					message_ = apdat_.NewGame(NewSlot(), keyboard_.text) ? null : BANNED;
+					if (apdat_.NewGame(NewSlot(), keyboard_.text)) {
+						return formMan_.ChangeCurrentForm(new GameForm(), false);
+					}
+					message_ = BANNED;
 				}
 				return true;
 			}
@@ -79,6 +82,7 @@ namespace form {
 					Init();
 				} else if (decide) {
 					apdat_.LoadGame(slots_[select_][0], slots_[select_][1] == 1);
+					return formMan_.ChangeCurrentForm(new GameForm(), false);
 				}
 			} else if (decide) {
 				message_ = null;

@@ -424,6 +424,7 @@ namespace game
 						GameForm.errLine_ = 510;
 					}
 					GameForm.errLine_ = 520;
+					break;
 				}
 				// ポイントへ移動 (直進する)
 				else if (script[0] == 14)

@@ -55,11 +55,9 @@ namespace game
 		public void SetCharacter(Character chara)
 		{
 			chara_ = chara;
-			head_ = chara.head_;
-			bodyUpper_ = chara.bodyUpper_;
-			bodyLower_ = chara.bodyLower_;
-			if (chara.job_ != null && chara.job_.bodyUpper_ != -1) bodyUpper_ = chara.job_.bodyUpper_;
-			if (chara.job_ != null && chara.job_.bodyLower_ != -1) bodyLower_ = chara.job_.bodyLower_;
+			head_ = chara.GetHead(true);
+			bodyUpper_ = chara.GetBodyUpper(true);
+			bodyLower_ = chara.GetBodyLower(true);
 		}
 
 		/// <summary>Makes this person a clerk of the floor; the clerk walks in when the shop opens.</summary>

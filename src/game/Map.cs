@@ -638,7 +638,8 @@ namespace game
 			}
 		}
 
-		private static bool IsRack(MapChip chip)
+		/// <summary>A rack showing a cloth, not being taken down.</summary>
+		public static bool IsRack(MapChip chip)
 		{
 			return chip.model_ != null && chip.model_.buildCategory_ == 0 && chip.cloth_ != null && chip.state_ != MapChip.STATE_DESTROY;
 		}

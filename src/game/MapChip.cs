@@ -125,13 +125,23 @@ namespace game
 			this.queues_[pointIndex].AddElement(h);
 		}
 
-		/// <summary>Takes a person out of whichever line they stand in.</summary>
+		/// <summary>Takes a person out of whichever line they stand in; a register rings up no more once its head leaves.</summary>
 		public void DeQueue(Human h)
 		{
 			for (int i = 0; i < this.queues_.Length; i++)
 			{
+				if (this.state_ == STATE_COUNTER && this.queues_[i].IndexOf(h) == 0)
+				{
+					this.state_ = STATE_NORMAL;
+				}
 				this.queues_[i].RemoveElement(h);
 			}
+		}
+
+		/// <summary>A built register (models 36 and 37).</summary>
+		public bool IsCounter()
+		{
+			return this.model_ != null && (this.model_.id_ == 36 || this.model_.id_ == 37) && this.state_ != STATE_BUILD && this.state_ != STATE_DESTROY;
 		}
 
 		/// <summary>The person at position pos (0 = head) of line line, or null.</summary>

@@ -103,10 +103,12 @@ namespace main
 		private static readonly JRandom random_ = new JRandom();
 
 		/// <summary>A popup message about a character, waiting to be shown.</summary>
-		public class Popup
+		public partial class Popup
 		{
 			public string text_;
 			public int chara_, icon_, frame_;
+			/// <summary>The frame the popup ends at, and a value it carries.</summary>
+			public int frameEnd_, value_;
 
 			public void Serialize(ByteArrayOutputStream bytes)
 			{
@@ -114,6 +116,8 @@ namespace main
 				StreamUtil.WriteInt(bytes, chara_);
 				StreamUtil.WriteInt(bytes, icon_);
 				StreamUtil.WriteInt(bytes, frame_);
+				StreamUtil.WriteInt(bytes, frameEnd_);
+				StreamUtil.WriteInt(bytes, value_);
 			}
 
 			public void Deserialize(ByteArrayInputStream bytes)
@@ -122,6 +126,8 @@ namespace main
 				chara_ = StreamUtil.ReadInt(bytes);
 				icon_ = StreamUtil.ReadInt(bytes);
 				frame_ = StreamUtil.ReadInt(bytes);
+				frameEnd_ = StreamUtil.ReadInt(bytes);
+				value_ = StreamUtil.ReadInt(bytes);
 			}
 		}
 
@@ -308,6 +314,9 @@ namespace main
 			this.eventWaitMonth_ = this.save_.ints[35];
 			this.eventNum_ = this.save_.pros[0].ints;
 			this.eventNumSystem_ = this.save_.pros[1].ints;
+			// Events added to the tables after the save was made start as not yet run.
+			if (this.eventNum_.Length < this.eventData_.Length) System.Array.Resize(ref this.eventNum_, this.eventData_.Length);
+			if (this.eventNumSystem_.Length < this.eventDataSystem_.Length) System.Array.Resize(ref this.eventNumSystem_, this.eventDataSystem_.Length);
 			ReadList(save_.bins[0], (b, i) => characters_[i].Deserialize(b));
 			ReadList(save_.bins[1], (b, i) => models_[i].Deserialize(b));
 			ReadList(save_.bins[2], (b, i) => clothes_[i].Deserialize(b));
@@ -436,13 +445,13 @@ namespace main
 			}
 		}
 
-		/// <summary>The characters who may come as customers: the visible customers.</summary>
+		/// <summary>The characters who may come as customers.</summary>
 		public void UpdateVistorList(bool reset)
 		{
 			visitorList_ = new Vector();
 			foreach (Character c in characters_)
 			{
-				if (c.visible_ && c.type_ == 0) visitorList_.AddElement(c);
+				if (c.type_ == 0) visitorList_.AddElement(c);
 			}
 		}
 

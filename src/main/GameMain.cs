@@ -29,6 +29,7 @@ namespace main
 		public void Update()
 		{
 			canvas_.DecideKeyState();
+			apdat_.UpdateEventForm();
 			FormBase top = formMan_.GetTopForm();
 			if (top != null) top.Update();
 			Graphics g = canvas_.GetGraphics();

@@ -33,6 +33,11 @@ namespace bririlin.unity.ui {
 			drawn_.Clear();
 		}
 
+		/// <summary>Records the text of a number drawn as digit sprites, so a reader sees it.</summary>
+		public void DrawNumber(string text, float x, float y) {
+			Add("number", text, x, y, 0, 0, null);
+		}
+
 		private void Add(string kind, string text, float x, float y, float w, float h, Image image) {
 			Add(kind, text, x, y, w, h, image, color_);
 		}

@@ -1,0 +1,151 @@
+using bririlin.unity.io;
+using game;
+using main;
+using UnityEngine;
+using Xunit;
+using static tests.Play;
+
+namespace tests
+{
+	public class ShopTests
+	{
+		[Fact]
+		public void ADayOfBusinessRaisesMoneyThroughSalesAtTheRegister()
+		{
+			var game = Start();
+			Assert.Equal(30600, Data.save_.ints[7]);
+			Until(game, 20 * 3600);
+			Assert.True(Data.save_.lngs[0] > AppData.START_MONEY);
+			Assert.True(Data.map_[1].chips_[4][7].salesCountCounter_ > 0);
+		}
+
+		[Fact]
+		public void ACustomerAtAnEmptyRackBuysNothing()
+		{
+			var game = Start();
+			foreach (MapChip chip in new[] { Data.map_[1].chips_[0][1], Data.map_[1].chips_[0][2] })
+			{
+				chip.itemCount_ = 0;
+				chip.warehouse_ = 0;
+			}
+			Until(game, 20 * 3600);
+			Assert.True(Data.save_.ints[7] >= 20 * 3600);
+			Assert.Equal(AppData.START_MONEY, Data.save_.lngs[0]);
+		}
+
+		[Fact]
+		public void TheMonthEndFillsTheSalesAndOpensTheReport()
+		{
+			var game = Start();
+			Frames(game, 5);
+			Data.save_.ints[6] = 30;
+			Data.save_.ints[7] = 24 * 3600 - 30;
+			Data.save_.lngs[8] = 50000;
+			Frames(game, 1);
+			Assert.Equal(1, Data.save_.ints[5]);
+			Assert.Equal(1, Data.save_.ints[6]);
+			Assert.Equal(50000 - Data.clerks_[1][0].chara_.salary_, Data.monthlySales_[11] + RunningCosts());
+			Assert.Equal(0, Data.GetMonthlySalesPage());
+			for (int page = 1; page <= 3; page++)
+			{
+				Press(game, KeyCode.Return);
+				Assert.Equal(page, Data.GetMonthlySalesPage());
+			}
+			Press(game, KeyCode.Return);
+			Assert.Equal(-1, Data.GetMonthlySalesPage());
+		}
+
+		static long RunningCosts()
+		{
+			long cost = 0;
+			for (int i = 0; i < Data.allEquipments_.Size(); i++) cost += ((MapChip)Data.allEquipments_.ElementAt(i)).model_.price_;
+			return cost;
+		}
+
+		[Fact]
+		public void TheClockRollsOverAtMidnightAndAtTheYearEnd()
+		{
+			var game = Start();
+			Frames(game, 5);
+			Data.save_.ints[6] = 5;
+			Data.save_.ints[7] = 24 * 3600 - 30;
+			Frames(game, 1);
+			Assert.Equal(6, Data.save_.ints[6]);
+			Assert.Equal(30600, Data.save_.ints[7]);
+			Assert.NotNull(RecordStore.ReadRecord(0, 3));
+
+			Data.save_.ints[5] = 11;
+			Data.save_.ints[6] = 30;
+			Data.save_.ints[7] = 24 * 3600 - 30;
+			Frames(game, 1);
+			Assert.Equal(1, Data.save_.ints[4]);
+			Assert.Equal(0, Data.save_.ints[5]);
+		}
+
+		[Fact]
+		public void UpAndDownChangeFloorOnlyWhereAnotherIsOpen()
+		{
+			var game = Start();
+			Frames(game, 5);
+			Press(game, KeyCode.UpArrow);
+			Assert.Equal(1, Data.floor_);
+			Data.map_[2].ChangeFloorType(0);
+			Data.map_[2].enable_ = true;
+			Press(game, KeyCode.UpArrow);
+			Assert.Equal(2, Data.floor_);
+			Press(game, KeyCode.DownArrow);
+			Assert.Equal(1, Data.floor_);
+		}
+
+		[Fact]
+		public void TheRackListWrapsAtBothEnds()
+		{
+			var game = Start();
+			Frames(game, 5);
+			Press(game, KeyCode.LeftArrow);
+			Assert.Equal(form.GameForm.State_StockList, Main.state_);
+			MapChip first = Main.GetRackListFirstMapChip(), last = Main.GetRackListLastMapChip();
+			Assert.NotSame(first, last);
+			Data.SetSelectChip(first);
+			Main.select_ = 0;
+			Press(game, KeyCode.UpArrow);
+			Assert.Same(last, Data.selChip_);
+			Press(game, KeyCode.DownArrow);
+			Assert.Same(first, Data.selChip_);
+		}
+
+		[Fact]
+		public void ALoadedGameGoesOnFromItsClock()
+		{
+			var game = Start();
+			Frames(game, 5);
+			Data.save_.ints[7] = 50000;
+			Data.SaveGame();
+			Data.LoadGame(0, false);
+			bririlin.unity.form.FormManager.GetInstance().ChangeCurrentForm(new form.GameForm(), false);
+			Assert.Equal(50000, Data.save_.ints[7]);
+			Frames(game, 1);
+			Assert.Equal(50030, Data.save_.ints[7]);
+		}
+
+		[Fact]
+		public void ADismissedClerkIsRemovedOnlyOnceOutOfTheShop()
+		{
+			var game = Start();
+			Until(game, 11 * 3600);
+			Human clerk = Data.clerks_[1][0];
+			Assert.True(clerk.inShop_);
+			clerk.dismissal_ = true;
+			clerk.AddCommandShopOutClerk();
+			for (int i = 0; i < 3000 && Data.clerks_[1].Length > 0; i++)
+			{
+				bool inside = clerk.inShop_;
+				Frames(game, 1);
+				if (Data.clerks_[1].Length == 0) Assert.False(inside && clerk.inShop_);
+				else Assert.Same(clerk, Data.clerks_[1][0]);
+			}
+			Assert.Empty(Data.clerks_[1]);
+			Assert.False(clerk.inShop_);
+		}
+	}
+}
