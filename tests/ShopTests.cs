@@ -37,7 +37,7 @@ namespace tests
 		public void TheMonthEndFillsTheSalesAndOpensTheReport()
 		{
 			var game = Start();
-			Frames(game, 5);
+			Frames(game, 30);
 			Data.save_.ints[6] = 30;
 			Data.save_.ints[7] = 24 * 3600 - 30;
 			Data.save_.lngs[8] = 50000;
@@ -45,6 +45,9 @@ namespace tests
 			Assert.Equal(1, Data.save_.ints[5]);
 			Assert.Equal(1, Data.save_.ints[6]);
 			Assert.Equal(50000 - Data.clerks_[1][0].chara_.salary_, Data.monthlySales_[11] + RunningCosts());
+			Assert.Equal(0, Data.GetMonthlySalesPage());
+			// The month's notices open over the report; they are closed first.
+			for (int i = 0; i < 20 && bririlin.unity.form.FormManager.GetInstance().GetTopForm() is form.SubForm; i++) Press(game, i % 2 == 0 ? KeyCode.Return : KeyCode.F2);
 			Assert.Equal(0, Data.GetMonthlySalesPage());
 			for (int page = 1; page <= 3; page++)
 			{
@@ -66,7 +69,7 @@ namespace tests
 		public void TheClockRollsOverAtMidnightAndAtTheYearEnd()
 		{
 			var game = Start();
-			Frames(game, 5);
+			Frames(game, 30);
 			Data.save_.ints[6] = 5;
 			Data.save_.ints[7] = 24 * 3600 - 30;
 			Frames(game, 1);
@@ -86,7 +89,7 @@ namespace tests
 		public void UpAndDownChangeFloorOnlyWhereAnotherIsOpen()
 		{
 			var game = Start();
-			Frames(game, 5);
+			Frames(game, 30);
 			Press(game, KeyCode.UpArrow);
 			Assert.Equal(1, Data.floor_);
 			Data.map_[2].ChangeFloorType(0);
@@ -101,7 +104,7 @@ namespace tests
 		public void TheRackListWrapsAtBothEnds()
 		{
 			var game = Start();
-			Frames(game, 5);
+			Frames(game, 30);
 			Press(game, KeyCode.LeftArrow);
 			Assert.Equal(form.GameForm.State_StockList, Main.state_);
 			MapChip first = Main.GetRackListFirstMapChip(), last = Main.GetRackListLastMapChip();
@@ -118,7 +121,7 @@ namespace tests
 		public void ALoadedGameGoesOnFromItsClock()
 		{
 			var game = Start();
-			Frames(game, 5);
+			Frames(game, 30);
 			Data.save_.ints[7] = 50000;
 			Data.SaveGame();
 			Data.LoadGame(0, false);

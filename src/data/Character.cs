@@ -94,6 +94,8 @@ namespace data
 		public CoordinateInfo coordinateInfo_;
 		/// <summary>People on the map playing this character.</summary>
 		public int refCount_;
+		/// <summary>The balloon (resCom_ frame) over the clerk on the hire screen, -1 none.</summary>
+		public int employmentFukidashi_;
 
 		private int paramSense_, paramCharisma_, paramRepair_, paramSpeed_;
 		private int jobId_;
@@ -103,7 +105,7 @@ namespace data
 		/// Row: id, lastName, firstName, type, gender, age, clientele, head, bodyUpper, bodyLower,
 		/// salary, sense, charisma, repair, speed, employment (0/1), visible (0/1), job (-1 none),
 		/// talents (comma list of talent ids, - none), commentEmployment, commentExplain,
-		/// commentDismissal.
+		/// commentDismissal, employmentFukidashi.
 		/// </summary>
 		public Character(string[] row)
 		{
@@ -130,6 +132,7 @@ namespace data
 			commentEmployment_ = row[19];
 			commentExplain_ = row[20];
 			commentDismissal_ = row[21];
+			employmentFukidashi_ = int.Parse(row[22]);
 			new_ = employment_;
 			satisfaction_ = 50;
 			talents_ = new Vector();
@@ -208,9 +211,10 @@ namespace data
 			return CLIENTELE_ASSETS[clientele_] + (love ? love_ / 5 : 0);
 		}
 
-		/// <summary>Books a purchase in the history (one entry a cloth) and raises satisfaction by the count.</summary>
+		/// <summary>Books a purchase in the history (one entry a cloth) and the cloth's pieces sold, and raises satisfaction by the count.</summary>
 		public void UpdatePurchaseHistory(Cloth cloth, int count, int price)
 		{
+			cloth.salesCount_ += count;
 			for(int i = 0;i < history_.Size();i++)
 			{
 				object[] o = (object[])history_.ElementAt(i);
@@ -257,6 +261,68 @@ namespace data
 			}
 			apdat_.DrawSeb(g, x, y, apdat_.resBodyUpper_.seb[(type == 1 ? SEB_BODY_MOVE_CLERK : SEB_BODY_UPPER_MOVE00)[direction]], apdat_.resBodyUpper_.img[old ? bodyUpper : bodyUpper2], 0);
 			apdat_.DrawSeb(g, x, y, apdat_.resHead_.seb[SEB_HEAD_MOVE[direction]], apdat_.resHead_.img[old ? head : head2], 0);
+		}
+
+		/// <summary>Standing, in its job's outfit, looking down-left.</summary>
+		public void Draw(Graphics g, int x, int y)
+		{
+			Draw(g, x, y, 2);
+		}
+
+		public void Draw(Graphics g, int x, int y, int direction)
+		{
+			Draw(g, GetHead(true), GetBodyUpper(true), GetBodyLower(true), x, y, direction);
+		}
+
+		/// <summary>Standing in the given face and clothes.</summary>
+		public void Draw(Graphics g, int head, int bodyUpper, int bodyLower, int x, int y, int direction)
+		{
+			apdat_.DrawSeb(g, x, y, apdat_.resBodyLower_.seb[SEB_BODY_LOWER_MOVE[direction]], apdat_.resBodyLower_.img[bodyLower], 0);
+			apdat_.DrawSeb(g, x, y, apdat_.resBodyUpper_.seb[SEB_BODY_UPPER_MOVE00[direction]], apdat_.resBodyUpper_.img[bodyUpper], 0);
+			apdat_.DrawSeb(g, x, y, apdat_.resHead_.seb[SEB_HEAD_MOVE[direction]], apdat_.resHead_.img[head], 0);
+		}
+
+		/// <summary>Walking on the spot: a step every 4 frames, the head bobbing.</summary>
+		public void DrawMove(Graphics g, int head, int bodyUpper, int bodyLower, int x, int y, int direction, int frame)
+		{
+			int step = frame / 4;
+			apdat_.DrawSeb(g, x, y, apdat_.resBodyLower_.seb[SEB_BODY_LOWER_MOVE[direction]], apdat_.resBodyLower_.img[bodyLower], step % 4);
+			apdat_.DrawSeb(g, x, y, apdat_.resBodyUpper_.seb[SEB_BODY_UPPER_MOVE00[direction]], apdat_.resBodyUpper_.img[bodyUpper], step % 4);
+			apdat_.DrawSeb(g, x, y + step % 2, apdat_.resHead_.seb[SEB_HEAD_MOVE[direction]], apdat_.resHead_.img[head], 0);
+		}
+
+		/// <summary>The taste of the clientele: casual, grade, dandy, sexy.</summary>
+		public int GetCasual()
+		{
+			return CLIENTELE_TASTE[clientele_][0];
+		}
+
+		public int GetGrade()
+		{
+			return CLIENTELE_TASTE[clientele_][1];
+		}
+
+		public int GetDandy()
+		{
+			return CLIENTELE_TASTE[clientele_][2];
+		}
+
+		public int GetSexy()
+		{
+			return CLIENTELE_TASTE[clientele_][3];
+		}
+
+		/// <summary>The index of the talent among the learned ones, -1 not learned.</summary>
+		public int ExistTalent(TalentData talentData)
+		{
+			for(int i = 0;i < talents_.Size();i++)
+			{
+				if(((game.Talent)talents_.ElementAt(i)).talentData_ == talentData)
+				{
+					return i;
+				}
+			}
+			return -1;
 		}
 
 		/// <summary>Learns a talent at level 1.</summary>
@@ -343,6 +409,12 @@ namespace data
 				ChipModel model = apdat_.models_[i];
 				modelCompatibility_[i] = RateTaste(taste, model.casual_ + model.itemBonusCasual_, model.grade_ + model.itemBonusGrade_, model.dandy_ + model.itemBonusDandy_, model.sexy_ + model.itemBonusSexy_, model.itemBonusCompatibility_[clientele_]);
 			}
+		}
+
+		/// <summary>A chip changed: rates everything again, the chip's fixture and cloth with the rest.</summary>
+		public void UpdateCompatibilityChip(game.MapChip chip)
+		{
+			UpdateCompatibilityChip();
 		}
 
 		private static int RateTaste(int[] taste, int casual, int grade, int dandy, int sexy, int bonus)

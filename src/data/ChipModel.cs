@@ -1,3 +1,4 @@
+using bririlin.unity.ui;
 using bririlin.unity.util;
 using java.io;
 
@@ -15,6 +16,11 @@ namespace data
 
 		/// <summary>Event run the first time the character a model is tied to uses it.</summary>
 		public const int EVENT_CHARACTER_USE = 59;
+
+		/// <summary>The kinds of place a rack stands on (MapChip.placeType_).</summary>
+		public static string[] PLACE_TYPE_TEXT = { "壁際", "島", "窓際" };
+		/// <summary>How well a rack suits a place, 0 the worst.</summary>
+		public static string[] PLACE_COMPATIBILITY_SYMBOL = { "×", "△", "○", "◎" };
 
 		public string name_;
 		/// <summary>0 rack for clothes, 1 equipment, 2 tenant.</summary>
@@ -38,10 +44,27 @@ namespace data
 		public int charaId_;
 		/// <summary>Variant of the seized-goods sprite.</summary>
 		public int seizeGoods_;
+		/// <summary>Place in the build list, the smallest first.</summary>
+		public int indicationOrder_;
+		/// <summary>The clothes a rack takes: 0 shelf, 1 hanger, 2 wagon, 3 showcase, -1 any.</summary>
+		public int rackType_;
+		/// <summary>How well a rack suits each place type (0-3, see PLACE_COMPATIBILITY_SYMBOL).</summary>
+		public int[] placeCompatibility_;
+		public string explain_;
+		/// <summary>Fixtures of this model on the floors.</summary>
+		public int refCount_;
+
+		/// <summary>Listed in the build menu: the same as build_.</summary>
+		public bool visible_
+		{
+			get { return build_; }
+			set { build_ = value; }
+		}
 
 		/// <summary>
 		/// Row: id, name, buildCategory, cellWidth, cellHeight, buildCost, price, build (0/1),
-		/// capacity, popularity, appeal, casual, grade, dandy, sexy, charaId, seizeGoods.
+		/// capacity, popularity, appeal, casual, grade, dandy, sexy, charaId, seizeGoods,
+		/// indicationOrder, rackType, place (comma list by place type), explain (- none).
 		/// </summary>
 		public ChipModel(string[] row)
 		{
@@ -62,6 +85,10 @@ namespace data
 			sexy_ = int.Parse(row[14]);
 			charaId_ = int.Parse(row[15]);
 			seizeGoods_ = int.Parse(row[16]);
+			indicationOrder_ = int.Parse(row[17]);
+			rackType_ = int.Parse(row[18]);
+			placeCompatibility_ = System.Array.ConvertAll(row[19].Split(','), int.Parse);
+			explain_ = row[20] == "-" ? "" : row[20];
 			itemBonusCompatibility_ = new int[Character.CLIENTELE_TEXT.Length];
 		}
 
@@ -70,6 +97,53 @@ namespace data
 		{
 			FlagOn(0);
 			apdat_.ExecEvent(EVENT_CHARACTER_USE, null, new int[] { charaId_, id_ });
+		}
+
+		/// <summary>The picture of the model at (x, y).</summary>
+		public void Draw(Graphics g, int x, int y)
+		{
+			apdat_.resChip_.seb[1].DrawFrame(g, x, y, apdat_.resChip_.img, id_, -1);
+		}
+
+		/// <summary>The rectangle its picture covers from the draw point: x, y, w, h.</summary>
+		public int[] GetBoundingRect()
+		{
+			return System.Array.ConvertAll(apdat_.resChip_.seb[1].GetBoundingRect(id_), v => (int)v);
+		}
+
+		/// <summary>Whether a rack of this model takes the cloth.</summary>
+		private bool Fits(Cloth cloth)
+		{
+			int flg = rackType_ == 0 ? cloth.flgShelve_ : rackType_ == 1 ? cloth.flgHanger_ : rackType_ == 2 ? cloth.flgWagon_ : rackType_ == 3 ? cloth.flgShowCase_ : 0;
+			return cloth.visible_ && flg != -1;
+		}
+
+		/// <summary>Clothes the shop has that a rack of this model takes and that stand on a rack.</summary>
+		public int GetBuiltClothCount()
+		{
+			int n = 0;
+			foreach (Cloth cloth in apdat_.clothes_)
+			{
+				if (Fits(cloth) && cloth.refCount_ > 0) n++;
+			}
+			return n;
+		}
+
+		/// <summary>Clothes the shop has that a rack of this model takes; free counts only those on no rack.</summary>
+		public int GetEnableClothCount(bool free)
+		{
+			int n = 0;
+			foreach (Cloth cloth in apdat_.clothes_)
+			{
+				if (Fits(cloth) && (!free || cloth.refCount_ == 0)) n++;
+			}
+			return n;
+		}
+
+		/// <summary>The symbol of how well the rack suits a place type.</summary>
+		public string GetPlaceCompatibilitySymbol(int placeType)
+		{
+			return PLACE_COMPATIBILITY_SYMBOL[placeCompatibility_[placeType]];
 		}
 
 		/// <summary>Writes the flags, whether it is buildable or new, and the item bonuses.</summary>

@@ -31,12 +31,24 @@ namespace data
 		public int itemBonusPrice_, itemBonusPopularity_, itemBonusAppeal_, itemBonusCasual_, itemBonusGrade_, itemBonusDandy_, itemBonusSexy_;
 		/// <summary>Bonus per clientele (8).</summary>
 		public int[] itemBonusCompatibility_;
+		/// <summary>Frame of its picture on a shelf, hanger, wagon and showcase; -1 not placeable there.</summary>
+		public int flgShelve_, flgHanger_, flgWagon_, flgShowCase_;
+		/// <summary>Offered by its maker once contracted, at the maker's friendship contractFriendship_.</summary>
+		public bool contractVisible_;
+		public int contractFriendship_;
+		/// <summary>Price of going from level n to n + 1 is lvCondition_[n - 1].</summary>
+		public int[] lvCondition_;
+		/// <summary>Pieces sold.</summary>
+		public int salesCount_;
+		/// <summary>The best a rack of it has reached.</summary>
+		public int bestPopularity_, bestAppeal_, bestCapacity_, bestPrice_;
 
 		private int makerId_;
 
 		/// <summary>
 		/// Row: id, name, maker, lv, icon, gender, coordinateType, price, primeCost, casual, grade,
-		/// dandy, sexy, popularity, appeal, visible (0/1).
+		/// dandy, sexy, popularity, appeal, visible (0/1), shelve, hanger, wagon, showcase,
+		/// contractVisible (0/1), contractFriendship, lvCondition (comma list).
 		/// </summary>
 		public Cloth(string[] row)
 		{
@@ -56,6 +68,13 @@ namespace data
 			popularity_ = int.Parse(row[13]);
 			appeal_ = int.Parse(row[14]);
 			visible_ = row[15] == "1";
+			flgShelve_ = int.Parse(row[16]);
+			flgHanger_ = int.Parse(row[17]);
+			flgWagon_ = int.Parse(row[18]);
+			flgShowCase_ = int.Parse(row[19]);
+			contractVisible_ = row[20] == "1";
+			contractFriendship_ = int.Parse(row[21]);
+			lvCondition_ = System.Array.ConvertAll(row[22].Split(','), int.Parse);
 			itemBonusCompatibility_ = new int[Character.CLIENTELE_TEXT.Length];
 		}
 
@@ -83,7 +102,75 @@ namespace data
 			makeCount_++;
 		}
 
-		/// <summary>Writes the flags, state, level, counts and item bonuses.</summary>
+		/// <summary>Style on the coordinate scale: a tenth of its own, with the item bonus when bonus is true.</summary>
+		public int GetCasual(bool bonus)
+		{
+			return (casual_ + (bonus ? itemBonusCasual_ : 0)) / 10;
+		}
+
+		public int GetGrade(bool bonus)
+		{
+			return (grade_ + (bonus ? itemBonusGrade_ : 0)) / 10;
+		}
+
+		public int GetDandy(bool bonus)
+		{
+			return (dandy_ + (bonus ? itemBonusDandy_ : 0)) / 10;
+		}
+
+		public int GetSexy(bool bonus)
+		{
+			return (sexy_ + (bonus ? itemBonusSexy_ : 0)) / 10;
+		}
+
+		/// <summary>The list price, before any rack or item adds to it.</summary>
+		public int GetPriceMin()
+		{
+			return price_;
+		}
+
+		public int GetPrimeCost()
+		{
+			return primeCost_;
+		}
+
+		public int GetPopularityMin()
+		{
+			return popularity_;
+		}
+
+		public int GetAppealMin()
+		{
+			return appeal_;
+		}
+
+		/// <summary>Still made: a contract cloth only while its maker holds the contract.</summary>
+		public bool IsManufacturing()
+		{
+			return !contractVisible_ || maker_.contract_;
+		}
+
+		public void UpdateBestPopularity(int value)
+		{
+			bestPopularity_ = System.Math.Max(bestPopularity_, value);
+		}
+
+		public void UpdateBestAppeal(int value)
+		{
+			bestAppeal_ = System.Math.Max(bestAppeal_, value);
+		}
+
+		public void UpdateBestCapacity(int value)
+		{
+			bestCapacity_ = System.Math.Max(bestCapacity_, value);
+		}
+
+		public void UpdateBestPrice(int value)
+		{
+			bestPrice_ = System.Math.Max(bestPrice_, value);
+		}
+
+		/// <summary>Writes the flags, state, level, counts, records and item bonuses.</summary>
 		public void Serialize(ByteArrayOutputStream bytes)
 		{
 			StreamUtil.WriteInt(bytes, id_);
@@ -94,6 +181,11 @@ namespace data
 			StreamUtil.WriteInt(bytes, lv_);
 			StreamUtil.WriteInt(bytes, refCount_);
 			StreamUtil.WriteInt(bytes, makeCount_);
+			StreamUtil.WriteInt(bytes, salesCount_);
+			StreamUtil.WriteInt(bytes, bestPopularity_);
+			StreamUtil.WriteInt(bytes, bestAppeal_);
+			StreamUtil.WriteInt(bytes, bestCapacity_);
+			StreamUtil.WriteInt(bytes, bestPrice_);
 			StreamUtil.WriteInt(bytes, itemBonusPrice_);
 			StreamUtil.WriteInt(bytes, itemBonusPopularity_);
 			StreamUtil.WriteInt(bytes, itemBonusAppeal_);
@@ -120,6 +212,11 @@ namespace data
 			lv_ = StreamUtil.ReadInt(bytes);
 			refCount_ = StreamUtil.ReadInt(bytes);
 			makeCount_ = StreamUtil.ReadInt(bytes);
+			salesCount_ = StreamUtil.ReadInt(bytes);
+			bestPopularity_ = StreamUtil.ReadInt(bytes);
+			bestAppeal_ = StreamUtil.ReadInt(bytes);
+			bestCapacity_ = StreamUtil.ReadInt(bytes);
+			bestPrice_ = StreamUtil.ReadInt(bytes);
 			itemBonusPrice_ = StreamUtil.ReadInt(bytes);
 			itemBonusPopularity_ = StreamUtil.ReadInt(bytes);
 			itemBonusAppeal_ = StreamUtil.ReadInt(bytes);

@@ -10,8 +10,10 @@ namespace data
 		public int casual_, grade_, dandy_, sexy_;
 		/// <summary>0 not made, 1 made.</summary>
 		public int state_;
+		/// <summary>Event run before the coordinate is chosen, -1 none.</summary>
+		public int preCoordinateEvent_;
 
-		/// <summary>Row: id, name, casual, grade, dandy, sexy.</summary>
+		/// <summary>Row: id, name, casual, grade, dandy, sexy (the two pieces together, 0-20), preCoordinateEvent.</summary>
 		public Coordinate(string[] row)
 		{
 			id_ = int.Parse(row[0]);
@@ -20,6 +22,7 @@ namespace data
 			grade_ = int.Parse(row[3]);
 			dandy_ = int.Parse(row[4]);
 			sexy_ = int.Parse(row[5]);
+			preCoordinateEvent_ = int.Parse(row[6]);
 		}
 
 		public void Serialize(ByteArrayOutputStream bytes)

@@ -7,8 +7,8 @@ namespace data
 	public class Job : BaseData
 	{
 		public string name_;
-		/// <summary>Known to the player.</summary>
-		public bool visible_;
+		/// <summary>Known to the player, and not yet seen in the job list.</summary>
+		public bool visible_, new_;
 		/// <summary>Times a clerk has changed to this job.</summary>
 		public int changeJobCount_;
 		/// <summary>Event run the first time a clerk changes to this job, -1 none.</summary>
@@ -32,6 +32,7 @@ namespace data
 			StreamUtil.WriteInt(bytes, id_);
 			StreamUtil.WriteInt(bytes, flag_);
 			StreamUtil.WriteBoolean(bytes, visible_);
+			StreamUtil.WriteBoolean(bytes, new_);
 			StreamUtil.WriteInt(bytes, changeJobCount_);
 		}
 
@@ -43,6 +44,7 @@ namespace data
 			}
 			flag_ = StreamUtil.ReadInt(bytes);
 			visible_ = StreamUtil.ReadBoolean(bytes);
+			new_ = StreamUtil.ReadBoolean(bytes);
 			changeJobCount_ = StreamUtil.ReadInt(bytes);
 		}
 	}

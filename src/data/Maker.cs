@@ -17,8 +17,14 @@ namespace data
 		public bool contract_;
 		/// <summary>Price of the contract.</summary>
 		public long contractPrice_;
+		/// <summary>The yearly bonus paid on each piece sold.</summary>
+		public long bonus_;
+		/// <summary>The maker's person, an index into characters_.</summary>
+		public int chara_;
+		/// <summary>Event run when the contract is signed, -1 none.</summary>
+		public int contractEvent_;
 
-		/// <summary>Row: id, name, icon, contractPrice, visible (0/1).</summary>
+		/// <summary>Row: id, name, icon, contractPrice, visible (0/1), bonus, chara, contractEvent.</summary>
 		public Maker(string[] row)
 		{
 			id_ = int.Parse(row[0]);
@@ -26,6 +32,9 @@ namespace data
 			icon_ = int.Parse(row[2]);
 			contractPrice_ = long.Parse(row[3]);
 			visible_ = row[4] == "1";
+			bonus_ = long.Parse(row[5]);
+			chara_ = int.Parse(row[6]);
+			contractEvent_ = int.Parse(row[7]);
 		}
 
 		/// <summary>Writes the flags, state, friendship, sales count and contract.</summary>

@@ -26,9 +26,12 @@ namespace data
 		public int conditionValue_;
 
 		private int coordinateId_;
+		/// <summary>The floor, stage (stages_) and floor type (floorData_) the plan works on, -1 none.</summary>
+		private int floor_, stage_, floorData_;
 
 		/// <summary>
-		/// Row: id, name, type, chara, price, coordinate (-1 none), conditionType, conditionValue.
+		/// Row: id, name, type, chara, price, coordinate (-1 none), conditionType, conditionValue,
+		/// floor, stage, floorData (-1 none).
 		/// </summary>
 		public RequestData(string[] row)
 		{
@@ -40,12 +43,57 @@ namespace data
 			coordinateId_ = int.Parse(row[5]);
 			conditionType_ = int.Parse(row[6]);
 			conditionValue_ = int.Parse(row[7]);
+			floor_ = int.Parse(row[8]);
+			stage_ = int.Parse(row[9]);
+			floorData_ = int.Parse(row[10]);
 		}
 
 		/// <summary>Resolves the coordinate.</summary>
 		public void Link()
 		{
 			coordinate_ = coordinateId_ >= 0 ? apdat_.coordinates_[coordinateId_] : null;
+		}
+
+		public int GetFloor()
+		{
+			return floor_;
+		}
+
+		public int GetStageID()
+		{
+			return stage_;
+		}
+
+		public int GetFloorDataID()
+		{
+			return floorData_;
+		}
+
+		public Coordinate GetCoordinate()
+		{
+			return coordinate_;
+		}
+
+		/// <summary>The plan runs (state 2); a price above 0 is paid as a special expense.</summary>
+		public void Start()
+		{
+			state_ = 2;
+			new_ = false;
+			if(price_ > 0)
+			{
+				apdat_.SubMoney(4, price_);
+			}
+		}
+
+		/// <summary>The plan ends: done (state 3) and the asking character loves the shop a point more, or offered again.</summary>
+		public void Finish(bool success)
+		{
+			state_ = success ? 3 : 1;
+			if(success && chara_ >= 0)
+			{
+				Character chara = apdat_.characters_[chara_];
+				chara.love_ = System.Math.Min(10, chara.love_ + 1);
+			}
 		}
 
 		public string GetName()

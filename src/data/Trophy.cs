@@ -9,13 +9,19 @@ namespace data
 		public string name_, explain_;
 		/// <summary>Earned.</summary>
 		public bool visible_;
+		public bool new_;
+		/// <summary>The year it was earned, -1 not yet.</summary>
+		public int finishYear_ = -1;
+		/// <summary>Points it adds to the final score.</summary>
+		public int clearPoint_;
 
-		/// <summary>Row: id, name, explain.</summary>
+		/// <summary>Row: id, name, explain, clearPoint.</summary>
 		public Trophy(string[] row)
 		{
 			id_ = int.Parse(row[0]);
 			name_ = row[1];
 			explain_ = row[2];
+			clearPoint_ = int.Parse(row[3]);
 		}
 
 		public void Serialize(ByteArrayOutputStream bytes)
@@ -23,6 +29,8 @@ namespace data
 			StreamUtil.WriteInt(bytes, id_);
 			StreamUtil.WriteInt(bytes, flag_);
 			StreamUtil.WriteBoolean(bytes, visible_);
+			StreamUtil.WriteBoolean(bytes, new_);
+			StreamUtil.WriteInt(bytes, finishYear_);
 		}
 
 		public void Deserialize(ByteArrayInputStream bytes)
@@ -33,6 +41,8 @@ namespace data
 			}
 			flag_ = StreamUtil.ReadInt(bytes);
 			visible_ = StreamUtil.ReadBoolean(bytes);
+			new_ = StreamUtil.ReadBoolean(bytes);
+			finishYear_ = StreamUtil.ReadInt(bytes);
 		}
 	}
 }

@@ -281,6 +281,7 @@ namespace form
 			apdat_.UpdateWeather(ints[5]);
 			frameMonthryReport_ = 0;
 			apdat_.UpdateMonthlySalesPage(0);
+			SubForm.CloseMonth();
 		}
 
 		/// <summary>

@@ -25,8 +25,10 @@ namespace form {
 			return formMan_.Push(form);
 		}
 
+		/// <summary>Closes this form, wherever it stands in the stack.</summary>
 		public bool Pop() {
-			return formMan_.Pop();
+			formMan_.RemoveForm(this);
+			return true;
 		}
 
 		public int GetGameWidth() {

@@ -496,16 +496,16 @@ namespace form
                 if (this.canvas_.CheckKeyRepeat(131072))
                 {
                     // Left and right move between config rows, wrapping both ways.
-                    this.select_ = (this.select_ - 1 + this.CONFIG_NAMES.Length) % this.CONFIG_NAMES.Length;
+                    this.select_ = (this.select_ - 1 + CONFIG_NAMES.Length) % CONFIG_NAMES.Length;
                 }
                 if (this.canvas_.CheckKeyRepeat(524288))
                 {
-                    this.select_ = (this.select_ + 1) % this.CONFIG_NAMES.Length;
+                    this.select_ = (this.select_ + 1) % CONFIG_NAMES.Length;
                 }
                 // Settings are converted to a 0-based choice index for editing and converted back
                 // before storing. Reversed entries flip 0 and 1, so a stored 1 shows as choice 0.
-                int value = this.GetTouchValue(this.CONFIG_VALUES[this.select_], 0);
-                if (this.CONFIG_VALUE_REVERSE[this.select_])
+                int value = this.GetTouchValue(CONFIG_VALUES[this.select_], 0);
+                if (CONFIG_VALUE_REVERSE[this.select_])
                 {
                     value = (value + 1) % 2;
                 }
@@ -545,7 +545,7 @@ namespace form
                     // Reverses the display conversion: the reversed flip is undone, and
                     // orientation choice 1 stores the device's current orientation from
                     // app_.GetOrientation() rather than a constant.
-                    if (this.CONFIG_VALUE_REVERSE[this.select_])
+                    if (CONFIG_VALUE_REVERSE[this.select_])
                     {
                         value = (value + 1) % 2;
                     }
@@ -560,7 +560,7 @@ namespace form
                             value = app_.GetOrientation();
                         }
                     }
-                    this.SetTouchValue(this.CONFIG_VALUES[this.select_], value);
+                    this.SetTouchValue(CONFIG_VALUES[this.select_], value);
                 }
                 if (this.apdat_.IsPushSoftLabel(3))
                 {

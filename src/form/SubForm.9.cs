@@ -363,6 +363,7 @@ namespace form
                         {
                             this.page_++;
                             this.frame_ = 0;
+                            return true;
                         }
                     }
                     else if ((this.page_ == 1) && (this.frame_ >= 50))

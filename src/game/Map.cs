@@ -473,7 +473,7 @@ namespace game
 			}
 		}
 
-		/// <summary>Takes the fixtures of the current grid out of allEquipments_ and order_.</summary>
+		/// <summary>Takes the fixtures of the current grid out of allEquipments_ and order_; their models count them no more.</summary>
 		private void ReleaseChips()
 		{
 			if (this.chips_ == null)
@@ -494,6 +494,7 @@ namespace game
 					{
 						continue;
 					}
+					chip.model_.refCount_--;
 					if (apdat.allEquipments_ != null)
 					{
 						apdat.allEquipments_.RemoveElement(chip);
@@ -655,6 +656,14 @@ namespace game
 			int[] side1 = combination.combination_[1];
 			return (System.Array.IndexOf(side0, a) >= 0 && System.Array.IndexOf(side1, b) >= 0)
 				|| (System.Array.IndexOf(side0, b) >= 0 && System.Array.IndexOf(side1, a) >= 0);
+		}
+
+		/// <summary>Holds a stage event (an index into stages_) on the floor from now.</summary>
+		public void SetStage(int stage)
+		{
+			this.stage_ = stage;
+			this.stageState_ = 1;
+			AppData.GetInstance().stages_[stage].count_++;
 		}
 
 		/// <summary>Drops a piece of garbage at a world position.</summary>

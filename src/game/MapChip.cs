@@ -28,6 +28,14 @@ namespace game
 		public const int DESTROY_FRAME = 30;
 		/// <summary>Nominal register speed.</summary>
 		public const float COUNTER_SPEED = 6f;
+		/// <summary>orderType_: restocked by itself when low, or not.</summary>
+		public const int ORDER_AUTO = 0, ORDER_STOP = 1;
+		/// <summary>Steps an order takes to reach the warehouse.</summary>
+		public const int ORDER_FRAME = 120;
+		/// <summary>The expense account orders are paid from.</summary>
+		public const int ACCOUNT_ORDER = 2;
+		/// <summary>Each level of the cloth above 1 adds this percent to its popularity and appeal on a rack.</summary>
+		public const int LV_BONUS_RATE = 20;
 
 		public const int PARAM_POPULARITY = 0;
 		public const int PARAM_APPEAL = 1;
@@ -72,7 +80,18 @@ namespace game
 		/// <summary>Register tally: the counts now and before the last sale, for the animation.</summary>
 		public int salesCountCounter_, salesPreCountCounter_;
 		public long salesMoneyCounter_, salesPreMoneyCounter_;
+		/// <summary>
+		/// Orders: ORDER_AUTO or ORDER_STOP; an automatic order of orderAutoCount_ pieces goes out when
+		/// the stock falls to orderAutoCondition_; steps left (0 none) and pieces of the order on its
+		/// way; the pieces of the last order made by hand.
+		/// </summary>
 		public int orderType_, orderAutoCondition_, orderAutoCount_, orderPeriod_, orderCount_, orderManualCount_;
+		/// <summary>Pieces delivered since the rack was built.</summary>
+		public int makeCount_;
+		/// <summary>1 while the rack is being rebuilt for its cloth's next level.</summary>
+		public int reinforcementCount_;
+		/// <summary>Capacity, popularity, appeal and price before the rebuilding, null none.</summary>
+		public int[] preParameter_;
 		/// <summary>The cloth combination this rack forms with a neighbour, -1 none.</summary>
 		public int combination_ = -1;
 		/// <summary>Effect and balloon shown over the chip with the steps left, -1 none.</summary>
@@ -176,6 +195,14 @@ namespace game
 		/// </summary>
 		public void SetEquipment(ChipModel m)
 		{
+			if (this.model_ != null)
+			{
+				this.model_.refCount_--;
+			}
+			if (m != null)
+			{
+				m.refCount_++;
+			}
 			this.model_ = m;
 			this.ForCovered(m);
 			AppData apdat = AppData.GetInstance();
@@ -183,6 +210,9 @@ namespace game
 			this.buildFrame_ = 0;
 			this.destroyFrame_ = 0;
 			this.lv_ = 0;
+			this.makeCount_ = 0;
+			this.reinforcementCount_ = 0;
+			this.preParameter_ = null;
 			this.combination_ = -1;
 			this.counterSpeed_ = COUNTER_SPEED;
 			this.salesCountCounter_ = 0;
@@ -264,8 +294,8 @@ namespace game
 			Cloth c = (m.buildCategory_ == 0) ? this.cloth_ : null;
 			if (c != null)
 			{
-				values[PARAM_POPULARITY] += c.popularity_;
-				values[PARAM_APPEAL] += c.appeal_;
+				values[PARAM_POPULARITY] += c.popularity_ * (100 + (c.lv_ - 1) * LV_BONUS_RATE) / 100;
+				values[PARAM_APPEAL] += c.appeal_ * (100 + (c.lv_ - 1) * LV_BONUS_RATE) / 100;
 				values[PARAM_CASUAL] = c.casual_;
 				values[PARAM_GRADE] = c.grade_;
 				values[PARAM_DANDY] = c.dandy_;
@@ -389,14 +419,19 @@ namespace game
 		}
 
 		/// <summary>
-		/// Finishes building. The announcement (announce true) is AppData's popup, shown by the
-		/// caller; the chip only leaves the building state.
+		/// Finishes building; a rebuilt rack's cloth goes up a level. The announcement (announce
+		/// true) is AppData's popup, shown by the caller; the chip only leaves the building state.
 		/// </summary>
 		public void BuildEnd(bool announce)
 		{
 			if (this.state_ == STATE_BUILD)
 			{
 				this.state_ = STATE_NORMAL;
+				if (this.reinforcementCount_ > 0 && this.cloth_ != null && this.cloth_.lv_ < 5)
+				{
+					this.cloth_.lv_++;
+					form.SubForm.PushBuildRack(this);
+				}
 			}
 			this.buildFrame_ = BUILD_FRAME;
 			this.frame_ = 0;
@@ -466,9 +501,156 @@ namespace game
 					this.BuildEnd(true);
 				}
 			}
+			this.UpdateOrder();
 			this.UpdateEffect(false);
 			this.UpdateFukidashi();
 			this.UpdateDestroy();
+		}
+
+		/// <summary>An order on its way reaches the warehouse; a rack on ORDER_AUTO orders when its stock is low.</summary>
+		private void UpdateOrder()
+		{
+			if (this.orderPeriod_ > 0)
+			{
+				if (--this.orderPeriod_ == 0)
+				{
+					this.warehouse_ += this.orderCount_;
+					this.makeCount_ += this.orderCount_;
+					this.orderCount_ = 0;
+					AppData.GetInstance().order_.RemoveElement(this);
+				}
+			}
+			else if (this.orderType_ == ORDER_AUTO && this.orderAutoCount_ > 0 && Map.IsRack(this) && this.IsBuildFinish()
+				&& this.cloth_.IsManufacturing() && this.itemCount_ + this.warehouse_ <= this.orderAutoCondition_)
+			{
+				this.Order(this.orderAutoCount_);
+			}
+		}
+
+		/// <summary>Orders count pieces of the cloth at its prime cost; returns the price, 0 when the money is short.</summary>
+		private int Order(int count)
+		{
+			AppData apdat = AppData.GetInstance();
+			int price = count * this.cloth_.GetPrimeCost();
+			if (apdat.save_.lngs[0] < price)
+			{
+				return 0;
+			}
+			apdat.SubMoney(ACCOUNT_ORDER, price);
+			if (this.orderPeriod_ == 0)
+			{
+				this.orderPeriod_ = ORDER_FRAME;
+				apdat.order_.AddElement(this);
+			}
+			this.orderCount_ += count;
+			return price;
+		}
+
+		/// <summary>Orders count pieces now; returns the price paid, 0 when the money is short.</summary>
+		public int SetOrderManual(int count)
+		{
+			int price = this.Order(count);
+			if (price > 0)
+			{
+				this.orderManualCount_ = count;
+			}
+			return price;
+		}
+
+		/// <summary>Restocks by itself: count pieces when the stock falls to condition.</summary>
+		public void SetOrderAuto(int count, int condition)
+		{
+			this.orderType_ = ORDER_AUTO;
+			this.orderAutoCount_ = count;
+			this.orderAutoCondition_ = condition;
+		}
+
+		/// <summary>No more automatic orders; one on its way still comes.</summary>
+		public void StopOrder()
+		{
+			this.orderType_ = ORDER_STOP;
+		}
+
+		/// <summary>Forgets the order settings and the order on its way.</summary>
+		public void ResetOrder()
+		{
+			this.orderType_ = ORDER_AUTO;
+			this.orderAutoCondition_ = 0;
+			this.orderAutoCount_ = 0;
+			this.orderPeriod_ = 0;
+			this.orderCount_ = 0;
+			this.orderManualCount_ = 0;
+			AppData.GetInstance().order_.RemoveElement(this);
+		}
+
+		public void ChangeState(int state)
+		{
+			this.state_ = state;
+			this.frame_ = 0;
+		}
+
+		/// <summary>Forgets the combination the rack forms; Map.UpdateClothCombination finds them again.</summary>
+		public void DeleteClothCombination()
+		{
+			this.combination_ = -1;
+		}
+
+		/// <summary>The clerk of the chip's floor nearest to it, only one in the shop when inShop; null none.</summary>
+		public Human GetNearClerk(bool inShop)
+		{
+			Human near = null;
+			float best = float.MaxValue;
+			foreach (Human clerk in AppData.GetInstance().clerks_[this.map_.floor_])
+			{
+				float dx = clerk.x_ - this.x_;
+				float dy = clerk.y_ - this.y_;
+				if (clerk.dismissal_ || (inShop && !clerk.inShop_) || dx * dx + dy * dy >= best)
+				{
+					continue;
+				}
+				best = dx * dx + dy * dy;
+				near = clerk;
+			}
+			return near;
+		}
+
+		/// <summary>Everyone lining up at or heading for the chip looks for somewhere else to go.</summary>
+		public void EscapeHuman()
+		{
+			Vector humans = AppData.GetInstance().allHumans_;
+			for (int i = 0; i < humans.Size(); i++)
+			{
+				Human h = (Human)humans.ElementAt(i);
+				if (h.dstChip_ != this)
+				{
+					continue;
+				}
+				this.DeQueue(h);
+				h.CancelMoveRoute();
+				h.ClearScript();
+				h.dstChip_ = null;
+				h.ChangeState(0);
+				h.AddScript(3);
+			}
+		}
+
+		/// <summary>Starts rebuilding the rack: its pieces go back to the warehouse and it is built again.</summary>
+		public void RemakeRack()
+		{
+			this.warehouse_ += this.itemCount_;
+			this.itemCount_ = 0;
+			this.state_ = STATE_BUILD;
+			this.buildFrame_ = 0;
+			this.frame_ = 0;
+		}
+
+		/// <summary>Clears the register tally of the old build.</summary>
+		public void ResetBonus()
+		{
+			this.salesCountCounter_ = 0;
+			this.salesPreCountCounter_ = 0;
+			this.salesMoneyCounter_ = 0;
+			this.salesPreMoneyCounter_ = 0;
 		}
 
 		/// <summary>Counts the effect down; clear ends it at once.</summary>
@@ -515,7 +697,7 @@ namespace game
 
 		/// <summary>
 		/// Writes the chip's state: model id (-1 none), then for a fixture its cloth id (-1 none),
-		/// stock, price, state, level, frames, register speed and tally, orders and combination.
+		/// stock, price, state, level, frames, register speed and tally, orders, combination and the rebuilding.
 		/// </summary>
 		public void Serialize(ByteArrayOutputStream bytes)
 		{
@@ -546,6 +728,13 @@ namespace game
 			StreamUtil.WriteInt(bytes, this.orderCount_);
 			StreamUtil.WriteInt(bytes, this.orderManualCount_);
 			StreamUtil.WriteInt(bytes, this.combination_);
+			StreamUtil.WriteInt(bytes, this.makeCount_);
+			StreamUtil.WriteInt(bytes, this.reinforcementCount_);
+			StreamUtil.WriteInt(bytes, (this.preParameter_ != null) ? this.preParameter_.Length : -1);
+			for (int i = 0; this.preParameter_ != null && i < this.preParameter_.Length; i++)
+			{
+				StreamUtil.WriteInt(bytes, this.preParameter_[i]);
+			}
 		}
 
 		/// <summary>
@@ -585,6 +774,14 @@ namespace game
 			this.orderCount_ = StreamUtil.ReadInt(bytes);
 			this.orderManualCount_ = StreamUtil.ReadInt(bytes);
 			this.combination_ = StreamUtil.ReadInt(bytes);
+			this.makeCount_ = StreamUtil.ReadInt(bytes);
+			this.reinforcementCount_ = StreamUtil.ReadInt(bytes);
+			int pre = StreamUtil.ReadInt(bytes);
+			this.preParameter_ = (pre >= 0) ? new int[pre] : null;
+			for (int i = 0; i < pre; i++)
+			{
+				this.preParameter_[i] = StreamUtil.ReadInt(bytes);
+			}
 			this.UpdateParameters();
 		}
 	}

@@ -37,7 +37,7 @@ namespace main
 		public static int currentSaveSlot_;
 
 		public static Property[] defSaveP_ = { new Property(new Property[0], new int[0], new long[0], new string[0], new byte[0][]), new Property(new Property[0], new int[0], new long[0], new string[0], new byte[0][]) };
-		public static int[] defSaveI_ = DefaultInts(160, new int[] { 19, -1, 53, -1, 40, 2 });
+		public static int[] defSaveI_ = DefaultInts(160, new int[] { 19, -1, 37, 50, 53, -1, 40, 2 });
 		public static long[] defSaveL_ = DefaultLongs(20, START_MONEY);
 		public static string[] defSaveS_ = { "" };
 		public static byte[][] defSaveB_ = EmptyBins(28);
@@ -155,7 +155,7 @@ namespace main
 		public AppData()
 		{
 			instance_ = this;
-			resCom_ = new ResourceManager(160, 16);
+			resCom_ = new ResourceManager(160, 160);
 			byte[] sys = RecordStore.ReadRecord(0, RECORD_SYSTEM);
 			sysSave_ = sys != null ? new Property(sys) : new Property(new Property[0], new int[32], new long[4], new string[10], EmptyBins(7));
 			InitializeAppData();
@@ -236,7 +236,9 @@ namespace main
 			floor_ = 1;
 			openShop_ = false;
 			darkRatio_ = weatherFrame_ = 0;
-			enlargeFloor_ = enlargeFloorType_ = enlargeType_ = -1;
+			// int.MaxValue: no building work under way.
+			enlargeFloor_ = int.MaxValue;
+			enlargeFloorType_ = enlargeType_ = -1;
 			eventWaitMonth_ = 0;
 		}
 

@@ -28,6 +28,11 @@ namespace bririlin.unity.form {
 			return true;
 		}
 
+		/// <summary>Takes a form out of the stack wherever it stands.</summary>
+		public void RemoveForm(FormBase form) {
+			forms_.Remove(form);
+		}
+
 		public FormBase GetTopForm() {
 			return forms_.Count > 0 ? forms_[forms_.Count - 1] : null;
 		}
