@@ -30,12 +30,17 @@ namespace tests
 			game.Update();
 		}
 
-		/// <summary>Runs frames, closing any talk or dialog that opens on the way.</summary>
+		/// <summary>Runs frames, closing any talk, dialog or notice that opens on the way (SELECT, else back).</summary>
 		public static void Frames(GameMain game, int n)
 		{
 			for (int i = 0; i < n; i++)
 			{
-				if (FormManager.GetInstance().GetTopForm() is SubForm) Press(game, KeyCode.Return);
+				var top = FormManager.GetInstance().GetTopForm();
+				if (top is SubForm)
+				{
+					Press(game, KeyCode.Return);
+					if (FormManager.GetInstance().GetTopForm() == top) Press(game, KeyCode.F2);
+				}
 				else game.Update();
 			}
 		}

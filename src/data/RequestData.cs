@@ -85,10 +85,19 @@ namespace data
 			}
 		}
 
-		/// <summary>The plan ends: done (state 3) and the asking character loves the shop a point more, or offered again.</summary>
+		/// <summary>
+		/// The plan ends: done (state 3), counted among the plans carried out (save_.ints[63]; a
+		/// stage event also among the events held, ints[64]), and the asking character loves the
+		/// shop a point more; or offered again.
+		/// </summary>
 		public void Finish(bool success)
 		{
 			state_ = success ? 3 : 1;
+			if(success)
+			{
+				apdat_.save_.ints[63]++;
+				apdat_.save_.ints[64] += type_ == 1 ? 1 : 0;
+			}
 			if(success && chara_ >= 0)
 			{
 				Character chara = apdat_.characters_[chara_];
@@ -107,8 +116,7 @@ namespace data
 
 		/// <summary>
 		/// Whether the character is the one asking and has reached the condition (visits,
-		/// satisfaction or love at least conditionValue_). A request not offered yet is then
-		/// offered: it becomes visible and new.
+		/// satisfaction or love at least conditionValue_); it then Appears.
 		/// </summary>
 		public bool CheckAppearCondition(Character chara)
 		{
@@ -133,13 +141,20 @@ namespace data
 			{
 				return false;
 			}
+			Appear();
+			return true;
+		}
+
+		/// <summary>A request not offered yet is offered (visible and new), and its notice queued.</summary>
+		public void Appear()
+		{
 			if(state_ == 0)
 			{
 				state_ = 1;
 				visible_ = true;
 				new_ = true;
+				apdat_.AddEventForm(new form.SubForm(form.SubForm.TYPE_REQUEST_DETAIL) { request_ = this, value_ = -1 });
 			}
-			return true;
 		}
 
 		public void Serialize(ByteArrayOutputStream bytes)

@@ -40,6 +40,16 @@ namespace form
 						formMan_.RemoveAllForms();
 						return true;
 					}
+					// After the clear: 1 a new game carrying the tally's carry-over, 2 the title.
+					if (id == DLGID_CLEAR && dialog_.result_ > 0)
+					{
+						if (dialog_.result_ == 1 && apdat_.NewGame(main.AppData.currentSaveSlot_, apdat_.save_.strs[0]))
+						{
+							return formMan_.ChangeCurrentForm(new GameForm(), false);
+						}
+						apdat_.InitializeAppData();
+						return formMan_.ChangeCurrentForm(apdat_.frmTitle_, false);
+					}
 				}
 				finally
 				{
@@ -599,6 +609,10 @@ namespace form
 					apdat_.sysSave_.ints[MASK_DRAG_HORIZONTAL] = 1;
 					apdat_.SaveSystem();
 					apdat_.ExecEvent(101, apdat_.save_.strs[0] + "\t" + 16);
+					// The choice waits under the tally.
+					dialog_ = new SubForm(9);
+					dialog_.dialogId_ = DLGID_CLEAR;
+					Push(dialog_);
 					return Push(new SubForm(10));
 				}
 				errLine_ = 570;

@@ -23,6 +23,8 @@ namespace form
 		public const int SHOPPERS_OFFSET_Y = 185;
 		/// <summary>dialogId_ of the talk that ends the trial edition.</summary>
 		public const int DLGID_TESTLIMIT = 100;
+		/// <summary>dialogId_ of the choice (SubForm 9) after the clear tally.</summary>
+		public const int DLGID_CLEAR = 101;
 
 		/// <summary>The area a draw block works in; each block sets and restores them.</summary>
 		public static int VIEW_W = 240, VIEW_H = 240 - VIEW_Y;

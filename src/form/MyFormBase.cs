@@ -68,8 +68,9 @@ namespace form {
 			return spec;
 		}
 
-		/// <summary>Money as text with thousands separators and its unit, e.g. "12,000円".</summary>
+		/// <summary>Money as text with thousands separators and its unit, e.g. "12,000円"; in dollars ("$120", 100 to 1) by the currency setting.</summary>
 		public static string YEN(string unit, long amount) {
+			if (main.AppData.GetInstance().sysSave_.ints[17] == 1) return (amount / 100).ToString("$#,0;-$#,0");
 			return amount.ToString("#,0") + unit;
 		}
 

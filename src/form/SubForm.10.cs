@@ -156,6 +156,7 @@ namespace form
 			{
 				pagesNum_ = 3;
 				textLay_ = new TextLayout(true, true);
+				textLay_.SetSize(184, 60);
 			}
 		}
 
@@ -382,8 +383,9 @@ namespace form
 			}
 			if (apdat_.IsPushSoftLabel(3))
 			{
-				// The press is spent, or the form below would take it for its own soft key.
-				Pop();
+				// A menu's cancel closes the whole menu chain. The press is spent, or the form below
+				// would take it for its own soft key.
+				if (IsMenu()) apdat_.RemoveAllMenuForms(); else Pop();
 				canvas_.ClearKeyBuffer();
 			}
 			// The main and system menus open the site themselves.

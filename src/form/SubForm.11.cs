@@ -127,9 +127,9 @@ namespace form
 			chip.cloth_ = cloth;
 			cloth.UpRefCount();
 			chip.SetPrice(cloth.price_);
+			chip.UpdateParameters();
 			chip.itemCount_ = System.Math.Min(20, chip.capacity_) / 2;
 			chip.warehouse_ = 30;
-			chip.UpdateParameters();
 			if (pay)
 			{
 				apdat_.SubMoney(6, chip.model_.buildCost_);

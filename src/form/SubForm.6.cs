@@ -659,6 +659,12 @@ namespace form
                                     }
                                 }
                             }
+                            // Before any customer has come, a shopper has no look of its own: it
+                            // takes character 0's.
+                            if (human.chara_ == null)
+                            {
+                                human.SetCharacter(this.apdat_.characters_[0]);
+                            }
                             int wait = AppData.Random(TYPE_BUILD_CONFIRM) + 10 * m;
                             human.AddScript(0, wait);
                             int route = AppData.Random(x_y.Length);

@@ -178,6 +178,7 @@ namespace form {
                         result_ = -1;
                         formMan.Pop();
                         apdat_.frmGame_.ChangeState(1);
+                        return true;
                     }
                 }
                 // 鉢植え設置

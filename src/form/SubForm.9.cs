@@ -99,9 +99,8 @@ namespace form
                     }
                     if (data.Item.ITEM_GROUP[item1.type_] == 1)
                     {
-                        SubForm form3 = this.apdat_.ExecEvent(0x53);
-                        this.Push(form3);
-                        form3 = new SubForm(0x30);
+                        this.apdat_.ExecEvent(0x53);
+                        SubForm form3 = new SubForm(0x30);
                         form3.item_ = item1;
                         if (item1.type_ == 6)
                         {
@@ -119,6 +118,7 @@ namespace form
                         this.apdat_.frmGame_.ChangeState(4);
                         this.Pop();
                         this.apdat_.ExecEvent(0x36);
+                        return true;
                     }
                     else if (data.Item.ITEM_GROUP[item1.type_] == 3)
                     {

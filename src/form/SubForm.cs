@@ -761,6 +761,11 @@ public partial class SubForm : MyFormBase {
 		else if(type_ == 13 || (type_ == TYPE_CLERK_LIST_ITEM || type_ == TYPE_CLERK_CHANGE))
 		{
 			clerks_ = new Vector[8];
+			// Filled here as well as each frame: a screen is drawn once before its first update.
+			for(int i = 0; i < clerks_.Length; i++)
+			{
+				clerks_[i] = new Vector();
+			}
 			
 			// The change screen keeps the current floor, and the other two start at floor 1.
 			if(type_ != TYPE_CLERK_CHANGE){floor_ = 1;}

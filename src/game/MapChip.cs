@@ -272,8 +272,9 @@ namespace game
 
 		/// <summary>
 		/// Works out the parameters from the fixture, the cloth on a rack and their item bonuses.
-		/// Popularity and appeal add the fixture's and the cloth's; the style (casual, grade,
-		/// dandy, sexy) is the cloth's on a rack that shows one and the fixture's otherwise.
+		/// Popularity and appeal add the fixture's and the cloth's, which grows with its level as
+		/// the rack's capacity does; the style (casual, grade, dandy, sexy) is the cloth's on a
+		/// rack that shows one and the fixture's otherwise.
 		/// Compatibility with a clientele is how close the style is to its taste
 		/// (Character.CLIENTELE_TASTE), plus the item bonuses.
 		/// </summary>
@@ -294,6 +295,7 @@ namespace game
 			Cloth c = (m.buildCategory_ == 0) ? this.cloth_ : null;
 			if (c != null)
 			{
+				this.capacity_ = m.capacity_ * (100 + (c.lv_ - 1) * LV_BONUS_RATE) / 100;
 				values[PARAM_POPULARITY] += c.popularity_ * (100 + (c.lv_ - 1) * LV_BONUS_RATE) / 100;
 				values[PARAM_APPEAL] += c.appeal_ * (100 + (c.lv_ - 1) * LV_BONUS_RATE) / 100;
 				values[PARAM_CASUAL] = c.casual_;

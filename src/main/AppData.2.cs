@@ -158,6 +158,8 @@ namespace main
 			resCom_ = new ResourceManager(160, 160);
 			byte[] sys = RecordStore.ReadRecord(0, RECORD_SYSTEM);
 			sysSave_ = sys != null ? new Property(sys) : new Property(new Property[0], new int[32], new long[4], new string[10], EmptyBins(7));
+			// A first start: the music and sound volumes (0-5) at 3.
+			if (sys == null) sysSave_.ints[18] = sysSave_.ints[19] = 3;
 			InitializeAppData();
 			frmTitle_ = new form.TitleForm();
 		}

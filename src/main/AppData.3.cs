@@ -325,9 +325,10 @@ namespace main
 			return openShop_ ? 1 : 0;
 		}
 
-		/// <summary>Plays music no, unless it is already playing.</summary>
+		/// <summary>Plays music no, unless it is already playing, at the music volume setting.</summary>
 		public void PlayBgm(int no)
 		{
+			bgm_.volume = sysSave_.ints[18] / 5f;
 			if (no == bgmNo_) return;
 			bgmNo_ = no;
 			bgm_.clip = "bgm" + no;
@@ -417,8 +418,9 @@ namespace main
 		/// <summary>
 		/// Runs the script of ev from line on; its talk windows are queued when talk. The commands
 		/// (one a line, words split by spaces): talk C TEXT, money ACCOUNT N, item I N, medal N,
-		/// int I V (save int), show cloth|model|item I, wait HOUR STEPS (the rest runs later, as a
-		/// DelayEvent). Returns the first talk window queued.
+		/// int I V (save int), show cloth|model|item|maker|request I (with its discovery window or
+		/// notice), announce TEXT, picture ID,ID.. (event pictures), news TEXT,
+		/// wait HOUR STEPS (the rest runs later, as a DelayEvent). Returns the first talk window queued.
 		/// </summary>
 		public SubForm ExecuteScript(EventData ev, bool talk, string args, int[] argi, int line)
 		{
@@ -439,8 +441,10 @@ namespace main
 					AddMoney(int.Parse(w[1]), long.Parse(w[2]));
 					break;
 				case "item":
-					items_[Arg(w[1], argi)].visible_ = true;
-					items_[Arg(w[1], argi)].CountUp(int.Parse(w[2]));
+					Item item = items_[Arg(w[1], argi)];
+					if (talk && !item.visible_) eventForms_.AddElement(new SubForm(SubForm.TYPE_NEW_ITEM) { item_ = item });
+					item.visible_ = true;
+					item.CountUp(int.Parse(w[2]));
 					break;
 				case "medal":
 					save_.ints[SAVE_MEDAL] += int.Parse(w[1]);
@@ -450,9 +454,24 @@ namespace main
 					break;
 				case "show":
 					int id = Arg(w[2], argi);
-					if (w[1] == "cloth") clothes_[id].visible_ = true;
-					else if (w[1] == "model") models_[id].build_ = true;
-					else items_[id].visible_ = true;
+					SubForm found = null;
+					if (w[1] == "cloth") { clothes_[id].visible_ = true; found = new SubForm(SubForm.TYPE_NEW_CLOTH) { cloth_ = clothes_[id] }; }
+					else if (w[1] == "model") { models_[id].build_ = true; found = new SubForm(SubForm.TYPE_NEW_MAPCHIP) { model_ = models_[id] }; }
+					else if (w[1] == "maker") { makers_[id].visible_ = true; found = new SubForm(SubForm.TYPE_NEW_CONTRACT) { maker_ = makers_[id] }; }
+					else if (w[1] == "item") { items_[id].visible_ = true; found = new SubForm(SubForm.TYPE_NEW_ITEM) { item_ = items_[id] }; }
+					else requestData_[id].Appear();
+					if (talk && found != null) eventForms_.AddElement(found);
+					break;
+				case "announce":
+					if (talk) eventForms_.AddElement(new SubForm(SubForm.TYPE_ANNOUNCE) { text_ = w[1].Replace("\\n", "\n") });
+					break;
+				case "picture":
+				case "news":
+					if (!talk) break;
+					SubForm p = new SubForm(w[0] == "news" ? 18 : 17);
+					if (p.type_ == 18) p.textLay_.SetText(w[1].Replace("\\n", "\n"));
+					else p.eventIds_ = System.Array.ConvertAll(w[1].Split(','), int.Parse);
+					eventForms_.AddElement(p);
 					break;
 				case "wait":
 					delayEvents_.AddElement(new DelayEvent(int.Parse(w[1]), int.Parse(w[2]), save_.ints[16], ev.id_, args, argi, i + 1));

@@ -112,6 +112,8 @@ namespace main
 				chara.visible_ = true;
 				Human human = new Human(chara);
 				human.Appear(Map.STREET_FLOOR);
+				// On arrival: whether the visit brings one of the customer's coordinate requests.
+				human.AddScript(34);
 				human.AddScript(3);
 				customers_.AddElement(human);
 				AddHuman(human);

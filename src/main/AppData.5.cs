@@ -373,6 +373,7 @@ namespace main
 
 		private void PlayOnce(string clip)
 		{
+			se_.volume = sysSave_.ints[19] / 5f;
 			se_.clip = clip;
 			se_.loop = false;
 			se_.Play();
@@ -382,6 +383,12 @@ namespace main
 		public bool IsTopForm(SubForm form)
 		{
 			return FormManager.GetInstance().GetTopForm() == form;
+		}
+
+		/// <summary>Queues a notice to show after the talk windows of the events run before it.</summary>
+		public void AddEventForm(SubForm form)
+		{
+			eventForms_.AddElement(form);
 		}
 
 		/// <summary>Closes every menu of the stack; the screen a menu opened stays. Returns true.</summary>

@@ -6,10 +6,11 @@ namespace UnityEngine
 		/// <summary>The sound to play (Unity: an AudioClip), by name.</summary>
 		public string clip;
 		public bool loop;
+		public float volume = 1;
 
 		public void Play()
 		{
-			System.Console.WriteLine("[AudioSource.Play] " + clip + (loop ? " (loop)" : ""));
+			System.Console.WriteLine("[AudioSource.Play] " + clip + (loop ? " (loop)" : "") + " volume " + volume);
 		}
 	}
 }
