@@ -86,6 +86,30 @@ namespace tests
 		}
 
 		[Fact]
+		public void AClerkWhoseLevelReachesAJobIsPromotedAtTheDateUpdate()
+		{
+			var game = Start();
+			Frames(game, 30);
+			Human clerk = Data.clerks_[1][0];
+			((Talent)clerk.chara_.talents_.ElementAt(0)).lv_ = 4;
+			Data.save_.ints[7] = 24 * 3600 - 30;
+			game.Update();
+			game.Update();
+			// The first holder of a job hears its talks first.
+			var top = (form.SubForm)bririlin.unity.form.FormManager.GetInstance().GetTopForm();
+			for (int i = 0; i < 10 && top.type_ != form.SubForm.TYPE_CHANGE_JOB; i++)
+			{
+				Press(game, KeyCode.Return);
+				top = (form.SubForm)bririlin.unity.form.FormManager.GetInstance().GetTopForm();
+			}
+			Assert.Equal(form.SubForm.TYPE_CHANGE_JOB, top.type_);
+			Assert.Same(clerk.chara_, top.chara_);
+			Assert.Equal("スタイリスト", clerk.chara_.job_.name_);
+			Assert.True(Data.jobs_[1].visible_);
+			Assert.Equal(8, clerk.bodyUpper_);
+		}
+
+		[Fact]
 		public void UpAndDownChangeFloorOnlyWhereAnotherIsOpen()
 		{
 			var game = Start();

@@ -15,6 +15,8 @@ namespace data
 		public int changeJobEvent_;
 		/// <summary>Uniform images, -1 keeps the clerk's own.</summary>
 		public int bodyUpper_, bodyLower_;
+		/// <summary>The clerk level that earns this job by promotion; -1 for jobs of customers.</summary>
+		public int level_;
 
 		/// <summary>Row: id, name, bodyUpper, bodyLower, changeJobEvent, visible (0/1).</summary>
 		public Job(string[] row)
@@ -25,6 +27,7 @@ namespace data
 			bodyLower_ = int.Parse(row[3]);
 			changeJobEvent_ = int.Parse(row[4]);
 			visible_ = row[5] == "1";
+			level_ = int.Parse(row[6]);
 		}
 
 		public void Serialize(ByteArrayOutputStream bytes)

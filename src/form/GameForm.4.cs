@@ -229,10 +229,44 @@ namespace form
 			}
 			ints[7] = DAY_START;
 			autoSave_ = true;
+			PromoteClerks();
 			if (++ints[6] > MONTH_DAYS)
 			{
 				ints[6] = 1;
 				CloseMonth();
+			}
+		}
+
+		/// <summary>
+		/// The date update: a clerk whose level reaches a higher job takes it (script 33), with its
+		/// notices (script 32), and the change of job is shown.
+		/// </summary>
+		private void PromoteClerks()
+		{
+			foreach (Human[] clerks in apdat_.clerks_)
+			{
+				foreach (Human clerk in clerks)
+				{
+					data.Job next = null;
+					int level = clerk.chara_.job_ != null ? clerk.chara_.job_.level_ : -1;
+					foreach (data.Job job in apdat_.jobs_)
+					{
+						if (job.level_ > level && job.level_ <= clerk.chara_.GetLevel() && (next == null || job.level_ > next.level_))
+						{
+							next = job;
+						}
+					}
+					if (clerk.dismissal_ || next == null)
+					{
+						continue;
+					}
+					clerk.InsertScript(32, clerk.head_, clerk.bodyLower_, clerk.bodyUpper_);
+					clerk.InsertScript(33, next.id_);
+					clerk.Script();
+					SubForm form = new SubForm(SubForm.TYPE_CHANGE_JOB);
+					form.chara_ = clerk.chara_;
+					apdat_.AddEventForm(form);
+				}
 			}
 		}
 
