@@ -399,5 +399,29 @@ namespace tests
 			Assert.True(Data.NewGame(0, "Next"));
 			Assert.Equal(7, Data.makers_[1].friendship_);
 		}
+
+		[Fact]
+		public void AnIdleClerkMakesAnItemAtTheIdeaDesk()
+		{
+			MapChip desk = System.Linq.Enumerable.First(System.Linq.Enumerable.SelectMany(Data.map_[1].chips_, r => r), c => c.model_ == null && c.parent_ == null && c.layout_ != 2 && c.cellWidth_ == 1 && c.cellHeight_ == 1);
+			desk.SetEquipment(Data.models_[ChipModel.MODEL_IDEA_DESK]);
+			desk.BuildEnd(false);
+			int[] before = System.Array.ConvertAll(Data.items_, it => it.count_);
+			int chance = Human.ideaChance_;
+			Human.ideaChance_ = 1;
+			try
+			{
+				for (int i = 0; i < 3000 && TopType != SubForm.TYPE_ITEM_MAKE; i++) Frames(game, 1);
+			}
+			finally
+			{
+				Human.ideaChance_ = chance;
+			}
+			Assert.Equal(SubForm.TYPE_ITEM_MAKE, TopType);
+			Assert.Same(Data.clerks_[1][0].chara_, Top.chara_);
+			Assert.Equal(1, Top.floor_);
+			Assert.True(Top.item_.visible_);
+			Assert.Equal(before[Top.item_.id_] + 1, Top.item_.count_);
+		}
 	}
 }

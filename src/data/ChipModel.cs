@@ -16,6 +16,8 @@ namespace data
 
 		/// <summary>Event run the first time the character a model is tied to uses it.</summary>
 		public const int EVENT_CHARACTER_USE = 59;
+		/// <summary>The idea desk, where an idle clerk makes items (the contract rack, 60, serves too).</summary>
+		public const int MODEL_IDEA_DESK = 62, MODEL_CONTRACT_RACK = 60;
 
 		/// <summary>The kinds of place a rack stands on (MapChip.placeType_).</summary>
 		public static string[] PLACE_TYPE_TEXT = { "壁際", "島", "窓際" };
@@ -90,6 +92,12 @@ namespace data
 			placeCompatibility_ = System.Array.ConvertAll(row[19].Split(','), int.Parse);
 			explain_ = row[20] == "-" ? "" : row[20];
 			itemBonusCompatibility_ = new int[Character.CLIENTELE_TEXT.Length];
+		}
+
+		/// <summary>An idle clerk can stand at it and make an item.</summary>
+		public bool IsIdea()
+		{
+			return id_ == MODEL_IDEA_DESK || id_ == MODEL_CONTRACT_RACK;
 		}
 
 		/// <summary>The tied character used the fixture: its event runs, once (flag 0).</summary>

@@ -63,6 +63,10 @@ namespace game
 		private const int QUEUE_PATIENCE = 600;
 		/// <summary>Garbage in the shop that sends the cleaner out.</summary>
 		private const int CLEAN_GARBAGE = 3;
+		/// <summary>Steps a clerk thinks at an idea fixture (state 21), then stands still with the idea (STATE_IDEA_FIND).</summary>
+		private const int IDEA_FRAME = 240, IDEA_FIND_FRAME = 30;
+		/// <summary>A clerk with nothing to do goes to an idea fixture of the floor once in this many looks.</summary>
+		public static int ideaChance_ = 50;
 
 		public Human groupChild_, groupOwner_;
 		/// <summary>The fixture the person heads for or uses.</summary>
@@ -394,6 +398,23 @@ namespace game
 			{
 				InsertScripts(2, new int[][] { new int[] { 16, STATE_WAIT }, new int[] { 3, 0 } });
 				return true;
+			}
+			// With nothing to do, now and then: think at an idea fixture, then an item is made (command 27).
+			if ((post == null || post.GetQueueNum() == 0) && Random(ideaChance_) == 0)
+			{
+				Vector desks = GetChips(c => c.model_.IsIdea() && c.IsBuildFinish() && !Targeted(c));
+				MapChip desk = desks.Size() > 0 ? (MapChip)desks.ElementAt(Random(desks.Size())) : null;
+				if (desk != null && GoTo(desk, desk.points_[0]))
+				{
+					if (post != null)
+					{
+						post.clerks_.RemoveElement(this);
+					}
+					InsertScripts(2, new int[][] {
+						new int[] { 16, 21 }, new int[] { 0, IDEA_FRAME }, new int[] { 16, STATE_IDEA_FIND }, new int[] { 0, IDEA_FIND_FRAME },
+						new int[] { 27, Random(apdat_.items_.Length) }, new int[] { 16, STATE_WAIT }, new int[] { 3, 0 } });
+					return true;
+				}
 			}
 			// At the register, or with nothing to do: stand and look again a little later.
 			RemoveScript(0);

@@ -419,7 +419,7 @@ namespace main
 		/// Runs the script of ev from line on; its talk windows are queued when talk. The commands
 		/// (one a line, words split by spaces): talk C TEXT, money ACCOUNT N, item I N, medal N,
 		/// int I V (save int), show cloth|model|item|maker|request I (with its discovery window or
-		/// notice), announce TEXT, picture ID,ID.. (event pictures), news TEXT,
+		/// notice), made I C F (the item-made window), announce TEXT, picture ID,ID.. (event pictures), news TEXT,
 		/// wait HOUR STEPS (the rest runs later, as a DelayEvent). Returns the first talk window queued.
 		/// </summary>
 		public SubForm ExecuteScript(EventData ev, bool talk, string args, int[] argi, int line)
@@ -461,6 +461,10 @@ namespace main
 					else if (w[1] == "item") { items_[id].visible_ = true; found = new SubForm(SubForm.TYPE_NEW_ITEM) { item_ = items_[id] }; }
 					else requestData_[id].Appear();
 					if (talk && found != null) eventForms_.AddElement(found);
+					break;
+				case "made":
+					string[] m = ev.script_[i].Split(' ');
+					if (talk) eventForms_.AddElement(new SubForm(SubForm.TYPE_ITEM_MAKE) { item_ = items_[Arg(m[1], argi)], chara_ = characters_[Arg(m[2], argi)], floor_ = Arg(m[3], argi) });
 					break;
 				case "announce":
 					if (talk) eventForms_.AddElement(new SubForm(SubForm.TYPE_ANNOUNCE) { text_ = w[1].Replace("\\n", "\n") });
