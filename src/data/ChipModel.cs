@@ -7,7 +7,7 @@ namespace data
 	/// <summary>
 	/// A kind of fixture the shop can build: a rack for clothes, equipment, or a tenant.
 	/// </summary>
-	public class ChipModel : BaseData
+	public class ChipModel : BonusData
 	{
 		/// <summary>resChip_ sprite sheets of the fitting-room curtain opening and closing, by layout.</summary>
 		public static int[] SEB_CURTAIN00 = {38, 39};
@@ -39,9 +39,6 @@ namespace data
 		/// <summary>Stock a rack holds; 0 for other fixtures.</summary>
 		public int capacity_;
 		public int popularity_, appeal_, casual_, grade_, dandy_, sexy_;
-		public int itemBonusPrice_, itemBonusPopularity_, itemBonusAppeal_, itemBonusCasual_, itemBonusGrade_, itemBonusDandy_, itemBonusSexy_;
-		/// <summary>Bonus per clientele (8).</summary>
-		public int[] itemBonusCompatibility_;
 		/// <summary>The character whose use of it starts an event, -1 none.</summary>
 		public int charaId_;
 		/// <summary>Variant of the seized-goods sprite.</summary>
@@ -91,7 +88,6 @@ namespace data
 			rackType_ = int.Parse(row[18]);
 			placeCompatibility_ = System.Array.ConvertAll(row[19].Split(','), int.Parse);
 			explain_ = row[20] == "-" ? "" : row[20];
-			itemBonusCompatibility_ = new int[Character.CLIENTELE_TEXT.Length];
 		}
 
 		/// <summary>An idle clerk can stand at it and make an item.</summary>
@@ -161,17 +157,7 @@ namespace data
 			StreamUtil.WriteInt(bytes, flag_);
 			StreamUtil.WriteBoolean(bytes, build_);
 			StreamUtil.WriteBoolean(bytes, new_);
-			StreamUtil.WriteInt(bytes, itemBonusPrice_);
-			StreamUtil.WriteInt(bytes, itemBonusPopularity_);
-			StreamUtil.WriteInt(bytes, itemBonusAppeal_);
-			StreamUtil.WriteInt(bytes, itemBonusCasual_);
-			StreamUtil.WriteInt(bytes, itemBonusGrade_);
-			StreamUtil.WriteInt(bytes, itemBonusDandy_);
-			StreamUtil.WriteInt(bytes, itemBonusSexy_);
-			for(int i = 0;i < itemBonusCompatibility_.Length;i++)
-			{
-				StreamUtil.WriteInt(bytes, itemBonusCompatibility_[i]);
-			}
+			WriteItemBonus(bytes);
 		}
 
 		public void Deserialize(ByteArrayInputStream bytes)
@@ -183,17 +169,7 @@ namespace data
 			flag_ = StreamUtil.ReadInt(bytes);
 			build_ = StreamUtil.ReadBoolean(bytes);
 			new_ = StreamUtil.ReadBoolean(bytes);
-			itemBonusPrice_ = StreamUtil.ReadInt(bytes);
-			itemBonusPopularity_ = StreamUtil.ReadInt(bytes);
-			itemBonusAppeal_ = StreamUtil.ReadInt(bytes);
-			itemBonusCasual_ = StreamUtil.ReadInt(bytes);
-			itemBonusGrade_ = StreamUtil.ReadInt(bytes);
-			itemBonusDandy_ = StreamUtil.ReadInt(bytes);
-			itemBonusSexy_ = StreamUtil.ReadInt(bytes);
-			for(int i = 0;i < itemBonusCompatibility_.Length;i++)
-			{
-				itemBonusCompatibility_[i] = StreamUtil.ReadInt(bytes);
-			}
+			ReadItemBonus(bytes);
 		}
 	}
 }

@@ -4,7 +4,7 @@ using java.io;
 namespace data
 {
 	/// <summary>A garment a maker supplies and the shop sells.</summary>
-	public class Cloth : BaseData
+	public class Cloth : BonusData
 	{
 		public string name_;
 		/// <summary>List price.</summary>
@@ -28,9 +28,6 @@ namespace data
 		public int refCount_;
 		/// <summary>Times it was stocked on a rack.</summary>
 		public int makeCount_;
-		public int itemBonusPrice_, itemBonusPopularity_, itemBonusAppeal_, itemBonusCasual_, itemBonusGrade_, itemBonusDandy_, itemBonusSexy_;
-		/// <summary>Bonus per clientele (8).</summary>
-		public int[] itemBonusCompatibility_;
 		/// <summary>Frame of its picture on a shelf, hanger, wagon and showcase; -1 not placeable there.</summary>
 		public int flgShelve_, flgHanger_, flgWagon_, flgShowCase_;
 		/// <summary>Offered by its maker once contracted, at the maker's friendship contractFriendship_.</summary>
@@ -75,7 +72,6 @@ namespace data
 			contractVisible_ = row[20] == "1";
 			contractFriendship_ = int.Parse(row[21]);
 			lvCondition_ = System.Array.ConvertAll(row[22].Split(','), int.Parse);
-			itemBonusCompatibility_ = new int[Character.CLIENTELE_TEXT.Length];
 		}
 
 		/// <summary>Resolves the maker.</summary>
@@ -186,17 +182,7 @@ namespace data
 			StreamUtil.WriteInt(bytes, bestAppeal_);
 			StreamUtil.WriteInt(bytes, bestCapacity_);
 			StreamUtil.WriteInt(bytes, bestPrice_);
-			StreamUtil.WriteInt(bytes, itemBonusPrice_);
-			StreamUtil.WriteInt(bytes, itemBonusPopularity_);
-			StreamUtil.WriteInt(bytes, itemBonusAppeal_);
-			StreamUtil.WriteInt(bytes, itemBonusCasual_);
-			StreamUtil.WriteInt(bytes, itemBonusGrade_);
-			StreamUtil.WriteInt(bytes, itemBonusDandy_);
-			StreamUtil.WriteInt(bytes, itemBonusSexy_);
-			for(int i = 0;i < itemBonusCompatibility_.Length;i++)
-			{
-				StreamUtil.WriteInt(bytes, itemBonusCompatibility_[i]);
-			}
+			WriteItemBonus(bytes);
 		}
 
 		public void Deserialize(ByteArrayInputStream bytes)
@@ -217,17 +203,7 @@ namespace data
 			bestAppeal_ = StreamUtil.ReadInt(bytes);
 			bestCapacity_ = StreamUtil.ReadInt(bytes);
 			bestPrice_ = StreamUtil.ReadInt(bytes);
-			itemBonusPrice_ = StreamUtil.ReadInt(bytes);
-			itemBonusPopularity_ = StreamUtil.ReadInt(bytes);
-			itemBonusAppeal_ = StreamUtil.ReadInt(bytes);
-			itemBonusCasual_ = StreamUtil.ReadInt(bytes);
-			itemBonusGrade_ = StreamUtil.ReadInt(bytes);
-			itemBonusDandy_ = StreamUtil.ReadInt(bytes);
-			itemBonusSexy_ = StreamUtil.ReadInt(bytes);
-			for(int i = 0;i < itemBonusCompatibility_.Length;i++)
-			{
-				itemBonusCompatibility_[i] = StreamUtil.ReadInt(bytes);
-			}
+			ReadItemBonus(bytes);
 		}
 	}
 }
