@@ -1197,12 +1197,7 @@ namespace form
 		private void DrawTrophyList(Graphics g)
 		{
 			Trophy[] list = apdat_.trophies_;
-			int found = 0;
-			foreach (Trophy t in list)
-			{
-				found += t.visible_ ? 1 : 0;
-			}
-			DrawGoodsWindow(g, Replace(LT("トロフィー <0>/<1>"), found + "\t" + list.Length));
+			DrawGoodsWindow(g, Replace(LT("トロフィー <0>/<1>"), apdat_.GetVisibleTrophyCount() + "\t" + list.Length));
 			for (int i = 0; i < 5 && scrollValue_ + i < list.Length; i++)
 			{
 				int y = DrawListRow(g, i, list.Length);
@@ -1224,12 +1219,7 @@ namespace form
 		private void DrawJobList(Graphics g)
 		{
 			Job[] list = apdat_.jobs_;
-			int found = 0;
-			foreach (Job j in list)
-			{
-				found += j.visible_ ? 1 : 0;
-			}
-			DrawGoodsWindow(g, Replace(LT("職業一覧 <0>/<1>"), found + "\t" + list.Length));
+			DrawGoodsWindow(g, Replace(LT("職業一覧 <0>/<1>"), apdat_.GetVisibleJobCount() + "\t" + list.Length));
 			for (int i = 0; i < 5 && scrollValue_ + i < list.Length; i++)
 			{
 				int y = DrawListRow(g, i, list.Length);
