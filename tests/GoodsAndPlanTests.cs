@@ -403,6 +403,8 @@ namespace tests
 		[Fact]
 		public void AnIdleClerkMakesAnItemAtTheIdeaDesk()
 		{
+			// No customers come, so nothing but the clerk's idea can open a window.
+			Data.visitorList_ = new java.util.Vector();
 			MapChip desk = System.Linq.Enumerable.First(System.Linq.Enumerable.SelectMany(Data.map_[1].chips_, r => r), c => c.model_ == null && c.parent_ == null && c.layout_ != 2 && c.cellWidth_ == 1 && c.cellHeight_ == 1);
 			desk.SetEquipment(Data.models_[ChipModel.MODEL_IDEA_DESK]);
 			desk.BuildEnd(false);
