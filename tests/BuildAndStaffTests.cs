@@ -15,23 +15,10 @@ namespace tests
 	{
 		const KeyCode L = KeyCode.LeftArrow, U = KeyCode.UpArrow, R = KeyCode.RightArrow, D = KeyCode.DownArrow, OK = KeyCode.Return;
 		static SubForm Top => FormManager.GetInstance().GetTopForm() as SubForm;
-		static int TopType => Top?.type_ ?? -1;
 		static long Money => Data.save_.lngs[0];
 		/// <summary>The small hanger with the T-shirt, and the register, of a new game.</summary>
 		static MapChip Rack => Data.map_[1].chips_[0][1];
 		static MapChip Register => Data.map_[1].chips_[4][7];
-
-		static GameMain Begin()
-		{
-			var g = Start();
-			Frames(g, 10);
-			return g;
-		}
-
-		static void Keys(GameMain g, params KeyCode[] keys)
-		{
-			foreach (KeyCode k in keys) Press(g, k);
-		}
 
 		/// <summary>Runs frames, closing the talk windows that open on the way.</summary>
 		static void Talks(GameMain g)

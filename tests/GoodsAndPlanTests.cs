@@ -15,7 +15,6 @@ namespace tests
 		const KeyCode OK = KeyCode.Return, DOWN = KeyCode.DownArrow, LEFT = KeyCode.LeftArrow, RIGHT = KeyCode.RightArrow;
 
 		static SubForm Top => FormManager.GetInstance().GetTopForm() as SubForm;
-		static int TopType => Top?.type_ ?? -1;
 		static long Money => Data.save_.lngs[0];
 
 		readonly GameMain game = Start();

@@ -22,6 +22,22 @@ namespace tests
 		public static AppData Data => AppData.GetInstance();
 		public static GameForm Main => AppData.GetInstance().frmGame_;
 
+		/// <summary>A new game past its opening talks.</summary>
+		public static GameMain Begin()
+		{
+			var game = Start();
+			Frames(game, 10);
+			return game;
+		}
+
+		/// <summary>The type of the SubForm on top, -1 when another form is.</summary>
+		public static int TopType => (FormManager.GetInstance().GetTopForm() as SubForm)?.type_ ?? -1;
+
+		public static void Keys(GameMain game, params KeyCode[] keys)
+		{
+			foreach (KeyCode k in keys) Press(game, k);
+		}
+
 		public static void Press(GameMain game, KeyCode key)
 		{
 			Input.SetKey(key, true);

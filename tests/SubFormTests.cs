@@ -14,20 +14,6 @@ namespace tests
 	public class SubFormTests
 	{
 		static FormBase Top => FormManager.GetInstance().GetTopForm();
-		static int TopType => (Top as SubForm)?.type_ ?? -1;
-
-		/// <summary>A new game past its opening talks.</summary>
-		static GameMain Begin()
-		{
-			var game = Start();
-			Frames(game, 10);
-			return game;
-		}
-
-		static void Keys(GameMain game, params KeyCode[] keys)
-		{
-			foreach (KeyCode k in keys) Press(game, k);
-		}
 
 		/// <summary>The main menu's last row, the system menu, opened.</summary>
 		static void OpenSystemMenu(GameMain game)
