@@ -148,6 +148,22 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheSpeedRowIsLockedUntilTheClearThenRunsTwoStepsAFrame()
+		{
+			var game = Begin();
+			OpenSystemMenu(game);
+			Keys(game, KeyCode.DownArrow, KeyCode.Return, KeyCode.DownArrow, KeyCode.LeftArrow);
+			Assert.Contains(Canvas.GetInstance().GetGraphics().drawn_, d => d.text_ == "ｹﾞｰﾑをｸﾘｱすると変更できます");
+			Assert.Equal(0, Data.save_.ints[2]);
+			Data.sysSave_.ints[12] = 1;
+			Keys(game, KeyCode.LeftArrow, KeyCode.F2);
+			int time = Data.save_.ints[7];
+			game.Update();
+			Assert.Equal(60, Data.save_.ints[7] - time);
+			surface.GameView.SetValue(16, 0);
+		}
+
+		[Fact]
 		public void TheManualsCreditsPageWalksShoppersBeforeAnyCustomerCame()
 		{
 			var game = Begin();
