@@ -15,6 +15,8 @@ namespace main
 		private AppData apdat_;
 		private Canvas canvas_;
 		private FormManager formMan_;
+		/// <summary>The orientation setting last applied to the screen (sysSave_.ints[20]; none yet).</summary>
+		private int orientation_ = -2;
 
 		public void Start()
 		{
@@ -25,13 +27,14 @@ namespace main
 			formMan_.Push(apdat_.frmTitle_);
 		}
 
-		/// <summary>One frame: input, the top form's Update, drawing every form, then the tap on the areas they drew.</summary>
+		/// <summary>One frame: input, the top form's Update, the orientation setting, drawing every form, then the tap on the areas they drew.</summary>
 		public void Update()
 		{
 			canvas_.DecideKeyState();
 			apdat_.UpdateEventForm();
 			FormBase top = formMan_.GetTopForm();
 			if (top != null) top.Update();
+			if (apdat_.sysSave_.ints[20] != orientation_) Screen.orientation = (orientation_ = apdat_.sysSave_.ints[20]) == -1 ? ScreenOrientation.AutoRotation : ScreenOrientation.Portrait;
 			Graphics g = canvas_.GetGraphics();
 			g.Clear();
 			formMan_.DrawAllForms(g);
@@ -43,7 +46,7 @@ namespace main
 			return PACKAGE_NAME;
 		}
 
-		/// <summary>The device's orientation: 0, portrait.</summary>
+		/// <summary>The device's orientation: 0, portrait, the only one here (the screen is set to Portrait for it).</summary>
 		public int GetOrientation()
 		{
 			return 0;
