@@ -188,8 +188,24 @@ namespace tests
 			Data.save_.ints[6] = 2;
 			UpdateUntilSubForm(game);
 			Assert.Equal(18, TopType);
-			Keys(game, KeyCode.Return, KeyCode.Return, KeyCode.Return);
+			Keys(game, KeyCode.Return, KeyCode.Return);
 			Assert.Same(Main, Top);
+		}
+
+		[Fact]
+		public void TheNewsShowsAPageForEachOfItsItems()
+		{
+			var game = Begin();
+			Data.save_.ints[6] = 2;
+			UpdateUntilSubForm(game);
+			string Shown() { for (int i = 0; i < 40; i++) game.Update(); return string.Join("\n", Canvas.GetInstance().GetGraphics().drawn_.Select(d => d.text_)); }
+			string first = Shown();
+			Press(game, KeyCode.Return);
+			string second = Shown();
+			Assert.Contains("ニュース 1/2", first);
+			Assert.Contains("オープン", first);
+			Assert.Contains("ニュース 2/2", second);
+			Assert.DoesNotContain("オープン", second);
 		}
 
 		[Fact]

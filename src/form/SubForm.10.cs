@@ -155,7 +155,6 @@ namespace form
 			y_ = y;
 			if (type == 18)
 			{
-				pagesNum_ = 3;
 				textLay_ = new TextLayout(true, true);
 				textLay_.SetSize(184, 60);
 			}
@@ -331,6 +330,8 @@ namespace form
 				GameView.AddTouch(g, 1, 193 + frame_ % 20 / 5, 49, apdat_.resCom_.seb[4], 1, 18);
 				apdat_.DrawBox(g, 19, 67, 221, 214);
 				resNews_.seb[page_].DrawFrame(g, 24, 72, resNews_.img, 0, -1);
+				// A page shows its own text (textAry_[page_]), typed anew when the page changes.
+				if (textIdx_ != page_) textLay_.SetText(textAry_[textIdx_ = page_]);
 				g.SetColor(AppData.COLOR_TEXT_BLACK);
 				textLay_.Draw(g, 28, 150);
 				GameView.AddTouch(2);

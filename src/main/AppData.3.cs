@@ -419,7 +419,7 @@ namespace main
 		/// Runs the script of ev from line on; its talk windows are queued when talk. The commands
 		/// (one a line, words split by spaces): talk C TEXT, money ACCOUNT N, item I N, medal N,
 		/// int I V (save int), show cloth|model|item|maker|request I (with its discovery window or
-		/// notice), made I C F (the item-made window), announce TEXT, picture ID,ID.. (event pictures), news TEXT,
+		/// notice), made I C F (the item-made window), announce TEXT, picture ID,ID.. (event pictures), news TEXT|TEXT.. (a page each),
 		/// wait HOUR STEPS (the rest runs later, as a DelayEvent). Returns the first talk window queued.
 		/// </summary>
 		public SubForm ExecuteScript(EventData ev, bool talk, string args, int[] argi, int line)
@@ -473,7 +473,12 @@ namespace main
 				case "news":
 					if (!talk) break;
 					SubForm p = new SubForm(w[0] == "news" ? 18 : 17);
-					if (p.type_ == 18) p.textLay_.SetText(w[1].Replace("\\n", "\n"));
+					if (p.type_ == 18)
+					{
+						p.textAry_ = w[1].Replace("\\n", "\n").Split('|');
+						p.pagesNum_ = p.textAry_.Length;
+						p.textLay_.SetText(p.textAry_[0]);
+					}
 					else p.eventIds_ = System.Array.ConvertAll(w[1].Split(','), int.Parse);
 					eventForms_.AddElement(p);
 					break;
