@@ -316,10 +316,16 @@ namespace form
 			{
 				ResourceManager res = resEvents_[eventIds_[page_]];
 				res.seb[0].DrawFrame(g, 0, 30, res.img, 0, -1);
+				// Picture 2 shows value_ (Init: the customers against 15, in percent).
+				if (eventIds_[page_] == 2)
+				{
+					g.SetColor(AppData.COLOR_TEXT_BLACK);
+					g.DrawString(value_ + "%", 120, 150, 2);
+				}
 				frame_++;
 				if (frame_ >= 17)
 				{
-					apdat_.resCom_.seb[10].Draw(g, 224, 380, apdat_.resCom_.img, -1);
+					apdat_.resCom_.seb[10].Draw(g, 224, 300, apdat_.resCom_.img, -1);
 					GameView.AddTouch(2);
 				}
 			}
