@@ -24,6 +24,10 @@ namespace bririlin.unity.ui {
 			for (int i = 0; i < imgCount; i++) img[i] = new Image(Image.PLACEHOLDER_SIZE, Image.PLACEHOLDER_SIZE);
 			seb = new Seb[sebCount];
 			for (int i = 0; i < sebCount; i++) seb[i] = new Seb(img);
+			// The common set's sheet 132, the main screen's arrows (up, right, down, left), which
+			// GameForm anchors at the top, right, bottom and left edges of the 400-high screen under
+			// the view's top (y 25): the right one is drawn left of its edge, the down one above.
+			if (sebCount > 132) seb[132].offsets_ = new int[][] { new int[2], new int[] { -Image.PLACEHOLDER_SIZE, 0 }, new int[] { 0, -Image.PLACEHOLDER_SIZE - 25 }, new int[2] };
 		}
 
 		/// <summary>Loads count sheets and their images from packed data: each is a blank placeholder.</summary>

@@ -7,6 +7,8 @@ namespace bririlin.unity.ui {
 	public class Seb {
 		internal Image[] img_;
 		private int anim_;
+		/// <summary>By frame: the draw offset (x, y) of its sprite; null, all at (0, 0).</summary>
+		internal int[][] offsets_;
 
 		public Seb(Image[] img) {
 			img_ = img;
@@ -16,7 +18,8 @@ namespace bririlin.unity.ui {
 		/// A sprite of a frame: [1] image index, [2..5] source x, y, w, h, [6..7] draw offset x, y.
 		/// </summary>
 		public int[] GetSprite(int frame, int part) {
-			return new int[] { 1, 0, 0, 0, Image.PLACEHOLDER_SIZE, Image.PLACEHOLDER_SIZE, 0, 0 };
+			int[] o = offsets_ != null ? offsets_[frame] : new int[2];
+			return new int[] { 1, 0, 0, 0, Image.PLACEHOLDER_SIZE, Image.PLACEHOLDER_SIZE, o[0], o[1] };
 		}
 
 		/// <summary>The rectangle a frame covers from its draw point: x, y, w, h.</summary>
