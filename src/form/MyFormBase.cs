@@ -18,6 +18,8 @@ namespace form {
 			apdat_ = main.AppData.GetInstance();
 			canvas_ = Canvas.GetInstance();
 			formMan_ = FormManager.GetInstance();
+			// A page view for each screen that opens: its class, a SubForm's with its type.
+			analytics.AnalyticsTracker.TrackPageView(false, this is SubForm s ? new string[] { "SubForm", "" + s.type_ } : new string[] { GetType().Name });
 			return true;
 		}
 
