@@ -309,7 +309,7 @@ namespace form
 			}
 		}
 
-		/// <summary>Draws the event pictures (17) and the news (18), the shop and goods screens, and the rest in Draw4.</summary>
+		/// <summary>Draws the event pictures (17) and the news (18), the shop screens, and the rest in Draw4.</summary>
 		private void Draw3(Graphics g)
 		{
 			if (type_ == 17)
@@ -342,7 +342,7 @@ namespace form
 				textLay_.Draw(g, 28, 150);
 				GameView.AddTouch(2);
 			}
-			else if (!DrawShopScreens(g) && !DrawGoodsScreens(g))
+			else if (!DrawShopScreens(g))
 			{
 				Draw4(g);
 			}

@@ -293,12 +293,6 @@ namespace form
 			return true;
 		}
 
-		/// <summary>Every goods screen is drawn by Draw2 or Draw4.</summary>
-		public bool DrawGoodsScreens(Graphics g)
-		{
-			return false;
-		}
-
 		/// <summary>
 		/// The input of the goods screens no other part takes; false for any other type. The lists
 		/// close on the back key only (a tap on a row selects it); the notices on it or SELECT.
