@@ -352,6 +352,23 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheClerkListWorksOnEachFloorTypeTheExtensionOffers()
+		{
+			var g = Begin();
+			foreach (FloorData fd in Data.floorData_.Where(f => f.visible_))
+			{
+				Data.map_[2].ChangeFloorType(fd.id_);
+				Data.map_[2].enable_ = true;
+				ClerkMenu(g, 2);
+				Keys(g, R, D, U, OK);
+				Talks(g);
+				Assert.Equal(15, TopType);
+				Assert.Equal(2, Top.floor_);
+				while (TopType != -1) Press(g, KeyCode.F2);
+			}
+		}
+
+		[Fact]
 		public void ADismissedClerkIsPaidOffAndLeavesTheStaff()
 		{
 			var g = Begin();
