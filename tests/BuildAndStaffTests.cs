@@ -286,6 +286,29 @@ namespace tests
 		}
 
 		[Fact]
+		public void HiringEachCandidateToTheLastLogsNothing()
+		{
+			var g = Begin();
+			Data.map_[2].ChangeFloorType(0);
+			Data.map_[2].enable_ = true;
+			var err = new System.IO.StringWriter();
+			var old = System.Console.Error;
+			System.Console.SetError(err);
+			try
+			{
+				for (ClerkMenu(g, 1); TopType == 15; ClerkMenu(g, 1))
+				{
+					Press(g, OK);
+					Talks(g);
+					Assert.Equal(-1, TopType);
+				}
+			}
+			finally { System.Console.SetError(old); }
+			Assert.Equal("雇用できる店員がいません。", Top.text_);
+			Assert.Equal("", err.ToString());
+		}
+
+		[Fact]
 		public void TheProfilePagesThroughTheClerksAndTheirTalents()
 		{
 			var g = Begin();

@@ -100,7 +100,7 @@ namespace form
 		public int value_, value1_, floor_, saveState_, addSalary_, addLv_, addLove_, announceType_;
 		/// <summary>A jingle to play at the next frame, -1 none.</summary>
 		public int jingle_ = -1;
-		/// <summary>Frames to wait before drawing, and whether it stays hidden until it is on top.</summary>
+		/// <summary>Frames to wait before drawing, and whether it stays hidden until its next update.</summary>
 		public int wait_;
 		public bool untilActiveHide_;
 		/// <summary>The talk window's portrait when head_ is not -1.</summary>
@@ -196,6 +196,7 @@ namespace form
 		/// <summary>One frame: the last frame's tap, the settings it changed, then the screen's input (_update0 on to _update4).</summary>
 		public override bool Update()
 		{
+			untilActiveHide_ = false;
 			TouchIndex();
 			if (type_ == 5)
 			{

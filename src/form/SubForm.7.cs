@@ -632,6 +632,8 @@ namespace form {
                     // the next frame, so select_ is not corrected after the RemoveElement.
                     dialog_ = MakeTalkForm(human.chara_.id_, human.chara_.commentEmployment_, null);
                     Push(dialog_);
+                    // Hidden till then, as humans_ may be empty or shorter than select_.
+                    untilActiveHide_ = true;
                     return true;
                 }
                 if (apdat_.IsPushSoftLabel(3)) {
