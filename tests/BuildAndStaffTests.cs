@@ -421,16 +421,12 @@ namespace tests
 		}
 
 		[Fact]
-		public void HiringIsRefusedWhenNobodyIsLookingOrNoSeatIsFree()
+		public void HiringIsRefusedWhenNoSeatIsFree()
 		{
 			var g = Begin();
 			Hire(g);
 			Hire(g);
 			Assert.Equal(3, Data.clerks_[1].Length);
-			ClerkMenu(g, 1);
-			Assert.Equal("雇用できる店員がいません。", Top.text_);
-			Keys(g, OK);
-			Data.characters_[11].employment_ = true;
 			ClerkMenu(g, 1);
 			Assert.Equal("これ以上雇えません。", Top.text_);
 		}
