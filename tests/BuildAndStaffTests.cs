@@ -286,6 +286,29 @@ namespace tests
 		}
 
 		[Fact]
+		public void HiringEachCandidateToTheLastLogsNothing()
+		{
+			var g = Begin();
+			Data.map_[2].ChangeFloorType(0);
+			Data.map_[2].enable_ = true;
+			var err = new System.IO.StringWriter();
+			var old = System.Console.Error;
+			System.Console.SetError(err);
+			try
+			{
+				for (ClerkMenu(g, 1); TopType == 15; ClerkMenu(g, 1))
+				{
+					Press(g, OK);
+					Talks(g);
+					Assert.Equal(-1, TopType);
+				}
+			}
+			finally { System.Console.SetError(old); }
+			Assert.Equal("雇用できる店員がいません。", Top.text_);
+			Assert.Equal("", err.ToString());
+		}
+
+		[Fact]
 		public void TheProfilePagesThroughTheClerksAndTheirTalents()
 		{
 			var g = Begin();
@@ -352,6 +375,23 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheClerkListWorksOnEachFloorTypeTheExtensionOffers()
+		{
+			var g = Begin();
+			foreach (FloorData fd in Data.floorData_.Where(f => f.visible_))
+			{
+				Data.map_[2].ChangeFloorType(fd.id_);
+				Data.map_[2].enable_ = true;
+				ClerkMenu(g, 2);
+				Keys(g, R, D, U, OK);
+				Talks(g);
+				Assert.Equal(15, TopType);
+				Assert.Equal(2, Top.floor_);
+				while (TopType != -1) Press(g, KeyCode.F2);
+			}
+		}
+
+		[Fact]
 		public void ADismissedClerkIsPaidOffAndLeavesTheStaff()
 		{
 			var g = Begin();
@@ -381,16 +421,12 @@ namespace tests
 		}
 
 		[Fact]
-		public void HiringIsRefusedWhenNobodyIsLookingOrNoSeatIsFree()
+		public void HiringIsRefusedWhenNoSeatIsFree()
 		{
 			var g = Begin();
 			Hire(g);
 			Hire(g);
 			Assert.Equal(3, Data.clerks_[1].Length);
-			ClerkMenu(g, 1);
-			Assert.Equal("雇用できる店員がいません。", Top.text_);
-			Keys(g, OK);
-			Data.characters_[11].employment_ = true;
 			ClerkMenu(g, 1);
 			Assert.Equal("これ以上雇えません。", Top.text_);
 		}
