@@ -76,6 +76,8 @@ namespace form
 		public int samePosCount_;
 		/// <summary>Save the auto slot after this frame's steps.</summary>
 		public bool autoSave_;
+		/// <summary>The clerks were sent in at opening and not yet home.</summary>
+		private bool clerksIn_;
 
 		private OffScreen gameScreen_;
 		/// <summary>World x at the left edge of the shop view.</summary>
@@ -192,8 +194,8 @@ namespace form
 
 		/// <summary>
 		/// Advances the game clock (save_.ints[7]) by one step, framesPerHour steps making a game
-		/// hour. The shop opens at 10:00 and closes at
-		/// 20:00, sending the clerks in and out; at 24:00 the next day starts at 8:30 and the game
+		/// hour. The shop opens at 10:00, sending the clerks in, and closes at 20:00; the clerks go
+		/// home once the last customer has left. At 24:00 the next day starts at 8:30 and the game
 		/// is saved to the auto slot; after the last day of a month the month closes.
 		/// </summary>
 		public void ProgressTime(int framesPerHour, int frameCount)
@@ -201,9 +203,10 @@ namespace form
 			int[] ints = apdat_.save_.ints;
 			ints[7] += 3600 / framesPerHour;
 			bool open = ints[7] >= OPEN_TIME && ints[7] < CLOSE_TIME;
-			if (open != apdat_.openShop_)
+			apdat_.openShop_ = open;
+			if (open != clerksIn_ && (open || apdat_.customers_.Size() == 0))
 			{
-				apdat_.openShop_ = open;
+				clerksIn_ = open;
 				foreach (Human[] clerks in apdat_.clerks_)
 				{
 					foreach (Human clerk in clerks)

@@ -269,8 +269,8 @@ namespace game
 
 		/// <summary>
 		/// Decides where to go next and puts the walk there in place of the search at the head of the
-		/// script: a customer looks at racks, pays at a register when the basket holds anything, then
-		/// goes home; a clerk restocks racks from the warehouse and serves the registers.
+		/// script: a customer looks at racks while the shop is open, pays at a register when the basket
+		/// holds anything, then goes home; a clerk restocks racks from the warehouse and serves the registers.
 		/// </summary>
 		public bool ScriptSearchRoute()
 		{
@@ -297,7 +297,7 @@ namespace game
 					racks++;
 				}
 			}
-			if (!paid && (racks == 0 || (racks < RACK_VISIT && Random(2) == 0)))
+			if (!paid && apdat_.openShop_ && (racks == 0 || (racks < RACK_VISIT && Random(2) == 0)))
 			{
 				Vector chips = GetChips(c => Map.IsRack(c) && c.IsBuildFinish() && historyChip_.IndexOf(c) < 0);
 				if (chips.Size() > 0)
