@@ -342,6 +342,21 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheShopInfoShowsTheYearsProfitAndEachMonthItsOwn()
+		{
+			Data.save_.lngs[8] = 300000;
+			MonthEnd();
+			CloseAll();
+			long january = Data.monthlySales_[11];
+			Data.save_.lngs[8] += 200000;
+			MonthEnd();
+			CloseAll();
+			Assert.Equal(january - 100000, Data.monthlySales_[11]);
+			Menu(4, 0);
+			Assert.Contains(bririlin.unity.ui.Canvas.GetInstance().GetGraphics().drawn_, d => d.text_ == MyFormBase.YEN("円", january * 2 - 100000));
+		}
+
+		[Fact]
 		public void TheCustomersArePagedByClienteleAndOneIsOpened()
 		{
 			Character chara = Data.characters_[1];

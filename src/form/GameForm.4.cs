@@ -275,9 +275,9 @@ namespace form
 
 		/// <summary>
 		/// Pays the clerks' salaries (expense 16) and the fixtures' running costs (expense 12),
-		/// keeps the month's profit as the last of monthlySales_, clears the month's income
-		/// (save_.lngs 6-11) and expenses (12-17), and turns to the next month with its economy,
-		/// weather and report.
+		/// keeps the month's profit as the last of monthlySales_ (the year's income, save_.lngs 6-11,
+		/// less its expenses, 12-17, less the year's months closed before), and turns to the next
+		/// month with its economy, weather and report; at the year's end the accounts are cleared.
 		/// </summary>
 		private void CloseMonth()
 		{
@@ -301,20 +301,24 @@ namespace form
 			lngs[0] -= salary + cost;
 			lngs[16] += salary;
 			lngs[12] += cost;
-			long profit = 0;
-			for (int i = 6; i < 18; i++)
-			{
-				profit += (i < 12) ? lngs[i] : -lngs[i];
-				lngs[i] = 0;
-			}
 			long[] sales = apdat_.monthlySales_;
+			int[] ints = apdat_.save_.ints;
+			long profit = 0;
+			for (int i = 6; i < 12; i++)
+			{
+				profit += lngs[i] - lngs[i + 6];
+			}
+			for (int i = 1; i <= ints[5]; i++)
+			{
+				profit -= sales[sales.Length - i];
+			}
 			System.Array.Copy(sales, 1, sales, 0, sales.Length - 1);
 			sales[sales.Length - 1] = profit;
-			int[] ints = apdat_.save_.ints;
 			if (++ints[5] >= AppData.MONTH_NUM)
 			{
 				ints[5] = 0;
 				ints[4]++;
+				System.Array.Clear(lngs, 6, 12);
 			}
 			apdat_.UpdateEconomy(ints[5]);
 			apdat_.UpdateWeather(ints[5]);

@@ -1159,7 +1159,7 @@ namespace form
 			GameView.AddTouch(g, 2, 14, 202, 208, 16, Canvas.KEY_SELECT);
 		}
 
-		/// <summary>The sales (45): this month's income, expenses and profit, and the profit of each of the last twelve months.</summary>
+		/// <summary>The sales (45): this year's income, expenses and profit, and the profit of each of the last twelve months.</summary>
 		private void DrawSalesInfo(Graphics g)
 		{
 			DrawGoodsWindow(g, "売上情報");
@@ -1171,7 +1171,7 @@ namespace form
 				expense += lngs[12 + i];
 			}
 			long[] month = { income, expense, income - expense };
-			string[] names = { "今月の収入", "今月の支出", "今月の利益" };
+			string[] names = { "今年の収入", "今年の支出", "今年の利益" };
 			for (int i = 0; i < 3; i++)
 			{
 				g.SetColor(AppData.COLOR_TEXT_BLUE);

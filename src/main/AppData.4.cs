@@ -77,7 +77,7 @@ namespace main
 			return economies_[save_.ints[5]];
 		}
 
-		/// <summary>Earns money, booked as this month's income of an account (save_.lngs[6 + account]).</summary>
+		/// <summary>Earns money, booked as this year's income of an account (save_.lngs[6 + account]).</summary>
 		public void AddMoney(int account, long amount)
 		{
 			save_.lngs[0] += amount;

@@ -190,7 +190,7 @@ namespace main
 			return GetRankGaugeWidth(value, max, CLERK_GAUGE_WIDTH);
 		}
 
-		/// <summary>Pays money, booked as this month's expense of an account (save_.lngs[11 + account], 1 running costs to 6; 5 the salaries).</summary>
+		/// <summary>Pays money, booked as this year's expense of an account (save_.lngs[11 + account], 1 running costs to 6; 5 the salaries).</summary>
 		public void SubMoney(int account, long amount)
 		{
 			save_.lngs[0] -= amount;
