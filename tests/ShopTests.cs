@@ -20,6 +20,16 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheTotalSalesAreTheMoneyTakenAtTheRegister()
+		{
+			var game = Start();
+			Until(game, 14 * 3600);
+			long taken = Data.map_[1].chips_[4][7].salesMoneyCounter_;
+			Assert.True(taken > 0);
+			Assert.Equal(taken, Data.save_.lngs[5]);
+		}
+
+		[Fact]
 		public void ACustomerAtAnEmptyRackBuysNothing()
 		{
 			var game = Start();

@@ -613,6 +613,7 @@ namespace game
 						target = 2;
 					}
 					apdat_.AddMoney(target, rs);
+					apdat_.save_.lngs[5] += rs;
 					RemoveScript(0);
 					GameForm.errLine_ = 760;
 					continue;
