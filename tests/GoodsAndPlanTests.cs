@@ -415,6 +415,18 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheClearTallyCarriesSaveInts38And39IntoANewGame()
+		{
+			Data.save_.ints[38] = 5;
+			Data.save_.ints[39] = 6;
+			var tally = new SubForm(10);
+			FormManager.GetInstance().Push(tally);
+			for (int i = 0; i < 60 && (Top == tally || TopType == 0); i++) Press(OK);
+			Assert.True(Data.NewGame(0, "Next"));
+			Assert.Equal(new[] { 5, 6 }, new[] { Data.save_.ints[38], Data.save_.ints[39] });
+		}
+
+		[Fact]
 		public void AnIdleClerkMakesAnItemAtTheIdeaDesk()
 		{
 			// No customers come, so nothing but the clerk's idea can open a window.

@@ -1022,7 +1022,8 @@ namespace form
                             {
                                 sysSave_.ints[13] = TYPE_TALENT_LITT_ITEM;
                             }
-                            sysSave_.ints[15] = this.apdat_.save_.ints[TYPE_MAKER_FRIENDSHIP];
+                            // Carried into a new game's save_.ints[38] and [39] (AppData.NewGame).
+                            sysSave_.ints[14] = this.apdat_.save_.ints[TYPE_MAKER_BONUS];
                             sysSave_.ints[15] = this.apdat_.save_.ints[TYPE_MAKER_FRIENDSHIP];
                             // Event 104 runs after all results are written into sysSave_ and
                             // before it is saved. Nothing here catches an exception from
