@@ -30,6 +30,19 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheFirstSaleEarnsItsTrophyMarkedNewOnTheMenu()
+		{
+			var game = Start();
+			Until(game, 14 * 3600);
+			data.Trophy trophy = Data.trophies_[0];
+			Assert.True(trophy.visible_ && trophy.new_);
+			Assert.Equal(0, trophy.finishYear_);
+			Assert.Equal(1, Data.GetVisibleTrophyCount());
+			Press(game, KeyCode.F1);
+			Assert.True(Main.menu_.menuNewInfoTrophy_);
+		}
+
+		[Fact]
 		public void ACustomerAtAnEmptyRackBuysNothing()
 		{
 			var game = Start();

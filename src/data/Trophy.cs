@@ -14,14 +14,17 @@ namespace data
 		public int finishYear_ = -1;
 		/// <summary>Points it adds to the final score.</summary>
 		public int clearPoint_;
+		/// <summary>Terms that earn it, as an event's (see AppData.CheckTermScript).</summary>
+		public string[] termsScript_;
 
-		/// <summary>Row: id, name, explain, clearPoint.</summary>
+		/// <summary>Row: id, name, explain, clearPoint, terms (comma-separated).</summary>
 		public Trophy(string[] row)
 		{
 			id_ = int.Parse(row[0]);
 			name_ = row[1];
 			explain_ = row[2];
 			clearPoint_ = int.Parse(row[3]);
+			termsScript_ = row[4].Split(',');
 		}
 
 		public void Serialize(ByteArrayOutputStream bytes)

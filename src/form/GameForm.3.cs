@@ -583,6 +583,7 @@ namespace form
 				if (MyConfig.enableEvent_)
 				{
 					errLine_ = 540;
+					apdat_.CheckTrophy();
 					// Null slots are skipped, and already-run events are skipped unless their
 					// timing_ is 2. The first event whose term script holds runs and ends this
 					// frame.

@@ -496,12 +496,42 @@ namespace main
 				string name = term.Substring(0, i), op = term.Substring(i, j - i);
 				long a = name == "year" ? save_.ints[4] : name == "month" ? save_.ints[5] : name == "day" ? save_.ints[6]
 					: name == "hour" ? GetTime() / 3600 : name == "money" ? save_.lngs[0] : name == "customer" ? customerCount_
-					: name == "open" ? (openShop_ ? 1 : 0) : name == "medal" ? GetMedal()
+					: name == "open" ? (openShop_ ? 1 : 0) : name == "medal" ? GetMedal() : name == "sales" ? save_.lngs[5]
+					: name == "monthsales" ? GetMonthSales() : name == "satisfaction" ? GetSatisfactionAverage()
 					: name.StartsWith("int") ? save_.ints[int.Parse(name.Substring(3))] : (CheckAlreadyEvent(int.Parse(name.Substring(5))) ? 1 : 0);
 				long b = long.Parse(term.Substring(j));
 				if (!(op == "=" ? a == b : op == "!=" ? a != b : op == "<" ? a < b : op == ">" ? a > b : op == "<=" ? a <= b : a >= b)) return false;
 			}
 			return true;
+		}
+
+		/// <summary>Earns each trophy whose terms hold for the first time: marked new, with its year, and a notice.</summary>
+		public void CheckTrophy()
+		{
+			foreach (Trophy t in trophies_)
+			{
+				if (t.finishYear_ == -1 && CheckTermScript(t.termsScript_))
+				{
+					t.visible_ = t.new_ = true;
+					t.finishYear_ = save_.ints[4];
+					AddPopup(StringUtil.Replace(MyFormBase.LT("トロフィー<co=0000FF>「<0>」</co>を獲得しました"), t.name_), 80);
+				}
+			}
+		}
+
+		/// <summary>The average satisfaction of the customers found, 0 while none is.</summary>
+		public int GetSatisfactionAverage()
+		{
+			int n = 0, sum = 0;
+			foreach (Character c in characters_)
+			{
+				if (c.type_ == 0 && c.visible_)
+				{
+					n++;
+					sum += c.satisfaction_;
+				}
+			}
+			return n > 0 ? sum / n : 0;
 		}
 
 		/// <summary>Runs, silently, the passive scripts whose terms hold.</summary>
