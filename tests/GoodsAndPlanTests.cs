@@ -193,7 +193,7 @@ namespace tests
 			Maker maker = Data.makers_[1];
 			foreach (var (sold, mul) in new[] { (150, 1), (500, 5), (1500, 10), (2500, 20), (3500, 30) })
 			{
-				Data.clothes_[6].salesCount_ = sold;
+				maker.yearSalesCount_ = sold;
 				long before = Money;
 				FormManager.GetInstance().Push(new SubForm(SubForm.TYPE_MAKER_BONUS) { maker_ = maker });
 				Confirm();

@@ -211,11 +211,12 @@ namespace data
 			return CLIENTELE_ASSETS[clientele_] + (love ? love_ / 5 : 0);
 		}
 
-		/// <summary>Books a purchase in the history (one entry a cloth) and the pieces sold of the cloth and its maker, and raises satisfaction by the count.</summary>
+		/// <summary>Books a purchase in the history (one entry a cloth) and the pieces sold of the cloth and its maker (in all and this year), and raises satisfaction by the count.</summary>
 		public void UpdatePurchaseHistory(Cloth cloth, int count, int price)
 		{
 			cloth.salesCount_ += count;
 			cloth.maker_.salesCount_ += count;
+			cloth.maker_.yearSalesCount_ += count;
 			for(int i = 0;i < history_.Size();i++)
 			{
 				object[] o = (object[])history_.ElementAt(i);

@@ -14,6 +14,8 @@ namespace data
 		public bool visible_;
 		public int friendship_;
 		public int salesCount_;
+		/// <summary>Pieces sold this year, on which its yearly bonus is paid.</summary>
+		public int yearSalesCount_;
 		public bool contract_;
 		/// <summary>Price of the contract.</summary>
 		public long contractPrice_;
@@ -37,7 +39,7 @@ namespace data
 			contractEvent_ = int.Parse(row[7]);
 		}
 
-		/// <summary>Writes the flags, state, friendship, sales count and contract.</summary>
+		/// <summary>Writes the flags, state, friendship, sales counts and contract.</summary>
 		public void Serialize(ByteArrayOutputStream bytes)
 		{
 			StreamUtil.WriteInt(bytes, id_);
@@ -46,6 +48,7 @@ namespace data
 			StreamUtil.WriteBoolean(bytes, visible_);
 			StreamUtil.WriteInt(bytes, friendship_);
 			StreamUtil.WriteInt(bytes, salesCount_);
+			StreamUtil.WriteInt(bytes, yearSalesCount_);
 			StreamUtil.WriteBoolean(bytes, contract_);
 		}
 
@@ -60,6 +63,7 @@ namespace data
 			visible_ = StreamUtil.ReadBoolean(bytes);
 			friendship_ = StreamUtil.ReadInt(bytes);
 			salesCount_ = StreamUtil.ReadInt(bytes);
+			yearSalesCount_ = StreamUtil.ReadInt(bytes);
 			contract_ = StreamUtil.ReadBoolean(bytes);
 		}
 	}

@@ -226,6 +226,14 @@ namespace form
 					}
 				}
 			}
+			// The makers' yearly bonus is paid on the year's sales, counted from its first opening.
+			if (ints[7] == OPEN_TIME && ints[5] == 0 && ints[6] == 1)
+			{
+				foreach (data.Maker maker in apdat_.makers_)
+				{
+					maker.yearSalesCount_ = 0;
+				}
+			}
 			if (ints[7] < DAY_END)
 			{
 				return;

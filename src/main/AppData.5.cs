@@ -343,15 +343,10 @@ namespace main
 			return best;
 		}
 
-		/// <summary>The clothes of a maker sold, the count its yearly bonus is paid on.</summary>
+		/// <summary>The clothes of a maker sold this year, the count its yearly bonus is paid on.</summary>
 		public int GetMakerYearlySalesCount(Maker maker)
 		{
-			int n = 0;
-			foreach (Cloth c in clothes_)
-			{
-				if (c.maker_ == maker) n += c.salesCount_;
-			}
-			return n;
+			return maker.yearSalesCount_;
 		}
 
 		/// <summary>Shows a popup with text for frames steps.</summary>
