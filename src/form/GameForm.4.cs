@@ -76,8 +76,6 @@ namespace form
 		public int samePosCount_;
 		/// <summary>Save the auto slot after this frame's steps.</summary>
 		public bool autoSave_;
-		/// <summary>The clerks were sent in at opening and not yet home.</summary>
-		private bool clerksIn_;
 
 		private OffScreen gameScreen_;
 		/// <summary>World x at the left edge of the shop view.</summary>
@@ -194,8 +192,8 @@ namespace form
 
 		/// <summary>
 		/// Advances the game clock (save_.ints[7]) by one step, framesPerHour steps making a game
-		/// hour. The shop opens at 10:00, sending the clerks in, and closes at 20:00; the clerks go
-		/// home once the last customer has left. At 24:00 the next day starts at 8:30 and the game
+		/// hour. The shop opens at 10:00, sending the clerks in, and closes at 20:00, sending the
+		/// customers and the clerks home. At 24:00 the next day starts at 8:30 and the game
 		/// is saved to the auto slot; after the last day of a month the month closes.
 		/// </summary>
 		public void ProgressTime(int framesPerHour, int frameCount)
@@ -203,10 +201,13 @@ namespace form
 			int[] ints = apdat_.save_.ints;
 			ints[7] += 3600 / framesPerHour;
 			bool open = ints[7] >= OPEN_TIME && ints[7] < CLOSE_TIME;
-			apdat_.openShop_ = open;
-			if (open != clerksIn_ && (open || apdat_.customers_.Size() == 0))
+			if (open != apdat_.openShop_)
 			{
-				clerksIn_ = open;
+				apdat_.openShop_ = open;
+				for (int i = 0; i < apdat_.customers_.Size() && !open; i++)
+				{
+					((Human)apdat_.customers_.ElementAt(i)).AddCommandShopOutCustomer();
+				}
 				foreach (Human[] clerks in apdat_.clerks_)
 				{
 					foreach (Human clerk in clerks)

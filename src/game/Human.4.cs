@@ -653,6 +653,47 @@ namespace game
 			GoHome();
 		}
 
+		/// <summary>
+		/// At closing, a customer who has not reached the till of a register puts the pieces taken
+		/// back in the stock of their racks and walks home; one at the till, or past it, goes on.
+		/// </summary>
+		public void AddCommandShopOutCustomer()
+		{
+			bool queue = false;
+			for (int i = 0; i < scriptLength_; i++)
+			{
+				queue |= script_[i][0] == 9;
+			}
+			for (int i = 0; i < historyChip_.Size(); i++)
+			{
+				if (!queue && ((MapChip)historyChip_.ElementAt(i)).IsCounter())
+				{
+					return;
+				}
+			}
+			for (int i = 0; i < basket_.Size(); i++)
+			{
+				BasketItem item = (BasketItem)basket_.ElementAt(i);
+				for (int j = 0; j < historyChip_.Size(); j++)
+				{
+					MapChip rack = (MapChip)historyChip_.ElementAt(j);
+					if (rack.cloth_ == item.cloth_)
+					{
+						rack.warehouse_ += item.count_;
+						break;
+					}
+				}
+			}
+			basket_.RemoveAllElements();
+			if (dstChip_ != null)
+			{
+				dstChip_.DeQueue(this);
+			}
+			CancelMoveRoute();
+			ClearScript();
+			AddScript(3);
+		}
+
 		/// <summary>The clerk stops serving the register it stands at.</summary>
 		public void CancelCounterClerk()
 		{
