@@ -269,8 +269,9 @@ namespace game
 
 		/// <summary>
 		/// Decides where to go next and puts the walk there in place of the search at the head of the
-		/// script: a customer looks at racks while the shop is open, pays at a register when the basket
-		/// holds anything, then goes home; a clerk restocks racks from the warehouse and serves the registers.
+		/// script: a customer looks at racks while the shop is open, pays at a register when the
+		/// basket holds anything, then goes home; a clerk restocks racks from the warehouse and serves
+		/// the registers.
 		/// </summary>
 		public bool ScriptSearchRoute()
 		{
