@@ -193,7 +193,7 @@ namespace tests
 			Maker maker = Data.makers_[1];
 			foreach (var (sold, mul) in new[] { (150, 1), (500, 5), (1500, 10), (2500, 20), (3500, 30) })
 			{
-				Data.clothes_[6].salesCount_ = sold;
+				maker.yearSalesCount_ = sold;
 				long before = Money;
 				FormManager.GetInstance().Push(new SubForm(SubForm.TYPE_MAKER_BONUS) { maker_ = maker });
 				Confirm();
@@ -342,6 +342,21 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheShopInfoShowsTheYearsProfitAndEachMonthItsOwn()
+		{
+			Data.save_.lngs[8] = 300000;
+			MonthEnd();
+			CloseAll();
+			long january = Data.monthlySales_[11];
+			Data.save_.lngs[8] += 200000;
+			MonthEnd();
+			CloseAll();
+			Assert.Equal(january - 100000, Data.monthlySales_[11]);
+			Menu(4, 0);
+			Assert.Contains(bririlin.unity.ui.Canvas.GetInstance().GetGraphics().drawn_, d => d.text_ == MyFormBase.YEN("円", january * 2 - 100000));
+		}
+
+		[Fact]
 		public void TheCustomersArePagedByClienteleAndOneIsOpened()
 		{
 			Character chara = Data.characters_[1];
@@ -397,6 +412,18 @@ namespace tests
 			Assert.Equal(p[13], Data.GetHighScore());
 			Assert.True(Data.NewGame(0, "Next"));
 			Assert.Equal(7, Data.makers_[1].friendship_);
+		}
+
+		[Fact]
+		public void TheClearTallyCarriesSaveInts38And39IntoANewGame()
+		{
+			Data.save_.ints[38] = 5;
+			Data.save_.ints[39] = 6;
+			var tally = new SubForm(10);
+			FormManager.GetInstance().Push(tally);
+			for (int i = 0; i < 60 && (Top == tally || TopType == 0); i++) Press(OK);
+			Assert.True(Data.NewGame(0, "Next"));
+			Assert.Equal(new[] { 5, 6 }, new[] { Data.save_.ints[38], Data.save_.ints[39] });
 		}
 
 		[Fact]

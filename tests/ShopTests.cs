@@ -20,6 +20,29 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheTotalSalesAreTheMoneyTakenAtTheRegister()
+		{
+			var game = Start();
+			Until(game, 14 * 3600);
+			long taken = Data.map_[1].chips_[4][7].salesMoneyCounter_;
+			Assert.True(taken > 0);
+			Assert.Equal(taken, Data.save_.lngs[5]);
+		}
+
+		[Fact]
+		public void TheFirstSaleEarnsItsTrophyMarkedNewOnTheMenu()
+		{
+			var game = Start();
+			Until(game, 14 * 3600);
+			data.Trophy trophy = Data.trophies_[0];
+			Assert.True(trophy.visible_ && trophy.new_);
+			Assert.Equal(0, trophy.finishYear_);
+			Assert.Equal(1, Data.GetVisibleTrophyCount());
+			Press(game, KeyCode.F1);
+			Assert.True(Main.menu_.menuNewInfoTrophy_);
+		}
+
+		[Fact]
 		public void ACustomerAtAnEmptyRackBuysNothing()
 		{
 			var game = Start();

@@ -192,8 +192,8 @@ namespace form
 
 		/// <summary>
 		/// Advances the game clock (save_.ints[7]) by one step, framesPerHour steps making a game
-		/// hour. The shop opens at 10:00 and closes at
-		/// 20:00, sending the clerks in and out; at 24:00 the next day starts at 8:30 and the game
+		/// hour. The shop opens at 10:00, sending the clerks in, and closes at 20:00, sending the
+		/// customers and the clerks home. At 24:00 the next day starts at 8:30 and the game
 		/// is saved to the auto slot; after the last day of a month the month closes.
 		/// </summary>
 		public void ProgressTime(int framesPerHour, int frameCount)
@@ -204,6 +204,10 @@ namespace form
 			if (open != apdat_.openShop_)
 			{
 				apdat_.openShop_ = open;
+				for (int i = 0; i < apdat_.customers_.Size() && !open; i++)
+				{
+					((Human)apdat_.customers_.ElementAt(i)).AddCommandShopOutCustomer();
+				}
 				foreach (Human[] clerks in apdat_.clerks_)
 				{
 					foreach (Human clerk in clerks)
@@ -221,6 +225,14 @@ namespace form
 							clerk.AddCommandShopOutClerk();
 						}
 					}
+				}
+			}
+			// The makers' yearly bonus is paid on the year's sales, counted from its first opening.
+			if (ints[7] == OPEN_TIME && ints[5] == 0 && ints[6] == 1)
+			{
+				foreach (data.Maker maker in apdat_.makers_)
+				{
+					maker.yearSalesCount_ = 0;
 				}
 			}
 			if (ints[7] < DAY_END)
@@ -272,9 +284,9 @@ namespace form
 
 		/// <summary>
 		/// Pays the clerks' salaries (expense 16) and the fixtures' running costs (expense 12),
-		/// keeps the month's profit as the last of monthlySales_, clears the month's income
-		/// (save_.lngs 6-11) and expenses (12-17), and turns to the next month with its economy,
-		/// weather and report.
+		/// keeps the month's profit as the last of monthlySales_ (the year's income, save_.lngs 6-11,
+		/// less its expenses, 12-17, less the year's months closed before), and turns to the next
+		/// month with its economy, weather and report; at the year's end the accounts are cleared.
 		/// </summary>
 		private void CloseMonth()
 		{
@@ -298,20 +310,24 @@ namespace form
 			lngs[0] -= salary + cost;
 			lngs[16] += salary;
 			lngs[12] += cost;
-			long profit = 0;
-			for (int i = 6; i < 18; i++)
-			{
-				profit += (i < 12) ? lngs[i] : -lngs[i];
-				lngs[i] = 0;
-			}
 			long[] sales = apdat_.monthlySales_;
+			int[] ints = apdat_.save_.ints;
+			long profit = 0;
+			for (int i = 6; i < 12; i++)
+			{
+				profit += lngs[i] - lngs[i + 6];
+			}
+			for (int i = 1; i <= ints[5]; i++)
+			{
+				profit -= sales[sales.Length - i];
+			}
 			System.Array.Copy(sales, 1, sales, 0, sales.Length - 1);
 			sales[sales.Length - 1] = profit;
-			int[] ints = apdat_.save_.ints;
 			if (++ints[5] >= AppData.MONTH_NUM)
 			{
 				ints[5] = 0;
 				ints[4]++;
+				System.Array.Clear(lngs, 6, 12);
 			}
 			apdat_.UpdateEconomy(ints[5]);
 			apdat_.UpdateWeather(ints[5]);

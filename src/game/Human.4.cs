@@ -269,8 +269,9 @@ namespace game
 
 		/// <summary>
 		/// Decides where to go next and puts the walk there in place of the search at the head of the
-		/// script: a customer looks at racks, pays at a register when the basket holds anything, then
-		/// goes home; a clerk restocks racks from the warehouse and serves the registers.
+		/// script: a customer looks at racks while the shop is open, pays at a register when the
+		/// basket holds anything, then goes home; a clerk restocks racks from the warehouse and serves
+		/// the registers.
 		/// </summary>
 		public bool ScriptSearchRoute()
 		{
@@ -297,7 +298,7 @@ namespace game
 					racks++;
 				}
 			}
-			if (!paid && (racks == 0 || (racks < RACK_VISIT && Random(2) == 0)))
+			if (!paid && apdat_.openShop_ && (racks == 0 || (racks < RACK_VISIT && Random(2) == 0)))
 			{
 				Vector chips = GetChips(c => Map.IsRack(c) && c.IsBuildFinish() && historyChip_.IndexOf(c) < 0);
 				if (chips.Size() > 0)
@@ -651,6 +652,47 @@ namespace game
 				return;
 			}
 			GoHome();
+		}
+
+		/// <summary>
+		/// At closing, a customer who has not reached the till of a register puts the pieces taken
+		/// back in the stock of their racks and walks home; one at the till, or past it, goes on.
+		/// </summary>
+		public void AddCommandShopOutCustomer()
+		{
+			bool queue = false;
+			for (int i = 0; i < scriptLength_; i++)
+			{
+				queue |= script_[i][0] == 9;
+			}
+			for (int i = 0; i < historyChip_.Size(); i++)
+			{
+				if (!queue && ((MapChip)historyChip_.ElementAt(i)).IsCounter())
+				{
+					return;
+				}
+			}
+			for (int i = 0; i < basket_.Size(); i++)
+			{
+				BasketItem item = (BasketItem)basket_.ElementAt(i);
+				for (int j = 0; j < historyChip_.Size(); j++)
+				{
+					MapChip rack = (MapChip)historyChip_.ElementAt(j);
+					if (rack.cloth_ == item.cloth_)
+					{
+						rack.warehouse_ += item.count_;
+						break;
+					}
+				}
+			}
+			basket_.RemoveAllElements();
+			if (dstChip_ != null)
+			{
+				dstChip_.DeQueue(this);
+			}
+			CancelMoveRoute();
+			ClearScript();
+			AddScript(3);
 		}
 
 		/// <summary>The clerk stops serving the register it stands at.</summary>

@@ -269,13 +269,14 @@ namespace main
 			save_.ints[19] = page;
 		}
 
-		/// <summary>This month's profit so far: income (save_.lngs 6-11) less expenses (12-17).</summary>
+		/// <summary>This month's profit so far: the year's income (save_.lngs 6-11) less its expenses (12-17), less the year's months closed before.</summary>
 		public long GetMonthSales()
 		{
 			// While the month-end report is open, the month it reports has closed.
 			if (GetMonthlySalesPage() != -1) return monthlySales_[monthlySales_.Length - 1];
 			long v = 0;
 			for (int i = 6; i < 12; i++) v += save_.lngs[i] - save_.lngs[i + 6];
+			for (int i = 1; i <= save_.ints[5]; i++) v -= monthlySales_[monthlySales_.Length - i];
 			return v;
 		}
 
@@ -500,12 +501,42 @@ namespace main
 				string name = term.Substring(0, i), op = term.Substring(i, j - i);
 				long a = name == "year" ? save_.ints[4] : name == "month" ? save_.ints[5] : name == "day" ? save_.ints[6]
 					: name == "hour" ? GetTime() / 3600 : name == "money" ? save_.lngs[0] : name == "customer" ? customerCount_
-					: name == "open" ? (openShop_ ? 1 : 0) : name == "medal" ? GetMedal()
+					: name == "open" ? (openShop_ ? 1 : 0) : name == "medal" ? GetMedal() : name == "sales" ? save_.lngs[5]
+					: name == "monthsales" ? GetMonthSales() : name == "satisfaction" ? GetSatisfactionAverage()
 					: name.StartsWith("int") ? save_.ints[int.Parse(name.Substring(3))] : (CheckAlreadyEvent(int.Parse(name.Substring(5))) ? 1 : 0);
 				long b = long.Parse(term.Substring(j));
 				if (!(op == "=" ? a == b : op == "!=" ? a != b : op == "<" ? a < b : op == ">" ? a > b : op == "<=" ? a <= b : a >= b)) return false;
 			}
 			return true;
+		}
+
+		/// <summary>Earns each trophy whose terms hold for the first time: marked new, with its year, and a notice.</summary>
+		public void CheckTrophy()
+		{
+			foreach (Trophy t in trophies_)
+			{
+				if (t.finishYear_ == -1 && CheckTermScript(t.termsScript_))
+				{
+					t.visible_ = t.new_ = true;
+					t.finishYear_ = save_.ints[4];
+					AddPopup(StringUtil.Replace(MyFormBase.LT("トロフィー<co=0000FF>「<0>」</co>を獲得しました"), t.name_), 80);
+				}
+			}
+		}
+
+		/// <summary>The average satisfaction of the customers found, 0 while none is.</summary>
+		public int GetSatisfactionAverage()
+		{
+			int n = 0, sum = 0;
+			foreach (Character c in characters_)
+			{
+				if (c.type_ == 0 && c.visible_)
+				{
+					n++;
+					sum += c.satisfaction_;
+				}
+			}
+			return n > 0 ? sum / n : 0;
 		}
 
 		/// <summary>Runs, silently, the passive scripts whose terms hold.</summary>

@@ -190,7 +190,7 @@ namespace main
 			return GetRankGaugeWidth(value, max, CLERK_GAUGE_WIDTH);
 		}
 
-		/// <summary>Pays money, booked as this month's expense of an account (save_.lngs[11 + account], 1 running costs to 6; 5 the salaries).</summary>
+		/// <summary>Pays money, booked as this year's expense of an account (save_.lngs[11 + account], 1 running costs to 6; 5 the salaries).</summary>
 		public void SubMoney(int account, long amount)
 		{
 			save_.lngs[0] -= amount;
@@ -343,15 +343,10 @@ namespace main
 			return best;
 		}
 
-		/// <summary>The clothes of a maker sold, the count its yearly bonus is paid on.</summary>
+		/// <summary>The clothes of a maker sold this year, the count its yearly bonus is paid on.</summary>
 		public int GetMakerYearlySalesCount(Maker maker)
 		{
-			int n = 0;
-			foreach (Cloth c in clothes_)
-			{
-				if (c.maker_ == maker) n += c.salesCount_;
-			}
-			return n;
+			return maker.yearSalesCount_;
 		}
 
 		/// <summary>Shows a popup with text for frames steps.</summary>
