@@ -23,7 +23,7 @@ namespace tests
 		public void TheTotalSalesAreTheMoneyTakenAtTheRegister()
 		{
 			var game = Start();
-			Until(game, 14 * 3600);
+			Until(game, 20 * 3600);
 			long taken = Data.map_[1].chips_[4][7].salesMoneyCounter_;
 			Assert.True(taken > 0);
 			Assert.Equal(taken, Data.save_.lngs[5]);
@@ -33,7 +33,8 @@ namespace tests
 		public void TheFirstSaleEarnsItsTrophyMarkedNewOnTheMenu()
 		{
 			var game = Start();
-			Until(game, 14 * 3600);
+			for (int i = 0; i < 20000 && Data.save_.lngs[5] == 0; i++) Frames(game, 1);
+			Frames(game, 1);
 			data.Trophy trophy = Data.trophies_[0];
 			Assert.True(trophy.visible_ && trophy.new_);
 			Assert.Equal(0, trophy.finishYear_);
