@@ -213,13 +213,13 @@ namespace form
 			g.SetColor(on ? AppData.COLOR_TEXT_BLUE : AppData.COLOR_TEXT_GRAY);
 			g.DrawString(LT(label), 26, y, 1);
 			g.SetColor(on ? AppData.COLOR_TEXT_BLACK : AppData.COLOR_TEXT_GRAY);
-			g.DrawString(count ? "−" : "◀", 128, y, 2);
+			g.DrawString(count ? "＋" : "◀", 128, y, 2);
 			g.DrawString(value, 170, y, 2);
-			g.DrawString(count ? "＋" : "▶", 212, y, 2);
+			g.DrawString(count ? "−" : "▶", 212, y, 2);
 			if (on)
 			{
-				GameView.AddTouch(g, 3, 116, y - 3, 24, 18, TOUCH_SELECT_ROW | row, TouchOption.Create().ExtendValues(count ? Canvas.KEY_RIGHT : Canvas.KEY_LEFT));
-				GameView.AddTouch(g, 3, 200, y - 3, 24, 18, TOUCH_SELECT_ROW | row, TouchOption.Create().ExtendValues(count ? Canvas.KEY_LEFT : Canvas.KEY_RIGHT));
+				GameView.AddTouch(g, 3, 116, y - 3, 24, 18, TOUCH_SELECT_ROW | row, TouchOption.Create().ExtendValues(Canvas.KEY_LEFT));
+				GameView.AddTouch(g, 3, 200, y - 3, 24, 18, TOUCH_SELECT_ROW | row, TouchOption.Create().ExtendValues(Canvas.KEY_RIGHT));
 			}
 		}
 
