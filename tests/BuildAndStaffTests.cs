@@ -137,9 +137,10 @@ namespace tests
 		}
 
 		/// <summary>The stock list's order settings of the T-shirt rack, left by order now (21).</summary>
-		static GameMain OrderNow()
+		static GameMain OrderNow(int second = 0)
 		{
 			var g = Begin();
+			if (second > 0) Data.map_[1].chips_[0][2].cloth_ = Data.clothes_[second];
 			Data.SetSelectChip(Rack);
 			Keys(g, R, R, OK);
 			Talks(g);
@@ -160,6 +161,17 @@ namespace tests
 			Keys(g, OK);
 			Assert.Equal(6, Rack.orderCount_);
 			Assert.Equal(AppData.START_MONEY - 6 * 900, Money);
+		}
+
+		[Fact]
+		public void OrderNowForEveryRackOfTheMakerShowsTheMoneyItTakes()
+		{
+			var g = OrderNow(1);
+			Keys(g, U, U, L, D, D);
+			var texts = bririlin.unity.ui.Canvas.GetInstance().GetGraphics().drawn_.Select(d => d.text_).ToList();
+			string total = texts[texts.IndexOf("合計") + 1];
+			Keys(g, OK);
+			Assert.Equal(AppData.GetJPMoney(AppData.START_MONEY - Money), total);
 		}
 
 		[Fact]

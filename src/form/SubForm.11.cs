@@ -308,18 +308,21 @@ namespace form
 		private void DrawOrderNow(Graphics g)
 		{
 			int racks = 1;
+			long cost = (long)value_ * cloth_.GetPrimeCost();
 			if (select2_ == 1)
 			{
 				racks = 0;
+				cost = 0;
 				for (int i = 0; i < chips_.Size(); i++)
 				{
-					if (((MapChip)chips_.ElementAt(i)).cloth_ != null)
+					Cloth cloth = ((MapChip)chips_.ElementAt(i)).cloth_;
+					if (cloth != null)
 					{
 						racks++;
+						cost += (long)value_ * cloth.GetPrimeCost();
 					}
 				}
 			}
-			long cost = (long)value_ * cloth_.GetPrimeCost() * racks;
 			apdat_.DrawWindow(g, 220, 180, 25, LT("今すぐ仕入れ"));
 			apdat_.DrawBox(g, 18, 66, 222, 196);
 			DrawShopCloth(g, 70, cloth_);
