@@ -276,14 +276,14 @@ namespace tests
 		public void APlanIsRefusedWhileAnotherRunsAndWhenMoneyIsShort()
 		{
 			Offer(0);
-			Offer(4);
+			Offer(6);
 			Menu(2, -1);
 			Keys(DOWN, OK, OK, OK);
 			Assert.Equal(0, Data.map_[1].stage_);
 			Menu(2, -1);
 			Keys(OK, OK);
 			Assert.Equal("他の計画を実行中です", Top.text_);
-			Data.requestData_[4].state_ = 3;
+			Data.requestData_[6].state_ = 3;
 			Data.save_.lngs[0] = 100;
 			Keys(OK, OK);
 			Assert.Equal("お金が足りません。", Top.text_);
@@ -293,7 +293,7 @@ namespace tests
 		[Fact]
 		public void AStageEventRunsTillTheMonthEnd()
 		{
-			Offer(4);
+			Offer(6);
 			Menu(2, -1);
 			Keys(OK, OK, OK);
 			Assert.Equal(0, Data.map_[1].stage_);

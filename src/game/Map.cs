@@ -34,8 +34,8 @@ namespace game
 		public const int STREET_END = SIZE + 5;
 
 		public static string[] FLOOR_NAME = { "B1F", "1F", "2F", "3F", "4F", "5F", "6F", "7F" };
-		/// <summary>The order in which floors are added to the shop (6F and 7F come from requests).</summary>
-		public static int[] ENLARGE_FLOOR_SEQUENCE = { 2, 0, 3, 4, 5 };
+		/// <summary>The order in which floors are added to the shop (6F and 7F last, by their own plans, requests 4 and 5).</summary>
+		public static int[] ENLARGE_FLOOR_SEQUENCE = { 2, 0, 3, 4, 5, 6, 7 };
 
 		/// <summary>Cells of each floor type's layout: [type][y][x].</summary>
 		private static string[][][] layouts_;
