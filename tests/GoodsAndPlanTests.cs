@@ -291,16 +291,20 @@ namespace tests
 		}
 
 		[Fact]
-		public void AStageEventRunsTillTheMonthEnd()
+		public void AStageEventDrawsItsVisitorsTillTheMonthEnd()
 		{
+			Character fan = Data.characters_[16];
+			Assert.True(Data.visitorList_.IndexOf(fan) < 0);
 			Offer(6);
 			Menu(2, -1);
 			Keys(OK, OK, OK);
 			Assert.Equal(0, Data.map_[1].stage_);
+			Assert.True(Data.visitorList_.IndexOf(fan) >= 0);
 			MonthEnd();
 			Assert.Contains(SubForm.TYPE_REQUEST_CONFIRM, CloseAll());
 			Assert.Equal(int.MaxValue, Data.map_[1].stage_);
 			Assert.Equal(1, Data.save_.ints[64]);
+			Assert.True(Data.visitorList_.IndexOf(fan) < 0);
 		}
 
 		[Fact]

@@ -52,7 +52,7 @@ namespace data
 		public const int WALK_SPEED = 300;
 
 		public string lastName_, firstName_;
-		/// <summary>0 customer, 1 clerk, 2 appears only in events (never visits).</summary>
+		/// <summary>0 customer, 1 clerk, 2 appears only in events (visits only as a stage's visitor).</summary>
 		public int type_;
 		/// <summary>0 male, 1 female.</summary>
 		public int gender_;

@@ -11,13 +11,16 @@ namespace data
 		public bool visible_;
 		/// <summary>Times it has been held.</summary>
 		public int count_;
+		/// <summary>The characters who may come while it is held.</summary>
+		public int[] visitors_;
 
-		/// <summary>Row: id, name, visible (0/1).</summary>
+		/// <summary>Row: id, name, visible (0/1), visitors (comma list of character ids, - none).</summary>
 		public Stage(string[] row)
 		{
 			id_ = int.Parse(row[0]);
 			name_ = row[1];
 			visible_ = row[2] == "1";
+			visitors_ = row[3] == "-" ? new int[0] : System.Array.ConvertAll(row[3].Split(','), int.Parse);
 		}
 
 		public void Serialize(ByteArrayOutputStream bytes)

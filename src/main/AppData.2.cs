@@ -209,6 +209,7 @@ namespace main
 
 			allEquipments_ = new Vector();
 			order_ = new Vector();
+			visitorList_ = new Vector();
 			map_ = new Map[FLOOR_NUM];
 			for (int i = 0; i < FLOOR_NUM; i++) map_[i] = new Map(i);
 			elevator_ = null;
@@ -449,13 +450,25 @@ namespace main
 			}
 		}
 
-		/// <summary>The characters who may come as customers.</summary>
+		/// <summary>
+		/// The characters who may come as customers: the customers, and the visitors of each stage
+		/// held on an open floor. reset starts the list afresh (a stage over, its visitors leave it);
+		/// otherwise those drawn now join the list.
+		/// </summary>
 		public void UpdateVistorList(bool reset)
 		{
-			visitorList_ = new Vector();
+			if (reset) visitorList_ = new Vector();
 			foreach (Character c in characters_)
 			{
-				if (c.type_ == 0) visitorList_.AddElement(c);
+				if (c.type_ == 0 && visitorList_.IndexOf(c) < 0) visitorList_.AddElement(c);
+			}
+			foreach (Map map in map_)
+			{
+				if (!map.enable_ || map.stageState_ != 1) continue;
+				foreach (int id in stages_[map.stage_].visitors_)
+				{
+					if (visitorList_.IndexOf(characters_[id]) < 0) visitorList_.AddElement(characters_[id]);
+				}
 			}
 		}
 
