@@ -328,6 +328,23 @@ namespace tests
 		}
 
 		[Fact]
+		public void ARenovationTakesItsPriceAndChangesItsFloorAfterItsMonths()
+		{
+			RequestData plan = Data.requestData_[9];
+			Offer(9);
+			Menu(2, -1);
+			Keys(OK, OK, OK);
+			Assert.Equal(AppData.START_MONEY - plan.price_, Money);
+			MonthEnd();
+			CloseAll();
+			Assert.Equal(1, Data.map_[2].floorType_);
+			MonthEnd();
+			CloseAll();
+			Assert.Equal(plan.GetFloorDataID(), Data.map_[2].floorType_);
+			Assert.Equal(3, plan.state_);
+		}
+
+		[Fact]
 		public void TheShopInfoPagesToItsMonthlyChartAndOpensItsLists()
 		{
 			Menu(4, 0);

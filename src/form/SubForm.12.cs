@@ -29,7 +29,7 @@ namespace form
 		/// <summary>
 		/// The month end of the goods, GameForm.CloseMonth's last step: an extension or renovation
 		/// whose months are over opens its floor, and the running plans finish (a stage event leaves
-		/// its floor's stage, and its visitors the visitor list); a regular customer's job may come to light; the month's ranking is
+		/// its floor's stage, and its visitors the visitor list; an elevator is installed); a regular customer's job may come to light; the month's ranking is
 		/// announced; each contracted maker grows friendlier, and at a year end pays its bonus.
 		/// Their screens are pushed, the one to show first last.
 		/// </summary>
@@ -90,6 +90,16 @@ namespace form
 						ap.map_[r.GetFloor()].stage_ = int.MaxValue;
 						ap.map_[r.GetFloor()].stageState_ = 0;
 						ap.UpdateVistorList(true);
+					}
+					else if (r.type_ == 5)
+					{
+						// The elevator runs through every floor; visitors ride it to the open ones.
+						int[] floors = new int[AppData.FLOOR_NUM];
+						for (int f = 0; f < floors.Length; f++)
+						{
+							floors[f] = f;
+						}
+						ap.elevator_ = new game.Elevator(floors);
 					}
 					r.Finish(true);
 					fm.Push(new SubForm(TYPE_REQUEST_CONFIRM) { request_ = r, floor_ = enlarge ? floor : -1 });

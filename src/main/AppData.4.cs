@@ -1,6 +1,7 @@
 using bririlin.unity.ui;
 using data;
 using game;
+using java.util;
 
 namespace main
 {
@@ -95,7 +96,11 @@ namespace main
 			allHumans_.RemoveElement(human);
 		}
 
-		/// <summary>A visitor not in the shop yet comes along the street of the street floor, to walk in as a customer.</summary>
+		/// <summary>
+		/// A visitor not in the shop yet comes in as a customer: along the street of the street floor,
+		/// or up the stairs of another open floor that a finished passage (plan kind 3) leads to or
+		/// the elevator serves, each of these floors as likely.
+		/// </summary>
 		public void AddCustomer()
 		{
 			int n = visitorList_.Size();
@@ -111,7 +116,7 @@ namespace main
 				chara.visitCount_++;
 				chara.visible_ = true;
 				Human human = new Human(chara);
-				human.Appear(Map.STREET_FLOOR);
+				human.Appear(GetVisitFloor());
 				// On arrival: whether the visit brings one of the customer's coordinate requests.
 				human.AddScript(34);
 				human.AddScript(3);
@@ -119,6 +124,24 @@ namespace main
 				AddHuman(human);
 				return;
 			}
+		}
+
+		private int GetVisitFloor()
+		{
+			Vector floors = new Vector();
+			for (int f = 0; f < FLOOR_NUM; f++)
+			{
+				bool passage = false;
+				foreach (RequestData r in requestData_)
+				{
+					passage |= r.type_ == 3 && r.state_ == 3 && r.GetFloor() == f;
+				}
+				if (f == Map.STREET_FLOOR || map_[f].enable_ && (passage || elevator_ != null && elevator_.IsServing(f)))
+				{
+					floors.AddElement(f);
+				}
+			}
+			return (int)floors.ElementAt(RandomInt(floors.Size()));
 		}
 	}
 }
