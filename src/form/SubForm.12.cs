@@ -29,8 +29,9 @@ namespace form
 		/// <summary>
 		/// The month end of the goods, GameForm.CloseMonth's last step: an extension or renovation
 		/// whose months are over opens its floor, and the running plans finish (a stage event leaves
-		/// its floor's stage, and its visitors the visitor list; an elevator is installed); a regular customer's job may come to light; the month's ranking is
-		/// announced; each contracted maker grows friendlier, and at a year end pays its bonus.
+		/// its floor's stage, and its visitors the visitor list; an elevator is installed); a regular
+		/// customer's job may come to light; the month's ranking is announced; each contracted maker
+		/// grows friendlier, and at a year end pays its bonus.
 		/// Their screens are pushed, the one to show first last.
 		/// </summary>
 		public static void CloseMonth()
