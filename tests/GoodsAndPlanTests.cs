@@ -276,14 +276,14 @@ namespace tests
 		public void APlanIsRefusedWhileAnotherRunsAndWhenMoneyIsShort()
 		{
 			Offer(0);
-			Offer(4);
+			Offer(6);
 			Menu(2, -1);
 			Keys(DOWN, OK, OK, OK);
 			Assert.Equal(0, Data.map_[1].stage_);
 			Menu(2, -1);
 			Keys(OK, OK);
 			Assert.Equal("他の計画を実行中です", Top.text_);
-			Data.requestData_[4].state_ = 3;
+			Data.requestData_[6].state_ = 3;
 			Data.save_.lngs[0] = 100;
 			Keys(OK, OK);
 			Assert.Equal("お金が足りません。", Top.text_);
@@ -291,16 +291,20 @@ namespace tests
 		}
 
 		[Fact]
-		public void AStageEventRunsTillTheMonthEnd()
+		public void AStageEventDrawsItsVisitorsTillTheMonthEnd()
 		{
-			Offer(4);
+			Character fan = Data.characters_[16];
+			Assert.True(Data.visitorList_.IndexOf(fan) < 0);
+			Offer(6);
 			Menu(2, -1);
 			Keys(OK, OK, OK);
 			Assert.Equal(0, Data.map_[1].stage_);
+			Assert.True(Data.visitorList_.IndexOf(fan) >= 0);
 			MonthEnd();
 			Assert.Contains(SubForm.TYPE_REQUEST_CONFIRM, CloseAll());
 			Assert.Equal(int.MaxValue, Data.map_[1].stage_);
 			Assert.Equal(1, Data.save_.ints[64]);
+			Assert.True(Data.visitorList_.IndexOf(fan) < 0);
 		}
 
 		[Fact]
@@ -321,6 +325,23 @@ namespace tests
 			Assert.Equal(2, Top.floor_);
 			Assert.True(Data.map_[2].enable_);
 			Assert.Equal(3, Data.requestData_[3].state_);
+		}
+
+		[Fact]
+		public void ARenovationTakesItsPriceAndChangesItsFloorAfterItsMonths()
+		{
+			RequestData plan = Data.requestData_[9];
+			Offer(9);
+			Menu(2, -1);
+			Keys(OK, OK, OK);
+			Assert.Equal(AppData.START_MONEY - plan.price_, Money);
+			MonthEnd();
+			CloseAll();
+			Assert.Equal(1, Data.map_[2].floorType_);
+			MonthEnd();
+			CloseAll();
+			Assert.Equal(plan.GetFloorDataID(), Data.map_[2].floorType_);
+			Assert.Equal(3, plan.state_);
 		}
 
 		[Fact]
@@ -352,6 +373,7 @@ namespace tests
 			MonthEnd();
 			CloseAll();
 			Assert.Equal(january - 100000, Data.monthlySales_[11]);
+			Frames(game, 20);
 			Menu(4, 0);
 			Assert.Contains(bririlin.unity.ui.Canvas.GetInstance().GetGraphics().drawn_, d => d.text_ == MyFormBase.YEN("円", january * 2 - 100000));
 		}

@@ -213,13 +213,13 @@ namespace form
 			g.SetColor(on ? AppData.COLOR_TEXT_BLUE : AppData.COLOR_TEXT_GRAY);
 			g.DrawString(LT(label), 26, y, 1);
 			g.SetColor(on ? AppData.COLOR_TEXT_BLACK : AppData.COLOR_TEXT_GRAY);
-			g.DrawString(count ? "−" : "◀", 128, y, 2);
+			g.DrawString(count ? "＋" : "◀", 128, y, 2);
 			g.DrawString(value, 170, y, 2);
-			g.DrawString(count ? "＋" : "▶", 212, y, 2);
+			g.DrawString(count ? "−" : "▶", 212, y, 2);
 			if (on)
 			{
-				GameView.AddTouch(g, 3, 116, y - 3, 24, 18, TOUCH_SELECT_ROW | row, TouchOption.Create().ExtendValues(count ? Canvas.KEY_RIGHT : Canvas.KEY_LEFT));
-				GameView.AddTouch(g, 3, 200, y - 3, 24, 18, TOUCH_SELECT_ROW | row, TouchOption.Create().ExtendValues(count ? Canvas.KEY_LEFT : Canvas.KEY_RIGHT));
+				GameView.AddTouch(g, 3, 116, y - 3, 24, 18, TOUCH_SELECT_ROW | row, TouchOption.Create().ExtendValues(Canvas.KEY_LEFT));
+				GameView.AddTouch(g, 3, 200, y - 3, 24, 18, TOUCH_SELECT_ROW | row, TouchOption.Create().ExtendValues(Canvas.KEY_RIGHT));
 			}
 		}
 
@@ -308,18 +308,21 @@ namespace form
 		private void DrawOrderNow(Graphics g)
 		{
 			int racks = 1;
+			long cost = (long)value_ * cloth_.GetPrimeCost();
 			if (select2_ == 1)
 			{
 				racks = 0;
+				cost = 0;
 				for (int i = 0; i < chips_.Size(); i++)
 				{
-					if (((MapChip)chips_.ElementAt(i)).cloth_ != null)
+					Cloth cloth = ((MapChip)chips_.ElementAt(i)).cloth_;
+					if (cloth != null)
 					{
 						racks++;
+						cost += (long)value_ * cloth.GetPrimeCost();
 					}
 				}
 			}
-			long cost = (long)value_ * cloth_.GetPrimeCost() * racks;
 			apdat_.DrawWindow(g, 220, 180, 25, LT("今すぐ仕入れ"));
 			apdat_.DrawBox(g, 18, 66, 222, 196);
 			DrawShopCloth(g, 70, cloth_);
