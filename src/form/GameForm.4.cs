@@ -312,15 +312,7 @@ namespace form
 			lngs[12] += cost;
 			long[] sales = apdat_.monthlySales_;
 			int[] ints = apdat_.save_.ints;
-			long profit = 0;
-			for (int i = 6; i < 12; i++)
-			{
-				profit += lngs[i] - lngs[i + 6];
-			}
-			for (int i = 1; i <= ints[5]; i++)
-			{
-				profit -= sales[sales.Length - i];
-			}
+			long profit = apdat_.GetOpenMonthProfit();
 			System.Array.Copy(sales, 1, sales, 0, sales.Length - 1);
 			sales[sales.Length - 1] = profit;
 			if (++ints[5] >= AppData.MONTH_NUM)

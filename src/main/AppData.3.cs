@@ -269,11 +269,17 @@ namespace main
 			save_.ints[19] = page;
 		}
 
-		/// <summary>This month's profit so far: the year's income (save_.lngs 6-11) less its expenses (12-17), less the year's months closed before.</summary>
+		/// <summary>This month's profit so far; while the month-end report is open, the month it reports.</summary>
 		public long GetMonthSales()
 		{
 			// While the month-end report is open, the month it reports has closed.
 			if (GetMonthlySalesPage() != -1) return monthlySales_[monthlySales_.Length - 1];
+			return GetOpenMonthProfit();
+		}
+
+		/// <summary>The profit of the month not yet closed: the year's income (save_.lngs 6-11) less its expenses (12-17), less the year's months closed before.</summary>
+		public long GetOpenMonthProfit()
+		{
 			long v = 0;
 			for (int i = 6; i < 12; i++) v += save_.lngs[i] - save_.lngs[i + 6];
 			for (int i = 1; i <= save_.ints[5]; i++) v -= monthlySales_[monthlySales_.Length - i];
