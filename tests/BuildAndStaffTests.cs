@@ -355,6 +355,26 @@ namespace tests
 		}
 
 		[Fact]
+		public void ATalentLearnedAtALevelUpAddsItsBonusAtOnce()
+		{
+			var g = Begin();
+			Character c = Data.clerks_[1][0].chara_;
+			Talent t = (Talent)c.talents_.ElementAt(0);
+			t.lv_ = t.talentData_.learnLevel_ - 1;
+			c.UpdateParameter();
+			int sense = c.GetSense();
+			Data.save_.ints[AppData.SAVE_MEDAL] = 99;
+			ClerkMenu(g, 0);
+			Keys(g, OK);
+			for (int i = 0; i < 130; i++) g.Update();
+			Keys(g, OK);
+			Assert.Equal(70, TopType);
+			for (int i = 0; i < 40; i++) g.Update();
+			Keys(g, OK);
+			Assert.Equal(sense + t.talentData_.bonusSense_ + Data.talents_[t.talentData_.learnTalent_].bonusSense_, c.GetSense());
+		}
+
+		[Fact]
 		public void ALevelUpWithTooFewMedalsChangesNothing()
 		{
 			var g = Begin();

@@ -308,6 +308,42 @@ namespace tests
 		}
 
 		[Fact]
+		public void AStageVisitorsCardShowsItsJobAndPages()
+		{
+			Offer(6);
+			Menu(2, -1);
+			Keys(OK, OK, OK);
+			Human fan = null;
+			for (int i = 0; i < 20000 && fan == null; i++)
+			{
+				Frames(game, 1);
+				for (int k = 0; k < Data.customers_.Size(); k++)
+				{
+					var h = (Human)Data.customers_.ElementAt(k);
+					if (h.inShop_ && h.chara_.type_ == 2) fan = h;
+				}
+			}
+			Assert.NotNull(fan);
+			Press(RIGHT);
+			game.Update();
+			while (Main.customerList_.ElementAt(Main.select2_) != fan) Press(DOWN);
+			var err = new System.IO.StringWriter();
+			var old = System.Console.Error;
+			System.Console.SetError(err);
+			try
+			{
+				Press(OK);
+				Assert.Equal(24, TopType);
+				Assert.Same(fan.chara_, Top.chara_);
+				Assert.True(Top.characters_.IndexOf(fan.chara_) >= 0);
+				Press(RIGHT);
+				Assert.NotSame(fan.chara_, Top.chara_);
+			}
+			finally { System.Console.SetError(old); }
+			Assert.Equal("", err.ToString());
+		}
+
+		[Fact]
 		public void AnExtensionTakesItsPriceAndOpensItsFloorWhenDone()
 		{
 			Offer(3);

@@ -118,7 +118,7 @@ namespace form
 					characters_ = new Vector();
 					foreach (Character c in apdat_.characters_)
 					{
-						if (c.type_ == 0 && (c.visible_ || c == chara_))
+						if (c == chara_ || c.type_ == 0 && c.visible_)
 						{
 							characters_.AddElement(c);
 						}

@@ -267,6 +267,8 @@ namespace form
                             this.apdat_.ExecEvent(0x4c, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
                         }
                         this.chara_.AddTalent(this.apdat_.talents_[this.talent_.talentData_.learnTalent_]);
+                        this.chara_.UpdateParameter();
+                        this.apdat_.UpdateClerkParamAverage();
                         if (this.talent_.talentData_.learnEvent_ > -1)
                         {
                             TalentData learned = this.apdat_.talents_[this.talent_.talentData_.learnTalent_];
