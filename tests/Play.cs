@@ -46,7 +46,7 @@ namespace tests
 			game.Update();
 		}
 
-		/// <summary>Runs frames, closing any talk, dialog or notice that opens on the way (SELECT, else back).</summary>
+		/// <summary>Runs frames, closing any talk (SELECT), dialog or notice that opens on the way (back, else SELECT).</summary>
 		public static void Frames(GameMain game, int n)
 		{
 			for (int i = 0; i < n; i++)
@@ -54,8 +54,9 @@ namespace tests
 				var top = FormManager.GetInstance().GetTopForm();
 				if (top is SubForm)
 				{
-					Press(game, KeyCode.Return);
-					if (FormManager.GetInstance().GetTopForm() == top) Press(game, KeyCode.F2);
+					KeyCode first = TopType == 0 ? KeyCode.Return : KeyCode.F2;
+					Press(game, first);
+					if (FormManager.GetInstance().GetTopForm() == top) Press(game, first == KeyCode.Return ? KeyCode.F2 : KeyCode.Return);
 				}
 				else game.Update();
 			}

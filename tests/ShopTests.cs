@@ -1,3 +1,4 @@
+using System.Linq;
 using bririlin.unity.io;
 using game;
 using main;
@@ -131,6 +132,32 @@ namespace tests
 			Assert.Equal("スタイリスト", clerk.chara_.job_.name_);
 			Assert.True(Data.jobs_[1].visible_);
 			Assert.Equal(8, clerk.bodyUpper_);
+		}
+
+		[Fact]
+		public void ACustomerSitsAtACafeOnAFloorThePassageLeadsToAndPaysItsChargeToTheTenants()
+		{
+			var game = Start();
+			Data.map_[2].ChangeFloorType(2);
+			Data.map_[2].enable_ = true;
+			Data.requestData_[7].state_ = 3;
+			MapChip cafe = Data.map_[2].chips_.SelectMany(r => r).First(c => c.parent_ == null && c.cellWidth_ == 2 && c.cellHeight_ == 2);
+			cafe.SetEquipment(Data.models_[20]);
+			cafe.BuildEnd(false);
+			bool sat = false;
+			for (int i = 0; i < 20000 && Data.save_.lngs[9] == 0; i++)
+			{
+				Frames(game, 1);
+				for (int k = 0; k < Data.customers_.Size(); k++)
+				{
+					var h = (Human)Data.customers_.ElementAt(k);
+					sat |= h.state_ == 33 && h.dstChip_ == cafe;
+				}
+			}
+			Assert.True(sat);
+			// Customers who sit side by side may pay in the same step.
+			Assert.Equal(0, Data.save_.lngs[9] % (Data.models_[20].charge_ * (100 + AppData.SHOP_SETTING_PRICE[Data.save_.ints[40]]) / 100));
+			Assert.True(cafe.salesMoneyCounter_ > 0);
 		}
 
 		[Fact]

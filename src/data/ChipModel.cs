@@ -50,6 +50,8 @@ namespace data
 		/// <summary>How well a rack suits each place type (0-3, see PLACE_COMPATIBILITY_SYMBOL).</summary>
 		public int[] placeCompatibility_;
 		public string explain_;
+		/// <summary>What a customer pays at it (a tenant or the vending machine), 0 none.</summary>
+		public int charge_;
 		/// <summary>Fixtures of this model on the floors.</summary>
 		public int refCount_;
 
@@ -63,7 +65,7 @@ namespace data
 		/// <summary>
 		/// Row: id, name, buildCategory, cellWidth, cellHeight, buildCost, price, build (0/1),
 		/// capacity, popularity, appeal, casual, grade, dandy, sexy, charaId, seizeGoods,
-		/// indicationOrder, rackType, place (comma list by place type), explain (- none).
+		/// indicationOrder, rackType, place (comma list by place type), explain (- none), charge.
 		/// </summary>
 		public ChipModel(string[] row)
 		{
@@ -88,6 +90,7 @@ namespace data
 			rackType_ = int.Parse(row[18]);
 			placeCompatibility_ = System.Array.ConvertAll(row[19].Split(','), int.Parse);
 			explain_ = row[20] == "-" ? "" : row[20];
+			charge_ = int.Parse(row[21]);
 		}
 
 		/// <summary>An idle clerk can stand at it and make an item.</summary>

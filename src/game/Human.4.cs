@@ -59,6 +59,10 @@ namespace game
 		private const int SEB_EFFECT = 119, SEB_FUKIDASHI = 128;
 		/// <summary>Racks a customer looks at in one visit, at most.</summary>
 		private const int RACK_VISIT = 3;
+		/// <summary>A customer goes to a tenant or the vending machine once in this many searches.</summary>
+		private const int TENANT_VISIT = 4;
+		/// <summary>Steps a customer stays at a tenant, and at the vending machine.</summary>
+		private const int TENANT_FRAME = 240, VENDING_FRAME = 30;
 		/// <summary>Steps a customer stands in a line without moving up before giving up.</summary>
 		private const int QUEUE_PATIENCE = 600;
 		/// <summary>Garbage in the shop that sends the cleaner out.</summary>
@@ -269,8 +273,8 @@ namespace game
 
 		/// <summary>
 		/// Decides where to go next and puts the walk there in place of the search at the head of the
-		/// script: a customer looks at racks while the shop is open, pays at a register when the
-		/// basket holds anything, then goes home; a clerk restocks racks from the warehouse and serves
+		/// script: a customer now and then uses a tenant or the vending machine and looks at racks
+		/// while the shop is open, pays at a register when the basket holds anything, then goes home; a clerk restocks racks from the warehouse and serves
 		/// the registers.
 		/// </summary>
 		public bool ScriptSearchRoute()
@@ -296,6 +300,23 @@ namespace game
 				else
 				{
 					racks++;
+				}
+			}
+			if (!paid && apdat_.openShop_ && Random(TENANT_VISIT) == 0)
+			{
+				Vector chips = GetChips(c => c.model_.charge_ > 0 && c.IsBuildFinish() && historyChip_.IndexOf(c) < 0);
+				if (chips.Size() > 0)
+				{
+					MapChip chip = (MapChip)chips.ElementAt(Random(chips.Size()));
+					if (GoTo(chip, chip.points_[Random(chip.points_.Length)]))
+					{
+						historyChip_.AddElement(chip);
+						// The cafe (20) seats the customer, the beauty salon (21) cuts the hair, and at the vending machine the customer waits.
+						int state = chip.model_.id_ == 20 ? 33 : chip.model_.id_ == 21 ? STATE_HAIRCUT : STATE_WAIT;
+						InsertScripts(2, new int[][] {
+							new int[] { 16, state }, new int[] { 0, state == STATE_WAIT ? VENDING_FRAME : TENANT_FRAME }, new int[] { 23, chip.model_.charge_ }, new int[] { 11, 0 }, new int[] { 3, 0 } });
+						return true;
+					}
 				}
 			}
 			if (!paid && apdat_.openShop_ && (racks == 0 || (racks < RACK_VISIT && Random(2) == 0)))
