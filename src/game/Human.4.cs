@@ -274,8 +274,8 @@ namespace game
 		/// <summary>
 		/// Decides where to go next and puts the walk there in place of the search at the head of the
 		/// script: a customer now and then uses a tenant or the vending machine and looks at racks
-		/// while the shop is open, pays at a register when the basket holds anything, then goes home; a clerk restocks racks from the warehouse and serves
-		/// the registers.
+		/// while the shop is open, pays at a register when the basket holds anything, then goes
+		/// home; a clerk restocks racks from the warehouse and serves the registers.
 		/// </summary>
 		public bool ScriptSearchRoute()
 		{
@@ -311,7 +311,8 @@ namespace game
 					if (GoTo(chip, chip.points_[Random(chip.points_.Length)]))
 					{
 						historyChip_.AddElement(chip);
-						// The cafe (20) seats the customer, the beauty salon (21) cuts the hair, and at the vending machine the customer waits.
+						// The cafe (20) seats the customer, the beauty salon (21) cuts the hair, and at
+						// the vending machine the customer waits.
 						int state = chip.model_.id_ == 20 ? 33 : chip.model_.id_ == 21 ? STATE_HAIRCUT : STATE_WAIT;
 						InsertScripts(2, new int[][] {
 							new int[] { 16, state }, new int[] { 0, state == STATE_WAIT ? VENDING_FRAME : TENANT_FRAME }, new int[] { 23, chip.model_.charge_ }, new int[] { 11, 0 }, new int[] { 3, 0 } });
