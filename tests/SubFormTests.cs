@@ -137,14 +137,16 @@ namespace tests
 			OpenSystemMenu(game);
 			Keys(game, KeyCode.DownArrow, KeyCode.Return);
 			Assert.Equal(5, TopType);
-			Keys(game, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.RightArrow);
+			Keys(game, KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.RightArrow);
 			Assert.Equal(1, Data.sysSave_.ints[17]);
 			Assert.Equal("$10,000", MyFormBase.YEN("円", 1000000));
 			Press(game, KeyCode.F2);
 			Assert.Same(Main, Top);
 			new GameMain().Start();
 			Assert.Equal(1, Data.sysSave_.ints[17]);
+			Assert.Contains("volume 0.8", Output(() => Data.PlaySe(0)));
 			surface.GameView.SetValue(17, 0);
+			surface.GameView.SetValue(19, 3);
 		}
 
 		[Fact]
@@ -152,7 +154,7 @@ namespace tests
 		{
 			var game = Begin();
 			OpenSystemMenu(game);
-			Keys(game, KeyCode.DownArrow, KeyCode.Return, KeyCode.DownArrow, KeyCode.LeftArrow);
+			Keys(game, KeyCode.DownArrow, KeyCode.Return, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.LeftArrow);
 			Assert.Contains(Canvas.GetInstance().GetGraphics().drawn_, d => d.text_ == "ｹﾞｰﾑをｸﾘｱすると変更できます");
 			Assert.Equal(0, Data.save_.ints[2]);
 			Data.sysSave_.ints[12] = 1;

@@ -36,16 +36,16 @@ namespace form
 		/// <summary>DrawWindow: the flag that draws the box, and the indices of the box in what it returns.</summary>
 		public const int WNDFLAG_BOX = 1, WNDRET_BOX_LEFT = 0, WNDRET_BOX_TOP = 1, WNDRET_BOX_RIGHT = 2, WNDRET_BOX_BOTTOM = 3;
 
-		/// <summary>Rows of the settings: the box holds four; the sound effects and quality are not among them.</summary>
-		public const int CONFIG_BGM = 0, CONFIG_SE = 4, CONFIG_CURRENCY = 2, CONFIG_ORIENTATION = 3, CONFIG_SPEED = 1, CONFIG_QUALITY = 5;
-		public static readonly string[] CONFIG_NAMES = { "BGM", "速度", "通貨", "画面の向き" };
-		/// <summary>By row: the sysSave_.ints index of the setting (ints[16]: speed, 1 fast; ints[17]: 0 yen, 1 dollar; orientation -1 automatic).</summary>
-		public static readonly int[] CONFIG_VALUES = { 18, 16, 17, 20 };
-		public static readonly string[][] CONFIG_VALUE_NAMES = { null, new string[] { "高速", "通常" }, new string[] { "円", "ドル" }, new string[] { "自動", "固定" } };
+		/// <summary>Rows of the settings: the box holds five; quality is not among them.</summary>
+		public const int CONFIG_BGM = 0, CONFIG_SE = 1, CONFIG_SPEED = 2, CONFIG_CURRENCY = 3, CONFIG_ORIENTATION = 4, CONFIG_QUALITY = 5;
+		public static readonly string[] CONFIG_NAMES = { "BGM", "SE", "速度", "通貨", "画面の向き" };
+		/// <summary>By row: the sysSave_.ints index of the setting (ints[18], ints[19]: volumes; ints[16]: speed, 1 fast; ints[17]: 0 yen, 1 dollar; orientation -1 automatic).</summary>
+		public static readonly int[] CONFIG_VALUES = { 18, 19, 16, 17, 20 };
+		public static readonly string[][] CONFIG_VALUE_NAMES = { null, null, new string[] { "高速", "通常" }, new string[] { "円", "ドル" }, new string[] { "自動", "固定" } };
 		/// <summary>By row: the first choice stores 1 (speed: fast, locked until the clear).</summary>
-		public static readonly bool[] CONFIG_VALUE_REVERSE = { false, true, false, false };
+		public static readonly bool[] CONFIG_VALUE_REVERSE = { false, false, true, false, false };
 		/// <summary>By row: the number of values (volumes 0-5).</summary>
-		public readonly int[] CONFIG_VALUE_MAX = { 6, 2, 2, 2 };
+		public readonly int[] CONFIG_VALUE_MAX = { 6, 6, 2, 2, 2 };
 
 		/// <summary>
 		/// The clear points by row (14, two pages): [0] money, [1] total sales, [2] visits, [3] clothes

@@ -229,7 +229,7 @@ namespace form {
                 font = g.GetFont(null);
                 font.SetSize(12, true);
                 g.SetFont(font);
-                int[] wndRet = DrawWindow(g, 210, 190, "設定", 4, 4, SubForm.TYPE_MAKER_FRIENDSHIP, 80, SubForm.WNDFLAG_BOX);
+                int[] wndRet = DrawWindow(g, 210, 214, "設定", 4, 4, SubForm.TYPE_MAKER_FRIENDSHIP, 80, SubForm.WNDFLAG_BOX);
 
                 // Rows start 22 pixels below the box top and are 24 pixels apart; value controls
                 // start TYPE_CLOTH_LIST to the right of the label column.
@@ -239,8 +239,8 @@ namespace form {
                 int easing = left + SubForm.TYPE_CLOTH_LIST;
                 int right = wndRet[SubForm.WNDRET_BOX_RIGHT] - 15;
 
-                // Only the first four config rows are drawn each frame.
-                for (int i = 0; i < 4; i++)
+                // Every config row is drawn each frame.
+                for (int i = 0; i < SubForm.CONFIG_NAMES.Length; i++)
                 {
                     int text_height = SubForm.TYPE_MAKER_LIST;
                     // The selection highlight width depends on the label length: volume rows and
