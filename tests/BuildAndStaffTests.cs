@@ -52,7 +52,7 @@ namespace tests
 		static void ClerkMenu(GameMain g, int row)
 		{
 			Press(g, KeyCode.F1);
-			while (Top.select_ != 1) Press(g, D);
+			for (int i = 0; i < 6 && Top.select_ != 1; i++) Press(g, D);
 			Press(g, OK);
 			for (int i = 0; i < row; i++) Press(g, D);
 			Press(g, OK);
@@ -419,7 +419,7 @@ namespace tests
 				Talks(g);
 				Assert.Equal(15, TopType);
 				Assert.Equal(2, Top.floor_);
-				while (TopType != -1) Press(g, KeyCode.F2);
+				for (int i = 0; i < 10 && TopType != -1; i++) Press(g, KeyCode.F2);
 			}
 		}
 

@@ -326,13 +326,14 @@ namespace tests
 			Assert.NotNull(fan);
 			Press(RIGHT);
 			game.Update();
-			while (Main.customerList_.ElementAt(Main.select2_) != fan) Press(DOWN);
 			var err = new System.IO.StringWriter();
 			var old = System.Console.Error;
 			System.Console.SetError(err);
 			try
 			{
-				Press(OK);
+				// The list is rebuilt each frame, so a row may shift under the cursor: a card opened on another is closed.
+				for (int i = 0; i < 200 && !(TopType == 24 && Top.chara_ == fan.chara_); i++)
+					Press(TopType == 24 ? KeyCode.F2 : TopType == -1 && Main.customerList_.ElementAt(Main.select2_) != fan ? DOWN : OK);
 				Assert.Equal(24, TopType);
 				Assert.Same(fan.chara_, Top.chara_);
 				Assert.True(Top.characters_.IndexOf(fan.chara_) >= 0);

@@ -40,6 +40,7 @@ namespace tests
 			Assert.True(trophy.visible_ && trophy.new_);
 			Assert.Equal(0, trophy.finishYear_);
 			Assert.Equal(1, Data.GetVisibleTrophyCount());
+			for (int i = 0; i < 20 && TopType != -1; i++) Frames(game, 1);
 			Press(game, KeyCode.F1);
 			Assert.True(Main.menu_.menuNewInfoTrophy_);
 		}
