@@ -119,6 +119,18 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheBuildListsDetailOpensOnlyOnAnEntry()
+		{
+			var g = Begin();
+			Select(g, Empty());
+			// No tenant is offered yet.
+			Keys(g, L, KeyCode.F1);
+			Assert.Equal(11, TopType);
+			Keys(g, R, KeyCode.F1);
+			Assert.Equal(SubForm.TYPE_BUILD_DETAIL, TopType);
+		}
+
+		[Fact]
 		public void CancellingTheClothChoiceLeavesTheChipEmpty()
 		{
 			var g = Begin();
@@ -164,6 +176,24 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheOrderSettingsGoToEveryRackOnlyOnYes()
+		{
+			var g = Begin();
+			MapChip other = Data.map_[1].chips_[0][2];
+			int count = other.orderAutoCount_;
+			Data.SetSelectChip(Rack);
+			Keys(g, R, R, OK);
+			Talks(g);
+			Keys(g, U, L, L, L, L, L, U, L, L, L, D, D, L, OK, R, OK);
+			Assert.Equal(20, TopType);
+			Assert.Equal(count, other.orderAutoCount_);
+			Keys(g, OK, OK);
+			Assert.Equal(-1, TopType);
+			Assert.Equal(5, other.orderAutoCount_);
+			Assert.Equal(3, other.orderAutoCondition_);
+		}
+
+		[Fact]
 		public void OrderNowForEveryRackOfTheMakerShowsTheMoneyItTakes()
 		{
 			var g = OrderNow(1);
@@ -183,6 +213,14 @@ namespace tests
 			Assert.Equal("お金が足りません。", Top.text_);
 			Assert.Equal(0, Rack.orderCount_);
 			Assert.Equal(5000, Money);
+			// For every rack of the maker: enough for this rack's order alone.
+			g = OrderNow(1);
+			Keys(g, U, U, L, D, D);
+			Data.save_.lngs[0] = 6 * 900;
+			Keys(g, OK);
+			Assert.Equal("お金が足りません。", Top.text_);
+			Assert.Equal(0, Rack.orderCount_ + Data.map_[1].chips_[0][2].orderCount_);
+			Assert.Equal(6 * 900, Money);
 		}
 
 		[Fact]
@@ -289,6 +327,15 @@ namespace tests
 			ClerkMenu(g, 1);
 			Assert.Equal(15, TopType);
 			Human h = (Human)Top.humans_.ElementAt(0);
+			// Each value stands right of its caption.
+			var drawn = bririlin.unity.ui.Canvas.GetInstance().GetGraphics().drawn_;
+			string Value(string caption)
+			{
+				var c = drawn.First(d => d.text_ == caption);
+				return drawn.Where(d => d.y_ == c.y_ && d.x_ > c.x_).OrderBy(d => d.x_).First().text_;
+			}
+			Assert.Equal(new[] { h.chara_.GetCharisma(), h.chara_.GetSense(), h.chara_.GetRepair(), h.chara_.GetSpeed() },
+				new[] { "ｶﾘｽﾏ", "ｾﾝｽ", "補充", "速さ" }.Select(c => int.Parse(Value(c))));
 			Press(g, OK);
 			Talks(g);
 			Assert.Equal(new[] { Data.clerks_[1][0], h }, Data.clerks_[1]);

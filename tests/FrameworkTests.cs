@@ -14,11 +14,13 @@ namespace tests
 	public class FrameworkTests
 	{
 		[Fact]
-		public void JShortParsesHexDecimalAndComparesByValue()
+		public void JShortParsesEachRadixAndComparesByValue()
 		{
 			Assert.Equal(-1, JShort.ParseShort("FFFF", 16));
 			Assert.Equal(255, JShort.ParseShort("FF", 16));
 			Assert.Equal(-123, JShort.ParseShort("-123", 10));
+			Assert.Equal(5, JShort.ParseShort("101", 2));
+			Assert.Equal(15, JShort.ParseShort("17", 8));
 			Assert.True(new JShort(7).Equals(new JShort(7)));
 			Assert.False(new JShort(7).Equals(new JShort(8)));
 			JShort none = null;

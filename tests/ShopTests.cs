@@ -194,6 +194,47 @@ namespace tests
 		}
 
 		[Fact]
+		public void TheCustomerListScrollsOnlyWhenTheCursorLeavesItsRows()
+		{
+			var game = Start();
+			Until(game, 12 * 3600);
+			Press(game, KeyCode.RightArrow);
+			Assert.Equal(form.GameForm.State_CustomerList, Main.state_);
+			for (int i = 0; i < 3000 && Main.customerList_.Size() < 5; i++) Frames(game, 1);
+			// Tried again where a customer came or went on the frame.
+			for (int i = 0; i < 5 && Main.select2_ != 2; i++)
+			{
+				Main.select2_ = Main.scrollValue2_ = 1;
+				Press(game, KeyCode.DownArrow);
+			}
+			Assert.Equal(2, Main.select2_);
+			Assert.Equal(1, Main.scrollValue2_);
+			for (int i = 0; i < 5 && Main.select2_ != 0; i++)
+			{
+				Main.select2_ = Main.customerList_.Size() - 1;
+				Main.scrollValue2_ = 1;
+				Press(game, KeyCode.DownArrow);
+			}
+			Assert.Equal(0, Main.select2_);
+			Assert.Equal(0, Main.scrollValue2_);
+		}
+
+		[Fact]
+		public void ACustomerWithNoWayHomeTriesAgainOnTheNextFrame()
+		{
+			var game = Start();
+			Until(game, 12 * 3600);
+			Main.UpdateCusotmerList();
+			Human h = (Human)Main.customerList_.ElementAt(0);
+			h.ClearScript();
+			h.current_ = new RouteNode(0, 0, 0, 0, 0, 0);
+			h.AddScript(7);
+			var run = System.Threading.Tasks.Task.Run(h.Script);
+			Assert.True(run.Wait(5000));
+			Assert.Equal(7, h.script_[0][0]);
+		}
+
+		[Fact]
 		public void ALoadedGameGoesOnFromItsClock()
 		{
 			var game = Start();

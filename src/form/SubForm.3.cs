@@ -754,18 +754,18 @@ namespace form
 				}
 				g.SetColor (colorOfRGB23);
 				int rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetSense (), 400);
-				g.FillRect (68f, 139f, (float)rankGaugeClerkWidth2, 14f);
-				rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetCharisma (), 400);
 				g.FillRect (163f, 139f, (float)rankGaugeClerkWidth2, 14f);
+				rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetCharisma (), 400);
+				g.FillRect (68f, 139f, (float)rankGaugeClerkWidth2, 14f);
 				rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetRepair (), 400);
 				g.FillRect (68f, 157f, (float)rankGaugeClerkWidth2, 14f);
 				rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetSpeed (), 400);
 				g.FillRect (163f, 157f, (float)rankGaugeClerkWidth2, 14f);
 			
 				g.SetColor (AppData.COLOR_TEXT_BLACK);
-				g.DrawString (string.Empty + character2.GetSense (), 93f, 140f, 2);
-				g.DrawString (string.Empty + character2.GetCharisma (), 93f, 158f, 2);
-				g.DrawString (string.Empty + character2.GetRepair (), 189f, 140f, 2);
+				g.DrawString (string.Empty + character2.GetSense (), 189f, 140f, 2);
+				g.DrawString (string.Empty + character2.GetCharisma (), 93f, 140f, 2);
+				g.DrawString (string.Empty + character2.GetRepair (), 93f, 158f, 2);
 				g.DrawString (string.Empty + character2.GetSpeed (), 189f, 158f, 2);
 			
 				g.SetColor (AppData.COLOR_TEXT_BLACK);

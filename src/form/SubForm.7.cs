@@ -166,7 +166,7 @@ namespace form {
                             }
                         }
                     }
-                    if (apdat_.IsPushSoftLabel(15)) {
+                    if (apdat_.IsPushSoftLabel(15) && select_ < buildList_[buildCategory_].Length) {
                         int[] p = buildList_[buildCategory_][select_];
                         ChipModel model = apdat_.models_[p[1]];
                         SubForm subFrm = new SubForm(TYPE_BUILD_DETAIL);

@@ -68,13 +68,13 @@ namespace form
                 int modeCount = 2;
                 int modeAuto = 0;
                 int modeStop = 1;
-                // dialog_ is set here only by the apply-to-all confirmation pushed below. Any
-                // result other than -1 applies the current mode to every display rack.
+                // dialog_ is set here only by the apply-to-all confirmation pushed below. Only
+                // はい (0) applies the current mode to every display rack.
                 if (dialog_ != null)
                 {
                     int result = dialog_.result_;
                     dialog_ = null;
-                    if (result != -1)
+                    if (result == 0)
                     {
                         for (int j = 0; j < apdat_.allEquipments_.Size(); j++)
                         {
@@ -438,9 +438,9 @@ namespace form
                                 // 全体設定の料金を計算する
                                 long total = 0;
                                 // The cost is summed over chips_ with an item and orderPeriod_ >=
-                                // 0 as orderCount_ * (prime cost - 100). For example, 3 units at
-                                // cost 500 add 1200. The check runs before any chip is changed, so
-                                // a shortfall leaves every rack untouched.
+                                // 0 as value_ * prime cost, what each order below takes. The check
+                                // runs before any chip is changed, so a shortfall leaves every rack
+                                // untouched.
                                 for (int i = 0; i < chips_.Size(); i++)
                                 {
                                     MapChip chip = (MapChip)chips_.ElementAt(i);
@@ -448,7 +448,7 @@ namespace form
                                     if (chip.cloth_ == null) continue;
                                     if (chip.orderPeriod_ >= 0)
                                     {
-                                        total += chip.orderCount_ * chip.cloth_.GetPrimeCost() - chip.orderCount_ * 100;
+                                        total += (long)value_ * chip.cloth_.GetPrimeCost();
                                     }
                                 }
                                 // お金が足りない場合

@@ -19,8 +19,9 @@ namespace java.lang {
 		}
 		public static short ParseShort(string s, int radix) {
 			// Radix 16 parses bare hex digits with no "0x" prefix or sign, and "FFFF" gives -1.
-			// Any radix other than 16 falls back to decimal parsing.
+			// Radix 2 and 8 read their digits the same way; radix 10 parses a signed decimal.
 			if(radix == 16) return short.Parse(s, System.Globalization.NumberStyles.AllowHexSpecifier);
+			if(radix != 10) return System.Convert.ToInt16(s, radix);
 			return short.Parse(s);
 		}
 		
