@@ -549,5 +549,16 @@ namespace form
 		{
 			return MakeTalkForm(charaId, (args == null) ? text : Replace(text, args));
 		}
+
+		/// <summary>The row of clerk h in the clerk lists of its floor, which leave out dismissed clerks.</summary>
+		private int ClerkIndex(Human h)
+		{
+			int row = 0;
+			for (int i = 0; apdat_.clerks_[h.chargeFloor_][i] != h; i++)
+			{
+				if (!apdat_.clerks_[h.chargeFloor_][i].dismissal_) row++;
+			}
+			return row;
+		}
 	}
 }

@@ -364,6 +364,7 @@ namespace form
 
 				// selecting panel
 				int sel = select_ - scrollValue_;
+				g.SetColor(yel2);
 				g.DrawRect(px+icoSize-2, py+addY*sel-1, barW+3, addH+3);
 				g.SetColor(t3);
 				g.DrawRect(px+icoSize-1, py+addY*sel  , barW+1, addH+1);

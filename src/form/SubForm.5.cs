@@ -79,7 +79,7 @@ namespace form
 					fillArea_[3] = 14;
 					// The low bits carry i + 1 because the highlight above uses select_ - 1 for
 					// these rows, leaving select_ 0 for the top row.
-					GameView.AddTouch(g, 3, 119, 124 + 18 * i, 96, 18, 131072 | i + 1, TouchOption.Create(256).Arg(fillArea_));
+					GameView.AddTouch(g, 3, 119, 124 + 17 * i, 96, 17, 131072 | i + 1, TouchOption.Create(256).Arg(fillArea_));
 				}
 				g.SetColor(AppData.COLOR_TEXT_BLUE);
 				if (Language.Japanese()) {

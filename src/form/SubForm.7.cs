@@ -471,7 +471,7 @@ namespace form {
                             SubForm subFrm = new SubForm(TYPE_CLERK_CHANGE);
                             subFrm.selHuman_ = selHuman_;
                             subFrm.floor_ = selHuman_.chargeFloor_;
-                            subFrm.select_ = ArrayUtil.IndexOf(apdat_.clerks_[selHuman_.chargeFloor_], selHuman_);
+                            subFrm.select_ = ClerkIndex(selHuman_);
                             Pop();
                             Push(subFrm);
                             // One-shot flag: event 98 is pushed above the clerk change form only
@@ -815,7 +815,7 @@ namespace form {
                             // shows the clerk where they now are; the cast assumes that form is a
                             // SubForm.
                             subFrm.floor_ = floor_;
-                            subFrm.select_ = ArrayUtil.IndexOf(apdat_.clerks_[floor_], selHuman_);
+                            subFrm.select_ = ClerkIndex(selHuman_);
                             return Pop();
                         } else {
                             int floor = selHuman_.chargeFloor_;
@@ -829,7 +829,7 @@ namespace form {
                             // フォームを強制アップデート
                             SubForm subFrm = (SubForm) formMan_.GetForm(formMan_.GetFormsNum() - 2);
                             subFrm.floor_ = floor_;
-                            subFrm.select_ = ArrayUtil.IndexOf(apdat_.clerks_[floor_], selHuman_);
+                            subFrm.select_ = ClerkIndex(selHuman_);
                             return Pop();
                         }
                     }

@@ -235,7 +235,7 @@ namespace main
 			int num9 = 0;
 			for(int i8 = 0;i8 < map_[1].chips_.Length;i8++)
 			{
-				for(int j = 0;j < map_[1].chips_.Length;j++)
+				for(int j = 0;j < map_[1].chips_[i8].Length;j++)
 				{
 					game.MapChip mapChip = map_[1].chips_[i8][j];
 					if(mapChip.layout_ != 2)
