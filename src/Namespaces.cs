@@ -1,9 +1,9 @@
-// Some first-commit files use FormBase, FormManager and ArrayUtil without importing their
-// namespace; every file sees them.
+// Some files use FormBase, FormManager and ArrayUtil without importing their namespace;
+// every file sees them.
 global using bririlin.unity.form;
 global using ArrayUtil = bririlin.unity.util.ArrayUtil;
 
-// Namespaces that the first commit names only in using lines.
+// Namespaces that files name only in using lines.
 namespace bririlin.unity.debug { }
 namespace system { }
 namespace common.math { }

@@ -1,778 +1,751 @@
-using cfg;
-using data;
-using game;
-using bririlin.common.cfg;
-using bririlin.unity.surface;
+using bririlin.unity.buffer;
 using bririlin.unity.ui;
-using bririlin.unity.util;
+using game;
+using java.io;
+using java.util;
 using main;
 
 namespace form
 {
-	/**
-	 * メイン画面.
-	 */
 	public partial class GameForm : MyFormBase
 	{
-		public void UpdateTopBar(Graphics g)
+		/// <summary>Height of the top bar, where the shop view begins.</summary>
+		public const int VIEW_Y = 25;
+		/// <summary>How far (percent) a pinch may zoom past the largest scale.</summary>
+		public const int PINCH_SACLE_PADDING = 40;
+		/// <summary>The bottom panel in the 240 high layout.</summary>
+		public const int BOTTOM_PANEL_HEIGHT = 50;
+		public const int BOTTOM_PANEL_Y = 190;
+		/// <summary>The horizontal bits of dragDir_ (4 right, 8 left).</summary>
+		public const int MASK_DRAG_HORIZONTAL = 12;
+		public const int State_MainUp = 0, State_Building = 1, State_StockList = 2, State_Fix = 3, State_Remove = 4, State_CustomerList = 5;
+		/// <summary>Where the Shoppers ad starts, fully shown.</summary>
+		public const int SHOPPERS_OFFSET_Y = 185;
+		/// <summary>dialogId_ of the talk that ends the trial edition.</summary>
+		public const int DLGID_TESTLIMIT = 100;
+		/// <summary>dialogId_ of the choice (SubForm 9) after the clear tally.</summary>
+		public const int DLGID_CLEAR = 101;
+
+		/// <summary>The area a draw block works in; each block sets and restores them.</summary>
+		public static int VIEW_W = 240, VIEW_H = 240 - VIEW_Y;
+
+		/// <summary>Game time (seconds of the day) of opening, closing, the day's start and end; days of a month.</summary>
+		private const int OPEN_TIME = 10 * 3600, CLOSE_TIME = 20 * 3600, DAY_START = 30600, DAY_END = 24 * 3600, MONTH_DAYS = 30;
+		/// <summary>Chance (percent a step) of a customer coming, by the hour from 10:00.</summary>
+		private static readonly int[] VISIT_RATE = { 4, 6, 10, 10, 6, 6, 8, 10, 8, 4 };
+		/// <summary>Soft labels (left, right; softLabels_ indices) by state.</summary>
+		private static readonly int[][] STATE_SOFT_LABEL = { new int[] { 8, 7 }, new int[] { 14, 3 }, new int[] { 17, 3 }, new int[] { 14, 3 }, new int[] { 14, 3 }, new int[] { 0, 3 } };
+		/// <summary>Names of the panels, by DrawModeMenu's mode.</summary>
+		private static readonly string[] MODE_NAME = { "資材", "店内", "お客様" };
+		/// <summary>Cursor directions (xi, yi): up, right, down, left.</summary>
+		private static readonly int[][] CURSOR_STEP = { new int[] { 0, -1 }, new int[] { 1, 0 }, new int[] { 0, 1 }, new int[] { -1, 0 } };
+		private static readonly JRandom random_ = new JRandom();
+
+		public int state_;
+		/// <summary>The rack list (MapChip): selection and first row shown.</summary>
+		public Vector rackList_ = new Vector();
+		public int select_, scrollValue_;
+		/// <summary>The customer list (Human): selection and first row shown.</summary>
+		public Vector customerList_ = new Vector();
+		public int select2_, scrollValue2_;
+		public SubForm dialog_, menu_;
+		/// <summary>The values the top bar shows.</summary>
+		public int offYear_, offMonth_, offHour_, offMinute_;
+		public long offMoney_;
+		/// <summary>Zoom of the shop view, in percent.</summary>
+		public int scale_;
+		/// <summary>Floor change effect: -1 none, 0 up, 1 down; and its steps.</summary>
+		public int effStairChange_, effStairFrame_;
+		/// <summary>Panel drag: offsets, steps of the slide, state (4 sliding), direction bits, neighbour states (-1 none).</summary>
+		public int subWndX_, subWndY_, subWndDragFrame_, flgDrag_, dragDir_, leftState_, rightState_;
+		/// <summary>Cursor keys pressed since the cursor mode began; steps a cursor key is held (-1 none).</summary>
+		public int keyCount_, cursorPressCnt_;
+		/// <summary>Steps the floor strip shows, -1 none.</summary>
+		public int selectionFrame_;
+		public bool draw_info_;
+		/// <summary>The Shoppers ad: steps it holds, and its y.</summary>
+		public int shoppersCount_, shoppersY_;
+		/// <summary>Steps the window buttons are shown touched.</summary>
+		public int frameWndBtn_;
+		/// <summary>Steps since the state changed, int.MaxValue after 100.</summary>
+		public int changeState_Frame_;
+		public int frameMonthryReport_;
+		/// <summary>Run one logic step only this frame (the view was touched).</summary>
+		public bool touchSkip_;
+		/// <summary>Frames since the view was last touched.</summary>
+		public int samePosCount_;
+		/// <summary>Save the auto slot after this frame's steps.</summary>
+		public bool autoSave_;
+
+		private OffScreen gameScreen_;
+		/// <summary>World x at the left edge of the shop view.</summary>
+		private int viewX_;
+
+		/// <summary>The shop view, drawn afresh (after the last tap on it is handled) each time it is taken.</summary>
+		public OffScreen offGameScreen_
 		{
-			int ox = g.GetOriginX();
-			int oy = g.GetOriginY();
-
-			g.SetOrigin(ox, 0);
-			apdat_.resCom_.seb[13].Draw(g, 0, 0, apdat_.resCom_.img, -1);
-
-			apdat_.resNum_.seb[12].DrawFrame(g, 23, 5, apdat_.resNum_.img, 0, -1);
-			apdat_.resNum_.seb[12].DrawFrame(g, 55, 5, apdat_.resNum_.img, 1, -1);
-			Image bar = apdat_.resCom_.img[apdat_.resCom_.seb[13].GetSprite(0, 0)[1]];
-			g.DrawImage(bar, 1, 8, 1, 8, 22, 10);
-			// The stored year and month are zero-based. Stored 0 shows as 1, while the off* fields
-			// keep the raw value.
-			AppData.DrawNumImage(g, apdat_.resNum_, 9, int.MaxValue, (apdat_.save_.ints[4] + 1), int.MaxValue, 21, 8, 0, 4);
-			offYear_ = apdat_.save_.ints[4];
-			g.DrawImage(bar, 33, 4, 33, 4, 22, 14);
-			AppData.DrawNumImage(g, apdat_.resNum_, 10, int.MaxValue, (apdat_.save_.ints[5] + 1), int.MaxValue, 53, 4, 0, 4);
-			offMonth_ = apdat_.save_.ints[5];
-
-			// 時間.
-			int time = apdat_.GetTime();
-			int hr   = time / 3600;
-			// Minutes are rounded down to tens. For time 4530 the result is hr 1 and min 10.
-			int min  = (time / 60 % 60) / 10 * 10;
-			g.DrawImage(bar, 92,  9,  92, 9, 15, 9);
-			AppData.DrawNumImage(g, apdat_.resNum_, 11, int.MaxValue, hr, int.MaxValue, 92, 8, 0, 2, 1);
-			offHour_ = hr;
-			g.DrawImage(bar, 110, 9, 110, 9, 15, 9);
-			AppData.DrawNumImage(g, apdat_.resNum_, 11, int.MaxValue, min, int.MaxValue, 110, 8, 0, 2, 1);
-			offMinute_ = min;
-
-			DrawClock(g, 0, 0, 1);
-
-			// 所持金.
-			g.DrawImage(bar, 129, 5, 129, 5, 96, 14);
-			bririlin.unity.ui.Font font = g.GetFont(null);
-			font.SetSize(MASK_DRAG_HORIZONTAL, true);
-			g.SetFont(font);
-			g.DrawImage(bar, 225, 7, 214, 7, 11, 11);
-			g.DrawString(YEN("円", apdat_.save_.lngs[0]), 234, 6, 4);
-			apdat_.SetFontSizeToSmall(g);
-			offMoney_ = apdat_.save_.lngs[0];
-			
-			// The origin is restored because this method forces y to 0 and the caller keeps
-			// drawing from its own origin.
-			g.SetOrigin(ox, oy);
-		}
-		
-		public override void Draw(Graphics g)
-		{
-			base.Draw(g);
+			get
 			{
-				// Pinch zoom may overshoot the maximum by PINCH_SACLE_PADDING. SetScale runs only
-				// when the clamp changes the value.
-				int sc = AppData.Clamp(scale_, GetScaleMin(), GetScaleMax() + PINCH_SACLE_PADDING);
-				if (sc != scale_) {
-					SetScale(sc);
-				}
-			}
-
-			long start_t = 0;
-
-			if (Config.DEBUG == true && Config.COUNT_ENABLE == true) {
-				Config.drawImageCount_ = 0;
-				Config.drawStringCount_ = 0;
-				Config.drawShapeCount_ = 0;
-				Config.drawImageArea_ = 0; 
-				MyConfig.drawedImageCount_ = 0;
-				start_t = java.lang.JSystem.CurrentTimeMillis();
-			}
-
-			// An exception ends this frame's drawing and is only logged. errLine_ then shows the
-			// last step reached.
-			try {
-				_draw(g);
-			}
-			catch (System.Exception e) {
-				Log.Error(e);
-				Log.Info("##errLine_" + errLine_, null);
+				TouchView();
+				DrawGameScreen();
+				return gameScreen_;
 			}
 		}
 
-		public void _draw(Graphics g)
+		public GameForm()
 		{
-			// errFunc_ and errLine_ are progress markers that the catch in Draw logs.
-			errFunc_ = 100;
-			errLine_ = 0;
+			view_ = new surface.GameView();
+			gameScreen_ = new OffScreen(view_.GetGameWidth(), view_.GetGameHeight());
+			menu_ = new SubForm(3);
+		}
 
-			int w = ((view_.GetGameWidth() * 100) / 60 + 1);
-			int h = ((view_.GetGameHeight() * 100) / 60 + 1);
-			int flag = 0;
+		/// <summary>
+		/// Starts the main screen of the game in play, nothing selected. The shop counts as closed,
+		/// so that the clerks of a loaded game (off the floor) walk in at the next step within
+		/// opening hours.
+		/// </summary>
+		public override bool Init()
+		{
+			base.Init();
+			apdat_.frmGame_ = this;
+			apdat_.openShop_ = false;
+			apdat_.SetSelectChip(null);
+			ChangeState(State_MainUp);
+			changeState_Frame_ = int.MaxValue;
+			ResetDrag();
+			effStairChange_ = -1;
+			selectionFrame_ = -1;
+			scale_ = GetScaleMax();
+			shoppersCount_ = PINCH_SACLE_PADDING;
+			shoppersY_ = SHOPPERS_OFFSET_Y;
+			dialog_ = null;
+			viewX_ = Map.ORIGIN_X - GetGameWidth() / 2;
+			return true;
+		}
 
-			/** 上バー表示 */
+		/// <summary>Goes to a state (see State_*), with its soft labels.</summary>
+		public void ChangeState(int state)
+		{
+			state_ = state;
+			changeState_Frame_ = 0;
+			keyCount_ = 0;
+			cursorPressCnt_ = -1;
+			SetSoftLabel(AppData.softLabels_[STATE_SOFT_LABEL[state][0]], AppData.softLabels_[STATE_SOFT_LABEL[state][1]], null, null);
+		}
+
+		public void ResetDrag()
+		{
+			subWndX_ = 0;
+			subWndY_ = 0;
+			subWndDragFrame_ = 0;
+			flgDrag_ = 0;
+			dragDir_ = 0;
+			leftState_ = -1;
+			rightState_ = -1;
+		}
+
+		/// <summary>The next enabled floor from floor in direction dir (1 up, -1 down), or -1.</summary>
+		private int NextFloor(int floor, int dir)
+		{
+			for (int f = floor + dir; f >= 0 && f < apdat_.map_.Length; f += dir)
 			{
-				UpdateTopBar(g);
+				if (apdat_.map_[f].enable_)
+				{
+					return f;
+				}
 			}
+			return -1;
+		}
 
-			errLine_ = 10;
+		public bool IsTopFloor(int floor)
+		{
+			return NextFloor(floor, 1) == -1;
+		}
 
-			// drag touch, タッチイベントゲーム画面設定
-			surface.GameView.AddTouch(g, 17, 0, VIEW_Y, 
-							view_.GetGameWidth(), view_.GetGameHeight() - VIEW_Y, 
-							0, 
-							TouchOption.Drag(1, 1).Flag(2));
-				
-			if (state_ == State_MainUp ||
-				state_ == State_Building ||
-				state_ == State_Fix ||
-				state_ == State_Remove ||
-				state_ == State_StockList ||
-				state_ == State_CustomerList) {
-				int old_w = VIEW_W;
-				int old_h = VIEW_H;
+		public bool IsBottomFloor(int floor)
+		{
+			return NextFloor(floor, -1) == -1;
+		}
 
-				VIEW_W = GetGameWidth();
-				VIEW_H = GetGameHeight();
+		public void UpStair()
+		{
+			ChangeFloor(NextFloor(apdat_.floor_, 1), 0);
+		}
 
-				// ox and oy capture the centred origin, (height - 240) / 2, for example 40 for
-				// height 320. The origin is restored to that value at the end of this block.
-				// Everything in between draws from origin 0.
-				g.SetOrigin(0, (view_.GetGameHeight() - (240)) / 2);
-				int ox = g.GetOriginX();
-				int oy = g.GetOriginY();
-				g.SetOrigin(0, 0);
+		public void DownStair()
+		{
+			ChangeFloor(NextFloor(apdat_.floor_, -1), 1);
+		}
 
-				VIEW_W = GetGameWidth();
-				VIEW_H = GetGameHeight();
-		
-				int y = 0;
-				if (effStairChange_ == 0) {
-					y = 0 + 2;
+		/// <summary>Shows floor (none for -1) with the shutter effect and the floor strip.</summary>
+		private void ChangeFloor(int floor, int effect)
+		{
+			if (floor == -1)
+			{
+				return;
+			}
+			apdat_.floor_ = floor;
+			effStairChange_ = effect;
+			effStairFrame_ = 0;
+			selectionFrame_ = 100;
+		}
+
+		/// <summary>
+		/// Advances the game clock (save_.ints[7]) by one step, framesPerHour steps making a game
+		/// hour. The shop opens at 10:00, sending the clerks in, and closes at 20:00, sending the
+		/// customers and the clerks home. At 24:00 the next day starts at 8:30 and the game
+		/// is saved to the auto slot; after the last day of a month the month closes.
+		/// </summary>
+		public void ProgressTime(int framesPerHour, int frameCount)
+		{
+			int[] ints = apdat_.save_.ints;
+			ints[7] += 3600 / framesPerHour;
+			bool open = ints[7] >= OPEN_TIME && ints[7] < CLOSE_TIME;
+			if (open != apdat_.openShop_)
+			{
+				apdat_.openShop_ = open;
+				for (int i = 0; i < apdat_.customers_.Size() && !open; i++)
+				{
+					((Human)apdat_.customers_.ElementAt(i)).AddCommandShopOutCustomer();
 				}
-				else if (effStairChange_ == 1) {
-					y = 0 - 2;
-				}
-		
-				g.ClearClip();
-				g.ClipRect(0, VIEW_Y, VIEW_W, VIEW_H, true);
-				g.DrawScaledImage(offGameScreen_.Image, 
-									0, VIEW_Y, VIEW_W, VIEW_H,
-									0, VIEW_Y, GetGameWidth(), GetGameHeight());
-		
-				// ロングサービスカウンターチップの支払い状況表示.
-				if (state_ != State_Building &&
-					state_ != State_Fix &&
-					state_ != State_Remove ) {
-					int dispCounterCount = 0;
-		
-					// The per-floor list is still filtered by each chip's own map floor.
-					for (int i = 0;i < apdat_.counters_[apdat_.floor_].Size();i++) {
-						MapChip chip = (MapChip)apdat_.counters_[apdat_.floor_].ElementAt(i);
-						
-						if (chip.map_.floor_ != apdat_.floor_) {
+				foreach (Human[] clerks in apdat_.clerks_)
+				{
+					foreach (Human clerk in clerks)
+					{
+						if (clerk.dismissal_)
+						{
 							continue;
 						}
-						
-						int clerkCount = chip.clerks_.Size();
-						
-						if (clerkCount <= 0) {
-							continue;
+						if (open)
+						{
+							clerk.AddCommandShopInClerk(0, true);
 						}
-		
-						int speedSum = 0;
-						// speedSum stays 0 with a single clerk, so the speed mark below needs at
-						// least two clerks.
-						if (clerkCount >= 2) {
-							for (int c = 0;c < chip.clerks_.Size();c++) {
-								Human clerk = (Human)chip.clerks_.ElementAt(c);
-								speedSum += clerk.chara_.GetSpeed();
-							}
-						}
-						
-						if (chip.state_ == 6) {
-							// Rows stack 16 px apart. Only counters in state 6 take a row, so
-							// skipped counters leave no gap.
-							int y2 = VIEW_Y + 16 * dispCounterCount;
-							// タイトルバー.
-							if (apdat_.save_.ints[1] == 1) {
-								g.SetRenderMode(1, 192, 63);
-							}
-							apdat_.resCom_.seb[33].DrawFrame(g, 120, y2, apdat_.resCom_.img, 0, -1);
-							if (apdat_.save_.ints[1] == 1) {
-								g.SetRenderMode(0, 255, 0);
-							}
-		
-							int count = (chip.salesCountCounter_ == 1) ? 1 : chip.salesPreCountCounter_;
-							// countLimit must be at least 1, or the modulo below throws and Draw's
-							// catch drops the rest of the frame. The int cast truncates, so any
-							// interval shorter than counterSpeed_ gives 0.
-							int countLimit = (int)(Human.PAY_NEXT_INTERVAL / chip.counterSpeed_);
-							int counterClimit_ = chip.salesCountCounter_;
-		
-							// The tally animation runs three times faster than the pay cycle and
-							// then holds at its end. With countLimit 30: frame_ 5 gives 4 * 3 =
-							// 12, and frame_ 11 gives 30, clamped to 29.
-							int countSpeed = (chip.frame_ - 1) % countLimit;
-							if (countSpeed < 0) countSpeed = 0;
-							countSpeed *= 3;
-							
-							if (countSpeed > countLimit - 1) {
-								countSpeed = countLimit - 1;
-							}
-							
-							int up = 0;
-							// The value is already tripled, so the digits are raised one pixel
-							// only for the first few frames of each cycle. With countLimit 30 that
-							// is countSpeed 0..10, which is frame_ 1..4.
-							if (countSpeed <= countLimit / 3) {
-								up = -1;
-							}
-							else {
-								up = 0;
-							}
-							
-							// When the tally has not changed, it jumps to the final value and does
-							// not bounce.
-							if (chip.salesCountCounter_ == chip.salesPreCountCounter_) {
-								countSpeed = countLimit - 1;
-								up = 0;
-							}
-							
-							int x = bririlin.unity.util.Language.Japanese() ? 150 : 157;
-							apdat_.DrawNumCommaAnimation(g, apdat_.resNum_, 1, int.MaxValue, count, counterClimit_, int.MaxValue,
-												x, y2 + up + 3, 0, 4, 
-												countSpeed, countLimit - 1);
-		
-							// 人: の絵
-							apdat_.resNum_.seb[24].DrawFrame(g, 151, y2 + 2,
-															apdat_.resNum_.img, 0, -1);
-		
-							// The money tally stays at its start value until the count animation
-							// is half done, then follows the same progress. An unchanged amount is
-							// shown final at once.
-							if (chip.salesMoneyCounter_ == chip.salesPreMoneyCounter_) {
-								countSpeed = countLimit - 1;
-							}
-							
-							if (countSpeed < (countLimit - 1) / 2) {
-								apdat_.DrawNumCommaAnimation(g, apdat_.resNum_, 8, int.MaxValue,
-													chip.salesPreMoneyCounter_, chip.salesMoneyCounter_, VIEW_Y,
-													236, y2 + 3, 0, 4,
-													0, countLimit - 1, true);
-							}
-							else {
-								apdat_.DrawNumCommaAnimation(g, apdat_.resNum_, 8, int.MaxValue,
-													chip.salesPreMoneyCounter_, chip.salesMoneyCounter_, VIEW_Y,
-													236, y2 + 3, 0, 4,
-													countSpeed, countLimit - 1, true);							
-							}
-		
-							// 2L以上速いと上昇マーク.
-							if (speedSum >= 1700) {
-								// frame_ / 8 % 2 bobs the mark by one pixel, switching every 8
-								// frames.
-								apdat_.resCom_.seb[129].DrawFrame(g, 87, y2 + 1 + (frame_ / 8 % 2),
-									apdat_.resCom_.img, 0, -1);
-							}
-		
-							// 顧客アイコン.
-							Human human = chip.GetQueueHuman(0/*line*/, 0/*pos*/);
-							if (human.groupChild_ != null) {
-								human.groupChild_.chara_.DrawHead(g, 116, y2 + 2, 2, false);
-							}
-							human.chara_.DrawHead(g, 128, y2 + 2, 2, false);
-			
-							dispCounterCount++;
+						else
+						{
+							clerk.AddCommandShopOutClerk();
 						}
 					}
 				}
-		
-				// ステージ転換.
-				if (effStairChange_ == 0) {
-					apdat_.resCom_.seb[131].DrawFrame(g, 0, -75, 
-														apdat_.resCom_.img, 1, -1);
+			}
+			// The makers' yearly bonus is paid on the year's sales, counted from its first opening.
+			if (ints[7] == OPEN_TIME && ints[5] == 0 && ints[6] == 1)
+			{
+				foreach (data.Maker maker in apdat_.makers_)
+				{
+					maker.yearSalesCount_ = 0;
 				}
-				else if (effStairChange_ == 1) {
-					apdat_.resCom_.seb[131].DrawFrame(g, 0, VIEW_H + 100 , 
-														apdat_.resCom_.img, 0, -1);
-				}
-				
-				if (state_ == State_MainUp) {
-					if (subWndY_ > 0) {
-						short[] r = apdat_.resCom_.seb[131].GetBoundingRect(0);
-						apdat_.resCom_.seb[131].DrawFrame(g, 0, VIEW_Y - r[3] + subWndY_, 
-											apdat_.resCom_.img, 1, -1);
+			}
+			if (ints[7] < DAY_END)
+			{
+				return;
+			}
+			ints[7] = DAY_START;
+			autoSave_ = true;
+			PromoteClerks();
+			if (++ints[6] > MONTH_DAYS)
+			{
+				ints[6] = 1;
+				CloseMonth();
+			}
+		}
+
+		/// <summary>
+		/// The date update: a clerk whose level reaches a higher job takes it (script 33), with its
+		/// notices (script 32), and the change of job is shown.
+		/// </summary>
+		private void PromoteClerks()
+		{
+			foreach (Human[] clerks in apdat_.clerks_)
+			{
+				foreach (Human clerk in clerks)
+				{
+					data.Job next = null;
+					int level = clerk.chara_.job_ != null ? clerk.chara_.job_.level_ : -1;
+					foreach (data.Job job in apdat_.jobs_)
+					{
+						if (job.level_ > level && job.level_ <= clerk.chara_.GetLevel() && (next == null || job.level_ > next.level_))
+						{
+							next = job;
+						}
 					}
-					else if (subWndY_ < 0) {
-						short[] r = apdat_.resCom_.seb[131].GetBoundingRect(1);
-						apdat_.resCom_.seb[131].DrawFrame(g, 0, VIEW_H + r[3] + subWndY_, 
-											apdat_.resCom_.img, 0, -1);
+					if (clerk.dismissal_ || next == null)
+					{
+						continue;
+					}
+					clerk.InsertScript(32, clerk.head_, clerk.bodyLower_, clerk.bodyUpper_);
+					clerk.InsertScript(33, next.id_);
+					clerk.Script();
+					SubForm form = new SubForm(SubForm.TYPE_CHANGE_JOB);
+					form.chara_ = clerk.chara_;
+					apdat_.AddEventForm(form);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Pays the clerks' salaries (expense 16) and the fixtures' running costs (expense 12),
+		/// keeps the month's profit as the last of monthlySales_ (the year's income, save_.lngs 6-11,
+		/// less its expenses, 12-17, less the year's months closed before), and turns to the next
+		/// month with its economy, weather and report; at the year's end the accounts are cleared.
+		/// </summary>
+		private void CloseMonth()
+		{
+			long[] lngs = apdat_.save_.lngs;
+			long salary = 0;
+			foreach (Human[] clerks in apdat_.clerks_)
+			{
+				foreach (Human clerk in clerks)
+				{
+					if (!clerk.dismissal_)
+					{
+						salary += clerk.chara_.salary_;
 					}
 				}
-				// VIEW_W and VIEW_H go back to their saved values here, so the frame, the
-				// recruiting sign and the popups below use the saved size and not the game size.
-				VIEW_W = old_w;
-				VIEW_H = old_h;
-				errLine_ = 230;
-		
-				// 枠部分表示.
-				apdat_.resCom_.seb[57].DrawFrame(g, 0, VIEW_Y, apdat_.resCom_.img, 0, -1);
-		
-				// 店舗評価表示.
-				AppData.DrawNumImage(g, apdat_.resNum_, 39, int.MaxValue, 
-					apdat_.GetMedal(), int.MaxValue, 53, VIEW_Y+ 4, 0, 4);
-		
-				errLine_ = 240;
-		
-				errLine_ = 250;		
-		
-				// 店舗募集中.
-				if ((apdat_.openShop_) == false) {
-					apdat_.resCom_.seb[27].DrawFrame(g, VIEW_W - 52, VIEW_Y,
-														apdat_.resCom_.img, 0, -1);
+			}
+			long cost = 0;
+			for (int i = 0; i < apdat_.allEquipments_.Size(); i++)
+			{
+				cost += ((MapChip)apdat_.allEquipments_.ElementAt(i)).model_.price_;
+			}
+			lngs[0] -= salary + cost;
+			lngs[16] += salary;
+			lngs[12] += cost;
+			long[] sales = apdat_.monthlySales_;
+			int[] ints = apdat_.save_.ints;
+			long profit = apdat_.GetOpenMonthProfit();
+			System.Array.Copy(sales, 1, sales, 0, sales.Length - 1);
+			sales[sales.Length - 1] = profit;
+			if (++ints[5] >= AppData.MONTH_NUM)
+			{
+				ints[5] = 0;
+				ints[4]++;
+				System.Array.Clear(lngs, 6, 12);
+			}
+			apdat_.UpdateEconomy(ints[5]);
+			apdat_.UpdateWeather(ints[5]);
+			frameMonthryReport_ = 0;
+			apdat_.UpdateMonthlySalesPage(0);
+			SubForm.CloseMonth();
+		}
+
+		/// <summary>
+		/// The step's script: while the shop is open a customer may come, the more likely at busy
+		/// hours, with more topic and a better economy, and half as likely in rain or snow.
+		/// </summary>
+		public void Script()
+		{
+			if (!apdat_.openShop_)
+			{
+				return;
+			}
+			int rate = VISIT_RATE[apdat_.GetTime() / 3600 - OPEN_TIME / 3600] + apdat_.save_.ints[AppData.SAVE_TOPIC] / 10 + apdat_.GetEconomy() * 2;
+			if (apdat_.GetWeather() >= 3)
+			{
+				rate /= 2;
+			}
+			if ((uint)random_.NextInt() % 100 < rate)
+			{
+				apdat_.AddCustomer();
+			}
+		}
+
+		/// <summary>Rows of the rack list.</summary>
+		private int RackRows()
+		{
+			return (GetGameHeight() - 95) / 16;
+		}
+
+		/// <summary>
+		/// Lists the racks of the enabled floors, selects the selected rack or else the first one,
+		/// and scrolls it into sight.
+		/// </summary>
+		public void InitRackList()
+		{
+			rackList_.RemoveAllElements();
+			foreach (Map map in apdat_.map_)
+			{
+				if (!map.enable_)
+				{
+					continue;
 				}
-		
-				errLine_ = 260;
-		
-				// 案内表示.
-				if (state_ == State_Building) {
-					// Until a key is pressed the build guide is shown. After that, building info
-					// is shown for the selected chip unless it is in state 16 or popupBuildInfo_
-					// holds int.MaxValue.
-					if (this.keyCount_ <= 0) {
-						apdat_.DrawPopup(g, 0, view_.GetGameHeight() - 22 /*50*/, apdat_.popupFix_[0]);
-					}
-					else if (apdat_.selChip_ != null) {
-						if (apdat_.selChip_.state_ != 16) {
-							if (apdat_.popupBuildInfo_.value_ != int.MaxValue) {
-								// 建物情報表示.
-								apdat_.DrawPopup(g, 0, view_.GetGameHeight() - 22, apdat_.popupBuildInfo_);
-							}
+				foreach (MapChip[] row in map.chips_)
+				{
+					foreach (MapChip chip in row)
+					{
+						if (chip.parent_ == null && chip.model_ != null && chip.model_.buildCategory_ == 0)
+						{
+							rackList_.AddElement(chip);
 						}
 					}
 				}
-				else if (state_ == State_Fix) {
-					apdat_.DrawPopup(g, 0, view_.GetGameHeight() - 22, apdat_.popupFix_[14]);
-				}
-				else if (state_ == State_Remove) {
-					apdat_.DrawPopup(g, 0, view_.GetGameHeight() - 22, apdat_.popupFix_[15]);
-				}
-		
-				// This clip is balanced by the PopClip after the floor counts. The one set before
-				// the store image is balanced by the second PopClip, so the clip stack depth is
-				// unchanged after this block.
-				g.ClipRect(0, VIEW_Y, VIEW_W, VIEW_H, true);
-
-				if (formMan_.GetTopForm() == this &&
-					selectionFrame_ > -1) {
-					int frame_of_up = VIEW_Y;
-					// A selectionFrame_ above 18 keeps the counts bar in place. Lower values raise
-					// it by 18 - selectionFrame_, for example 10 gives 8 px above VIEW_Y.
-					int revert = 100 - selectionFrame_;
-					if (revert < (100 - 18)) {
-						frame_of_up = VIEW_Y;
-					} else {
-						frame_of_up = VIEW_Y - (18 - selectionFrame_); 
-					}
-					apdat_.resCom_.seb[29].DrawFrame(g, 0, frame_of_up, apdat_.resCom_.img, 0, -1);
-
-					// Floor 0 is drawn as the number 1, with 20 as the fourth argument where other
-					// floors pass int.MaxValue.
-					if (apdat_.floor_ == 0) {
-							AppData.DrawNumImage(g, apdat_.resNum_, 23, 20, 1, 21, 30, 2 + frame_of_up, 0, 4);
-					} else {
-							AppData.DrawNumImage(g, apdat_.resNum_, 23, int.MaxValue, apdat_.floor_, 21, 30, 2 + frame_of_up, 0, 4);
-					}
-
-					int customer_count = apdat_.customerCounts_[apdat_.floor_];
-
-					AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, customer_count, 22, 40 + 20, 5 + frame_of_up, 0, 4);
-				}
-				g.PopClip();
-				errLine_ = 270;
-
-				g.SetOrigin(ox, oy);
-				VIEW_W = old_w;
-				VIEW_H = old_h;
-				g.PopClip();
-				errLine_ = 280;
 			}
+			select_ = GetRackListIndexOf(apdat_.selChip_);
+			if (select_ < 0)
+			{
+				apdat_.SetSelectChip(GetRackListFirstMapChip());
+				select_ = GetRackListIndexOf(apdat_.selChip_);
+			}
+			if (scrollValue_ > select_)
+			{
+				scrollValue_ = select_;
+			}
+			if (scrollValue_ < select_ - (RackRows() - 1))
+			{
+				scrollValue_ = select_ - (RackRows() - 1);
+			}
+			if (scrollValue_ < 0)
+			{
+				scrollValue_ = 0;
+			}
+		}
 
-			// draw_info_ is reset every frame. Only the sub form check below turns it off.
-			draw_info_ = true;
-			// These sub forms hide the info panels and reset the ad's counter and position.
-			MyFormBase top = (MyFormBase)formMan_.GetTopForm();
-			if (top is SubForm) {
-				SubForm sf = (SubForm)top;
-				switch (sf.type_) {
-				case SubForm.TypeRule:				// FormRule.
-				case SubForm.TypeLegend:			// FormLegend.
-				case SubForm.TypeFixedContract:		// FormFixedContract.
-				case SubForm.TypeFixedContract2:	// FormFixedContract.
-				case SubForm.TypeBankruptcy:		// FormBankruptcy.
-				case SubForm.TypeTutorial:			// FormTutorial.
-				case SubForm.TypeOfflineReward:		// FormOfflineReward.
-					draw_info_ = false;
-					shoppersCount_ = PINCH_SACLE_PADDING;
-					shoppersY_ = SHOPPERS_OFFSET_Y;
-					break;
-				default:
-					break;
+		public MapChip GetRackListFirstMapChip()
+		{
+			return (rackList_.Size() > 0) ? (MapChip)rackList_.FirstElement() : null;
+		}
+
+		public MapChip GetRackListLastMapChip()
+		{
+			return (rackList_.Size() > 0) ? (MapChip)rackList_.LastElement() : null;
+		}
+
+		/// <summary>The rack before chip in the list, null at the top or for a chip not listed.</summary>
+		public MapChip GetRackListPreviousMapChip(MapChip chip)
+		{
+			int i = rackList_.IndexOf(chip);
+			return (i > 0) ? (MapChip)rackList_.ElementAt(i - 1) : null;
+		}
+
+		/// <summary>The rack after chip in the list, null at the end or for a chip not listed.</summary>
+		public MapChip GetRackListNextMapChip(MapChip chip)
+		{
+			int i = rackList_.IndexOf(chip);
+			return (i >= 0 && i + 1 < rackList_.Size()) ? (MapChip)rackList_.ElementAt(i + 1) : null;
+		}
+
+		public int GetRackListIndexOf(MapChip chip)
+		{
+			return rackList_.IndexOf(chip);
+		}
+
+		/// <summary>Lists the customers in the shop.</summary>
+		public void UpdateCusotmerList()
+		{
+			customerList_.RemoveAllElements();
+			for (int i = 0; i < apdat_.customers_.Size(); i++)
+			{
+				Human human = (Human)apdat_.customers_.ElementAt(i);
+				if (human.inShop_)
+				{
+					customerList_.AddElement(human);
 				}
 			}
-			if (state_ == State_StockList || state_ == State_CustomerList) {
-				shoppersCount_ = PINCH_SACLE_PADDING;
-				shoppersY_ = SHOPPERS_OFFSET_Y;
-			}
+		}
 
-			// While ints[53] holds a character index, the ad counter is cleared. Outside MainUp
-			// the ad is also parked at VIEW_Y + 166, where it is not drawn.
-			if (apdat_.save_.ints[53] != -1) {
-				if (shoppersCount_ != 0) {
-					shoppersCount_ = 0;
-					if (state_ != State_MainUp) {
-						shoppersY_  = VIEW_Y + 166;
+		/// <summary>The list's row y with its highlight when selected.</summary>
+		private void DrawListRow(Graphics g, int y, int h, bool selected)
+		{
+			if (selected)
+			{
+				g.SetColor(AppData.COLOR_SELECT_FILL);
+				g.FillRect(0, y, VIEW_W, h);
+			}
+			g.SetColor(AppData.COLOR_TEXT_BLACK);
+		}
+
+		/// <summary>The rack list: floor, goods, pieces on the rack and in the warehouse.</summary>
+		public void DrawStockList(Graphics g)
+		{
+			g.SetColor(AppData.COLOR_TEXT_WHITE);
+			g.FillRect(0, VIEW_Y, VIEW_W, VIEW_H);
+			DrawModeMenu(g, 8, VIEW_Y + 2, 0, changeState_Frame_);
+			int rows = RackRows();
+			for (int i = 0; i < rows && scrollValue_ + i < rackList_.Size(); i++)
+			{
+				MapChip chip = (MapChip)rackList_.ElementAt(scrollValue_ + i);
+				int y = VIEW_Y + 20 + i * 16;
+				DrawListRow(g, y, 16, scrollValue_ + i == select_);
+				g.DrawString(Map.FLOOR_NAME[chip.map_.floor_], 8, y + 2, 1);
+				g.DrawString((chip.cloth_ != null) ? chip.cloth_.name_ : chip.model_.name_, 36, y + 2, 1);
+				g.DrawString(chip.itemCount_ + "/" + chip.capacity_ + " 倉庫" + chip.warehouse_, VIEW_W - 8, y + 2, 4);
+			}
+			if (rackList_.Size() == 0)
+			{
+				g.SetColor(AppData.COLOR_TEXT_GRAY);
+				g.DrawString("棚がありません", VIEW_W / 2, VIEW_Y + 22, 2);
+			}
+		}
+
+		/// <summary>The customers in the shop: name and floor.</summary>
+		public void DrawCustomerList(Graphics g)
+		{
+			g.SetColor(AppData.COLOR_TEXT_WHITE);
+			g.FillRect(0, VIEW_Y, VIEW_W, VIEW_H - VIEW_Y);
+			int rows = (VIEW_H - 70) / 18;
+			for (int i = 0; i < rows && scrollValue2_ + i < customerList_.Size(); i++)
+			{
+				Human human = (Human)customerList_.ElementAt(scrollValue2_ + i);
+				int y = 52 + i * 18;
+				DrawListRow(g, y, 18, scrollValue2_ + i == select2_);
+				g.DrawString(human.chara_.GetFullName(), 8, y + 3, 1);
+				g.DrawString(Map.FLOOR_NAME[human.floor_], VIEW_W - 8, y + 3, 4);
+			}
+			if (customerList_.Size() == 0)
+			{
+				g.SetColor(AppData.COLOR_TEXT_GRAY);
+				g.DrawString("お客様はいません", VIEW_W / 2, 56, 2);
+			}
+		}
+
+		/// <summary>The bottom panel (y 190-240 of the 240 high layout): date, weather, economy and customers.</summary>
+		public void DrawBottomPannel(Graphics g)
+		{
+			apdat_.resCom_.seb[28].DrawFrame(g, 0, BOTTOM_PANEL_Y, apdat_.resCom_.img, 0, -1);
+			int y = BOTTOM_PANEL_Y + 8;
+			g.SetColor(AppData.COLOR_TEXT_BLACK);
+			g.DrawString(apdat_.save_.ints[6] + "日", 8, y, 1);
+			g.SetColor(AppData.WEATHER_TEXT_COLOR[apdat_.GetWeather()]);
+			g.DrawString(AppData.WEATHER_TEXT[apdat_.GetWeather()], 48, y, 1);
+			g.SetColor(AppData.WEATHER_TEXT_COLOR[apdat_.GetEconomy()]);
+			g.DrawString(AppData.ECONOMY_TEXT[apdat_.GetEconomy()], 96, y, 1);
+			g.SetColor(AppData.COLOR_TEXT_BLACK);
+			g.DrawString("お客様 " + apdat_.customerCount_ + "人", 232, y, 4);
+		}
+
+		/// <summary>The names of the panels, mode (0 racks, 1 shop, 2 customers) marked, for 100 steps after a change.</summary>
+		public void DrawModeMenu(Graphics g, int x, int y, int mode, int frame)
+		{
+			if (frame > 100)
+			{
+				return;
+			}
+			for (int i = 0; i < MODE_NAME.Length; i++)
+			{
+				g.SetColor((i == mode) ? AppData.COLOR_TEXT_BLUE : AppData.COLOR_TEXT_GRAY);
+				g.DrawString(MODE_NAME[i], x + i * 48, y, 1);
+			}
+		}
+
+		/// <summary>The clock of the top bar, its hand at the hour; mode is the sprite's variant.</summary>
+		public void DrawClock(Graphics g, int x, int y, int mode)
+		{
+			apdat_.resCom_.seb[14].DrawFrame(g, x + 80, y + 6, apdat_.resCom_.img, apdat_.GetTime() / 3600 % 12, mode);
+		}
+
+		/// <summary>Zoom limits in percent: at 60 the floor fits the width.</summary>
+		public int GetScaleMin()
+		{
+			return 60;
+		}
+
+		public int GetScaleMax()
+		{
+			return 100;
+		}
+
+		public void SetScale(int scale)
+		{
+			scale_ = scale;
+		}
+
+		/// <summary>The slot a chip belongs to.</summary>
+		private static MapChip Owner(MapChip chip)
+		{
+			return (chip.parent_ != null) ? chip.parent_ : chip;
+		}
+
+		/// <summary>
+		/// The nearest place (a slot, layout_ not 2) from cell (xi, yi) in direction dir (0 up, 1
+		/// right, 2 down, 3 left: -yi, +xi, +yi, -xi), within 45 degrees of it and the straighter
+		/// the better; null if none.
+		/// </summary>
+		public MapChip GetNextMapChip(Map map, int xi, int yi, int dir)
+		{
+			MapChip from = Owner(map.chips_[yi][xi]);
+			int[] step = CURSOR_STEP[dir];
+			MapChip next = null;
+			int best = int.MaxValue;
+			foreach (MapChip[] row in map.chips_)
+			{
+				foreach (MapChip chip in row)
+				{
+					int dx = chip.xi_ - xi;
+					int dy = chip.yi_ - yi;
+					int ahead = dx * step[0] + dy * step[1];
+					int aside = System.Math.Abs(dx * step[1] - dy * step[0]);
+					if (chip.parent_ != null || chip.layout_ == 2 || chip == from || aside > ahead || ahead + 2 * aside >= best)
+					{
+						continue;
+					}
+					best = ahead + 2 * aside;
+					next = chip;
+				}
+			}
+			return next;
+		}
+
+		/// <summary>
+		/// Moves the fixture of from, with its goods, stock and settings, to to and the fixture of
+		/// to (if any) to from; their places in the order list follow them.
+		/// </summary>
+		public void ChangeMapChip(MapChip from, MapChip to)
+		{
+			byte[] a = ChipBytes(from);
+			byte[] b = ChipBytes(to);
+			int i = apdat_.order_.IndexOf(from);
+			int j = apdat_.order_.IndexOf(to);
+			PutChip(from, b);
+			PutChip(to, a);
+			if (i >= 0)
+			{
+				apdat_.order_.RemoveElementAt(i);
+				apdat_.order_.InsertElementAt(to, i);
+			}
+			if (j >= 0)
+			{
+				apdat_.order_.RemoveElementAt(j);
+				apdat_.order_.InsertElementAt(from, j);
+			}
+			from.map_.UpdateClothCombination(false);
+			to.map_.UpdateClothCombination(false);
+		}
+
+		private static byte[] ChipBytes(MapChip chip)
+		{
+			ByteArrayOutputStream bytes = new ByteArrayOutputStream();
+			chip.Serialize(bytes);
+			return bytes.ToByteArray();
+		}
+
+		/// <summary>Empties chip and gives it the fixture written in data.</summary>
+		private static void PutChip(MapChip chip, byte[] data)
+		{
+			chip.cloth_ = null;
+			chip.itemCount_ = chip.warehouse_ = chip.price_ = 0;
+			chip.orderType_ = chip.orderAutoCondition_ = chip.orderAutoCount_ = chip.orderPeriod_ = chip.orderCount_ = chip.orderManualCount_ = 0;
+			chip.SetEquipment(null);
+			chip.Deserialize(new ByteArrayInputStream(data));
+		}
+
+		/// <summary>Origin y of the shop view: the floor's middle at the view's middle.</summary>
+		private int ViewY()
+		{
+			return VIEW_Y + (GetGameHeight() - VIEW_Y) / 2 - (Map.ORIGIN_Y + Map.SIZE * Map.CHIP_HEIGHT / 2);
+		}
+
+		/// <summary>
+		/// The last frame's tap, while this form is on top. A window button (30, 31) shows touched
+		/// for a while. On the shop view (17), in the floor view or a cursor mode, a tap on a place
+		/// selects it; on the place already selected, or in the floor view, it also confirms.
+		/// </summary>
+		private void TouchView()
+		{
+			int kind = surface.GameView.GetTouchedKind();
+			if (kind == -1 || formMan_.GetTopForm() != this)
+			{
+				return;
+			}
+			touchSkip_ = true;
+			samePosCount_ = 0;
+			if (kind == 30 || kind == 31)
+			{
+				frameWndBtn_ = 8;
+				return;
+			}
+			if (kind != 17 || state_ == State_StockList || state_ == State_CustomerList)
+			{
+				return;
+			}
+			// The cell under the tap: the inverse of Map.GetCellX / GetCellY.
+			float wx = (canvas_.touchX_ + viewX_ - Map.ORIGIN_X) / (float)Map.CHIP_WIDTH;
+			float wy = (canvas_.touchY_ - ViewY() - Map.ORIGIN_Y) / (float)Map.CHIP_HEIGHT;
+			int xi = (int)System.Math.Floor(wy + wx);
+			int yi = (int)System.Math.Floor(wy - wx);
+			if (xi < 0 || yi < 0 || xi >= Map.SIZE || yi >= Map.SIZE)
+			{
+				return;
+			}
+			MapChip chip = Owner(apdat_.map_[apdat_.floor_].chips_[yi][xi]);
+			if (chip.layout_ == 2)
+			{
+				return;
+			}
+			bool confirm = state_ == State_MainUp || chip == apdat_.selChip_;
+			apdat_.SetSelectChip(chip);
+			if (confirm)
+			{
+				canvas_.PressKey(Canvas.KEY_SELECT);
+				return;
+			}
+			apdat_.UpdateBuildInfoPopup(chip);
+			apdat_.UpdatePlaceInfoPopup(chip);
+			keyCount_++;
+		}
+
+		/// <summary>
+		/// Draws the floor into the shop view: the floor, then its fixtures and people from back to
+		/// front, and in a cursor mode the cursor, which the view follows across.
+		/// </summary>
+		private void DrawGameScreen()
+		{
+			Graphics g = gameScreen_.GetGraphics();
+			g.Clear();
+			Map map = apdat_.map_[apdat_.floor_];
+			MapChip sel = apdat_.selChip_;
+			bool cursor = state_ == State_Building || state_ == State_Fix || state_ == State_Remove;
+			if (cursor && sel != null && sel.map_ == map)
+			{
+				viewX_ = AppData.Clamp(viewX_, sel.x_ + Map.CHIP_WIDTH - GetGameWidth(), sel.x_ - Map.CHIP_WIDTH);
+			}
+			g.SetOrigin(-viewX_, ViewY());
+			apdat_.resChip_.seb[0].DrawFrame(g, Map.ORIGIN_X, Map.ORIGIN_Y, apdat_.resChip_.img, map.floorType_, -1);
+			Vector drawn = new Vector();
+			foreach (MapChip[] row in map.chips_)
+			{
+				foreach (MapChip chip in row)
+				{
+					if (chip.parent_ == null && chip.model_ != null)
+					{
+						drawn.AddElement(chip);
 					}
 				}
 			}
-
-			// 資材ウィンドウ
-			if (state_ == State_StockList || leftState_ == State_StockList || rightState_ == State_StockList) {
-				errLine_ = 1000;
-				int x = subWndX_;
-				// The stock list's neighbour positions are one width minus 1 px away. The customer
-				// list uses -VIEW_W + 1 and +VIEW_W.
-				if (leftState_ == State_StockList) x = subWndX_ - VIEW_W + 1;
-				if (rightState_ == State_StockList) x = subWndX_ + VIEW_W - 1;
-
-				int old_w = VIEW_W;
-				int old_h = VIEW_H;
-
-				VIEW_W = view_.GetGameWidth();
-				// The stock list excludes the top bar height, while the customer list below uses
-				// the full height.
-				VIEW_H = view_.GetGameHeight() - VIEW_Y;
-
-				int ox = g.GetOriginX();
-				int oy = g.GetOriginY();
-
-				g.SetOrigin(x, 0);
-				DrawStockList(g);
-
-				g.SetOrigin(ox, oy);
-				VIEW_W = old_w;
-				VIEW_H = old_h;
-			}
-
-			// お客様ウィンドウ
-			if (state_ == State_CustomerList || leftState_ == State_CustomerList || rightState_ == State_CustomerList) {
-				errLine_ = 1300;
-				int x = subWndX_;
-				if (leftState_ == State_CustomerList) x = subWndX_ - VIEW_W + 1;
-				if (rightState_ == State_CustomerList) x = subWndX_ + VIEW_W;
-				int old_w = VIEW_W;
-				int old_h = VIEW_H;
-
-				VIEW_W = view_.GetGameWidth();
-				VIEW_H = view_.GetGameHeight();
-
-				int ox = g.GetOriginX();
-				int oy = g.GetOriginY();
-
-				g.SetOrigin(x, 0);
-				DrawCustomerList(g);
-
-				g.SetOrigin(ox, oy);
-				VIEW_W = old_w;
-				VIEW_H = old_h;
-
-				errLine_ = 1310;
-				DrawModeMenu(g, 8, 53 - 26, 2, changeState_Frame_);
-				errLine_ = 1320;
-
-				errLine_ = 1330;
-			}
-			// 下部パネル
-			if (draw_info_ == true) {
-				if (state_ == State_MainUp || leftState_ == State_MainUp || rightState_ == State_MainUp) {
-					int ox = g.GetOriginX();
-					int oy = g.GetOriginY();
-					int old_w = VIEW_W;
-					int old_h = VIEW_H;
-
-					VIEW_W = GetGameWidth();
-					VIEW_H = view_.GetGameHeight() - (240);
-
-					int x = subWndX_;
-					if (leftState_ == State_MainUp) x = subWndX_ - VIEW_W;
-					if (rightState_ == State_MainUp) x = subWndX_ + VIEW_W;
-
-					Character f = null;
-					int foffy = 0;
-					// A followed character in state 0 raises the panel by 2 px per frame, and in
-					// state 8 it lowers it from 24 px. For state 0 at frame 5, foffy is -10 and
-					// the origin y is height - 230. In any other state the panel is skipped and
-					// foffy becomes -26.
-					if (apdat_.save_.ints[53] != -1) {
-						if (apdat_.save_.ints[53] != -1) {
-							f = apdat_.characters_[apdat_.save_.ints[53]];
-							int followFrame = f.coordinateInfo_.frame_;
-							if (f.coordinateInfo_.state_ != 9) {
-								if (f.coordinateInfo_.state_ == 0) {
-									foffy += -followFrame * 2;
-								}
-								else if (f.coordinateInfo_.state_ == 8) {
-									foffy += -(24) + followFrame * 2;
-								}
-								else {
-									f = null;
-								}
-							}
-							else {
-								f = null;
-							}
-						}
-						
-						if (f != null) {
-							g.SetOrigin(x, view_.GetGameHeight() - (240 + foffy));
-							DrawBottomPannel(g);
-							g.SetOrigin(ox, oy);
-						}
-						else {
-							foffy = -26;
-						}
-					}
-					else {
-						g.SetOrigin(x, view_.GetGameHeight() - (240));
-						DrawBottomPannel(g);
-						g.SetOrigin(ox, oy);
-					}
-					// h bounds the popup buffer clip drawn further down.
-					h = view_.GetGameHeight() - (BOTTOM_PANEL_HEIGHT) - foffy;
-					VIEW_W = old_w;
-					VIEW_H = old_h;
+			for (int i = 0; i < apdat_.allHumans_.Size(); i++)
+			{
+				if (((Human)apdat_.allHumans_.ElementAt(i)).floor_ == map.floor_)
+				{
+					drawn.AddElement(apdat_.allHumans_.ElementAt(i));
 				}
 			}
-			// 月間売上.
-			if (state_ == State_MainUp ||
-				state_ == State_StockList ||
-				state_ == State_CustomerList) {
-				errLine_ = 1340;
-				int ox = g.GetOriginX();
-				int oy = g.GetOriginY();
-				int old_w = VIEW_W;
-				int old_h = VIEW_H;
-
-				g.SetOrigin(0, (GetGameHeight() - (215)) / 2);
-				// An index of -1 means there is no entry, and monthly sales are drawn only while
-				// this form is on top.
-				int loanIndex = apdat_.save_.ints[19];
-				if (loanIndex != -1) {
-					if (formMan_.GetTopForm() == this) {
-						DrawMonthlySales(g, loanIndex);
-					}
-				}
-
-				g.SetOrigin(ox, oy);
-				VIEW_W = old_w;
-				VIEW_H = old_h;
+			object[] items = new object[drawn.Size()];
+			float[] depth = new float[items.Length];
+			for (int i = 0; i < items.Length; i++)
+			{
+				items[i] = drawn.ElementAt(i);
+				// A person stands in front of a fixture on the same line.
+				depth[i] = (items[i] is MapChip) ? ((MapChip)items[i]).y_ : ((Human)items[i]).y_ + 0.5f;
 			}
-
-			if (draw_info_ == true) {
-				int ox = g.GetOriginX();
-				int oy = g.GetOriginY();
-				int old_w = VIEW_W;
-				int old_h = VIEW_H;
-
-				if (state_ == State_MainUp ||
-					state_ == State_StockList ||
-					state_ == State_CustomerList) {
-					// Both clip stacks are cleared so that popup buffers are not cut by clips set
-					// earlier in the frame.
-					g.ClearClip();
-					Seb.ClearClip();
-					
-					// ポップアップ表示色バッファを表示.
-					if (state_ == State_MainUp || leftState_ == State_MainUp || rightState_ == State_MainUp) {
-						int x = subWndX_;
-						if (leftState_ == State_MainUp) x = subWndX_ - VIEW_W;
-						if (rightState_ == State_MainUp) x = subWndX_ + VIEW_W;
-						g.SetOrigin(0, 0);
-						// For state 0 the coordinate panel ends at height - 2 * frame. For state 8
-						// it ends at height - 24 + 2 * frame. For example, state 0 at frame 6
-						// gives height - 12.
-						int mainOffy = view_.GetGameHeight() - BOTTOM_PANEL_HEIGHT;
-						int viewSub = 24;
-						Character f = null;
-						if (apdat_.save_.ints[53] != -1) {
-							f = apdat_.characters_[apdat_.save_.ints[53]];
-							if (f.coordinateInfo_.state_ != 9) {
-								mainOffy = view_.GetGameHeight() - viewSub;
-								int followFrame = f.coordinateInfo_.frame_;
-								if (f.coordinateInfo_.state_ == 0) {
-									mainOffy += (viewSub - followFrame * 2);
-								}
-								else if (f.coordinateInfo_.state_ == 8) {
-									mainOffy += (followFrame * 2);
-								}
-							}
-							else {
-								f = null;
-							}
-						}
-						if (formMan_.GetTopForm() == this) {
-							DrawModeMenu(g, 8, 53 - 26, 1, changeState_Frame_);
-						}
-						g.ClipRect(x, 0, VIEW_W, h, true);
-						apdat_.DrawPopupBuffer(g, x, h);
-						g.PopClip();
-
-						if (f != null) {
-							f.coordinateInfo_.Draw(g, x, mainOffy, f.coordinateInfo_.frame_);
-						}
-					}
-					if (state_ == State_StockList || leftState_ == State_StockList || rightState_ == State_StockList) {
-						int x = subWndX_;
-						if (leftState_ == State_StockList) x = subWndX_ - VIEW_W;
-						if (rightState_ == State_StockList) x = subWndX_ + VIEW_W;
-						g.SetOrigin(0, 0);
-						h = view_.GetGameHeight() - BOTTOM_PANEL_HEIGHT;
-						g.ClipRect(x, 0, VIEW_W, h, true);
-						apdat_.DrawPopupBuffer(g, x, h);
-						g.PopClip();
-					}
-					if (state_ == State_CustomerList || leftState_ == State_CustomerList || rightState_ == State_CustomerList) {
-						int x = subWndX_;
-						if (leftState_ == State_CustomerList) x = subWndX_ - VIEW_W;
-						if (rightState_ == State_CustomerList) x = subWndX_ + VIEW_W;
-						g.SetOrigin(0, 0);
-						h = view_.GetGameHeight();
-						g.ClipRect(x, 0, VIEW_W, h, true);
-						apdat_.DrawPopupBuffer(g, x, h);
-						g.PopClip();
-					}
-					errLine_ = 1350;
+			System.Array.Sort(depth, items);
+			foreach (object item in items)
+			{
+				if (item is MapChip)
+				{
+					MapChip chip = (MapChip)item;
+					apdat_.resChip_.seb[1].DrawFrame(g, chip.x_, chip.y_, apdat_.resChip_.img, chip.model_.id_, chip.layout_);
 				}
-
-				g.SetOrigin(ox, oy);
-			}
-
-
-			// ショッパーズ広告.
-			if (draw_info_ == true && 
-				bririlin.unity.util.Language.English() == true &&
-				state_ != State_StockList &&
-				state_ != State_CustomerList &&
-				state_ != State_Building &&
-				state_ != State_Fix &&
-				state_ != State_Remove) {
-				int count2 = 0;
-				for (int f = 0;f < apdat_.map_.Length;f++) {
-					if (apdat_.map_[f].enable_ == true) {
-						count2++;
-					}
-				}
-				if (shoppersY_ < VIEW_Y + 166) {
-					int ox = g.GetOriginX();
-					int oy = g.GetOriginY();
-					int old_w = VIEW_W;
-					int old_h = VIEW_H;
-					VIEW_W = GetGameWidth();
-					VIEW_H = view_.GetGameHeight() - (240);
-		
-					int x = subWndX_;
-					if (leftState_ == State_MainUp) x = subWndX_ - VIEW_W;
-					if (rightState_ == State_MainUp) x = subWndX_ + VIEW_W;
-					g.SetOrigin(x, view_.GetGameHeight() - (240));
-					
-					// Alpha grows as the ad nears VIEW_Y + 166. A distance of 3 gives a = 127 and
-					// a distance of 1 gives 212.
-					int a = (int)((6 - ((VIEW_Y + 166) - shoppersY_)) / 6f * 255);
-					g.SetRenderMode(1, 255 - a, a);
-					apdat_.resCom_.seb[133].DrawFrame(g, 23, shoppersY_, apdat_.resCom_.img, 0, -1);
-					g.SetRenderMode(0, 255, 0);
-					
-					g.SetOrigin(ox, oy);
-					VIEW_W = old_w;
-					VIEW_H = old_h;
+				else
+				{
+					Human human = (Human)item;
+					human.Draw(g, (int)human.x_, (int)human.y_, human.frame_);
 				}
 			}
-
-			// 窓ボタンタッチ状態
-			if (frameWndBtn_ > 0) {
-				--frameWndBtn_;
+			if (cursor && sel != null && sel.map_ == map)
+			{
+				apdat_.resCom_.seb[6].Draw(g, sel.x_, sel.y_, apdat_.resCom_.img, -1);
 			}
-
-			if (frameWndBtn_ > 0 ||
-				state_ == State_Building ||
-				state_ == State_Fix ||
-				state_ == State_Remove) {
-				int ox = g.GetOriginX();
-				int oy = g.GetOriginY();
-
-				g.SetOrigin(0, VIEW_Y);
-				if (state_ == State_MainUp ||
-					state_ == State_StockList ||
-					state_ == State_CustomerList) {
-					surface.GameView.AddTouch(g, 30, 0, GetGameHeight() / 2, 
-											apdat_.resCom_.seb[132], 3, 16, 
-											TouchOption.Create(1));
-					surface.GameView.AddTouch(g, 30, GetGameWidth(), GetGameHeight() / 2, 
-											apdat_.resCom_.seb[132], 1, 18,
-											TouchOption.Create(1));
-				}
-				if (state_ == State_MainUp ||
-					state_ == State_Building ||
-					state_ == State_Fix ||
-					state_ == State_Remove) {
-					// The floor arrows are offered only where a floor exists above or below.
-					if (!IsTopFloor(apdat_.floor_)) {
-						// 上表示.
-						surface.GameView.AddTouch(g, 30, GetGameWidth() / 2, 0, 
-												apdat_.resCom_.seb[132], 0, 17);
-					}
-					if (!IsBottomFloor(apdat_.floor_)) {
-						// 下表示.
-						surface.GameView.AddTouch(g, 30, GetGameWidth() / 2, GetGameHeight(), 
-												apdat_.resCom_.seb[132], 2, 19);
-					}
-				}
-				g.SetOrigin(ox, oy);
-			}
-			else if (state_ == State_MainUp ||
-					 state_ == State_StockList ||
-					 state_ == State_CustomerList) {
-				int ox = g.GetOriginX();
-				int oy = g.GetOriginY();
-
-				g.SetOrigin(0, VIEW_Y);
-				if (state_ == State_MainUp) {
-					surface.GameView.AddTouch(g, 31, 0, GetGameHeight() / 2, 
-											apdat_.resCom_.seb[132], 3, 16, 
-											TouchOption.Create(1));
-					surface.GameView.AddTouch(g, 31, GetGameWidth(), GetGameHeight() / 2, 
-											apdat_.resCom_.seb[132], 1, 18,
-											TouchOption.Create(1));
-				}
-				else {
-					surface.GameView.AddTouch(g, 31, 0, GetGameHeight() / 2, 
-											apdat_.resCom_.seb[132], 3, 16, 
-											TouchOption.Create(1));
-					surface.GameView.AddTouch(g, 31, GetGameWidth(), GetGameHeight() / 2, 
-											apdat_.resCom_.seb[132], 1, 18,
-											TouchOption.Create(1));
-				}				
-				if (state_ == State_MainUp) {
-					if (!IsTopFloor(apdat_.floor_)) {
-						// 上表示.
-						surface.GameView.AddTouch(g, 31, GetGameWidth() / 2, 0, 
-												apdat_.resCom_.seb[132], 0, 17);
-					}
-					if (!IsBottomFloor(apdat_.floor_)) {
-						// 下表示.
-						surface.GameView.AddTouch(g, 31, GetGameWidth() / 2, GetGameHeight(), 
-												apdat_.resCom_.seb[132], 2, 19);
-					}
-				}
-				g.SetOrigin(ox, oy);
+			if (state_ == State_Fix && apdat_.changeChip_ != null && apdat_.changeChip_.map_ == map)
+			{
+				apdat_.resCom_.seb[7].Draw(g, apdat_.changeChip_.x_, apdat_.changeChip_.y_, apdat_.resCom_.img, -1);
 			}
 		}
 	}
