@@ -25,14 +25,14 @@ namespace form
 		private void Draw2(Graphics g)
 		{
 			Font font = g.GetFont (null);
-			string @string;
+			string title;
 			if (this.type_ == 12 || this.type_ == TYPE_COORDINATE_CLOTH || this.type_ == TYPE_CLOTH_ITEM || this.type_ == TYPE_CLOTH_LIST || this.type_ == TYPE_CHANGE_CLOTH) {
 				// Each step stores its own marker in errLine_, so the last step reached before a
 				// failure can be read back.
 				this.errLine_ = 20000;
-				int num;
-				int num2;
-				int num3;
+				int barFrame;
+				int markerX;
+				int otherSlot;
 				// These two modes draw nothing at all, not even the window, until a chip with a
 				// model is selected.
 				if (this.type_ == 12 || this.type_ == TYPE_CHANGE_CLOTH) {
@@ -43,24 +43,24 @@ namespace form
 					if (this.apdat_.selChip_.model_ == null) {
 						return;
 					}
-					@string = StringUtil.Replace (MyFormBase.LT ("<0>に置く洋服"), this.apdat_.selChip_.model_.name_);
+					title = StringUtil.Replace (MyFormBase.LT ("<0>に置く洋服"), this.apdat_.selChip_.model_.name_);
 					this.errLine_ = 20020;
 				} else if (this.type_ == TYPE_CLOTH_ITEM) {
-					@string = StringUtil.Replace (MyFormBase.LT ("<0>を使う洋服"), this.item_.name_);
+					title = StringUtil.Replace (MyFormBase.LT ("<0>を使う洋服"), this.item_.name_);
 				} else if (this.type_ == TYPE_CLOTH_LIST) {
-					@string = MyFormBase.LT ("洋服一覧");
+					title = MyFormBase.LT ("洋服一覧");
 				} else {
-					@string = MyFormBase.LT ("衣類の選択");
+					title = MyFormBase.LT ("衣類の選択");
 				}
 				this.errLine_ = 20030;
 				// The page counter appears only when there is more than one page, and is shown
 				// from 1. Example: page_ 0 of 3 pages reads " 1/3".
 				if (this.clothes_.Length > 1) {
-					@string = string.Concat (new object[]{ @string, " ", this.page_ + 1, "/", this.clothes_.Length });
+					title = string.Concat (new object[]{ title, " ", this.page_ + 1, "/", this.clothes_.Length });
 				}
 			
 				this.errLine_ = 20040;
-				this.apdat_.DrawWindow (g, 220, 180, 25, @string, 120, 11);
+				this.apdat_.DrawWindow (g, 220, 180, 25, title, 120, 11);
 				this.apdat_.DrawBox (g, 19, TYPE_NEW_CONTRACT, 221, 219);
 				this.errLine_ = 20050;
 			
@@ -79,12 +79,12 @@ namespace form
 			
 				this.errLine_ = 20060;
 				int colorOfRGB = Graphics.GetColorOfRGB (158, 169, 191);
-				int colorOfRGB2 = Graphics.GetColorOfRGB (232, 232, 232);
-				int colorOfRGB3 = Graphics.GetColorOfRGB (243, 249, 255);
-				int colorOfRGB4 = Graphics.GetColorOfRGB (255, 241, 216);
-				int colorOfRGB5 = Graphics.GetColorOfRGB (217, 224, 255);
-				int colorOfRGB6 = Graphics.GetColorOfRGB (104, 255, TYPE_CHANGE_JOB);
-				int colorOfRGB7 = Graphics.GetColorOfRGB (TYPE_RANKING_CONFIRM, 189, 0);
+				int valueEdgeColor = Graphics.GetColorOfRGB (232, 232, 232);
+				int labelEdgeColor = Graphics.GetColorOfRGB (243, 249, 255);
+				int labelColor = Graphics.GetColorOfRGB (255, 241, 216);
+				int valueColor = Graphics.GetColorOfRGB (217, 224, 255);
+				int gaugeColor = Graphics.GetColorOfRGB (104, 255, TYPE_CHANGE_JOB);
+				int markerColor = Graphics.GetColorOfRGB (TYPE_RANKING_CONFIRM, 189, 0);
 			
 				this.errLine_ = 20070;
 				// Coordinate mode draws the stat-bar background; the other modes draw the fixed
@@ -92,13 +92,13 @@ namespace form
 				if (this.type_ == TYPE_COORDINATE_CLOTH) {
 					this.DrawParametersBack (g, 24, 179);
 				} else {
-					g.SetColor (colorOfRGB4);
+					g.SetColor (labelColor);
 					g.FillRect (23f, 181f, 37f, 16f);
 					g.FillRect (23f, 197f, 37f, 16f);
 					g.FillRect (120f, 181f, 37f, 16f);
 					g.FillRect (120f, 197f, 37f, 16f);
  
-					g.SetColor (colorOfRGB5);
+					g.SetColor (valueColor);
 					g.FillRect (61f, 181f, 59f, 16f);
 					g.FillRect (61f, 197f, 59f, 16f);
 					g.FillRect (158f, 181f, 57f, 16f);
@@ -106,13 +106,13 @@ namespace form
  
 					g.FillRect (22f, 161f, 195f, 1f);
 				
-					g.SetColor (colorOfRGB3);
+					g.SetColor (labelEdgeColor);
 					g.DrawRect (23f, 181f, 37f, 16f);
 					g.DrawRect (23f, 197f, 37f, 16f);
 					g.DrawRect (120f, 181f, 37f, 16f);
 					g.DrawRect (120f, 197f, 37f, 16f);
 				
-					g.SetColor (colorOfRGB2);
+					g.SetColor (valueEdgeColor);
 					g.DrawRect (61f, 181f, 57f, 16f);
 					g.DrawRect (61f, 197f, 57f, 16f);
 					g.DrawRect (158f, 181f, 57f, 16f);
@@ -133,8 +133,8 @@ namespace form
 				}
 			
 				this.errLine_ = 20080;
-				int num4 = 0;
-				int num5 = 0;
+				int cellX = 0;
+				int cellY = 0;
 			
 				this.errLine_ = 20090;
 				for (int i = 0; i < this.clothes_ [this.page_].Length; i++) {
@@ -145,14 +145,14 @@ namespace form
 						// of 7. Example: page 1, row 2, column 3 gives 21 + 14 + 3 = 38. break
 						// leaves only this row; every later row breaks at once, since its indices
 						// are larger.
-						int num6 = this.page_ * 21 + i * 7 + j;
-						if (num6 >= this.apdat_.clothes_.Length) {
+						int clothIndex = this.page_ * 21 + i * 7 + j;
+						if (clothIndex >= this.apdat_.clothes_.Length) {
 							break;
 						}
 					
 						this.errLine_ = 20120;
-						num5 = TYPE_CLOTH_MENU + 26 * i;
-						num4 = TYPE_BUILD_RACK + 26 * j;
+						cellY = TYPE_CLOTH_MENU + 26 * i;
+						cellX = TYPE_BUILD_RACK + 26 * j;
 						data.Cloth cloth = this.clothes_ [this.page_] [i] [j];
 					
 						if (cloth == null) {
@@ -168,7 +168,7 @@ namespace form
 							// unavailable.
 							if ((this.type_ == TYPE_COORDINATE_CLOTH && cloth.refCount_ > 0) || (this.type_ != TYPE_COORDINATE_CLOTH && cloth.visible_)) {
 								this.errLine_ = 20150;
-								this.apdat_.resCom_.seb [TYPE_FORECAST].DrawFrame (g, (float)(num4 - 1), (float)num5, this.apdat_.resCom_.img, 0, -1);
+								this.apdat_.resCom_.seb [TYPE_FORECAST].DrawFrame (g, cellX - 1, cellY, this.apdat_.resCom_.img, 0, -1);
 								this.errLine_ = 20160;
 								g.SetColor (AppData.COLOR_TEXT_BLACK);
 								if (cloth != null) {
@@ -211,17 +211,17 @@ namespace form
 										int dandy = cloth.GetDandy (true);
 										int sexy = cloth.GetSexy (true);
 									
-										bool flag = false;
+										bool sameCoordinateType = false;
 										// This picks the other of the two coordinate slots:
 										// select2_ 0 gives 1 and 1 gives 0. The added 2 keeps the
 										// operand non-negative, so select2_ of -1 gives 0 rather
 										// than a negative index.
-										num3 = (this.select2_ + 1 + 2) % 2;
+										otherSlot = (this.select2_ + 1 + 2) % 2;
 										// The flag is set when the other slot already holds a
 										// garment of the same coordinateType_. In that case
 										// cloth_'s values are subtracted below instead of added.
-										if (this.coordinateClothes_ [num3] != null && this.coordinateClothes_ [num3].coordinateType_ == cloth.coordinateType_) {
-											flag = true;
+										if (this.coordinateClothes_ [otherSlot] != null && this.coordinateClothes_ [otherSlot].coordinateType_ == cloth.coordinateType_) {
+											sameCoordinateType = true;
 										}
 									
 										// Gender 2 means the garment is for both sexes, as the
@@ -240,7 +240,7 @@ namespace form
 											// values count against the total when it does not suit
 											// chara_'s gender or when it shares a type with the
 											// other slot; otherwise they add.
-											if ((this.cloth_.gender_ != 2 && this.chara_.gender_ != this.cloth_.gender_) || flag) {
+											if ((this.cloth_.gender_ != 2 && this.chara_.gender_ != this.cloth_.gender_) || sameCoordinateType) {
 												casual -= this.cloth_.GetCasual (true);
 												grade -= this.cloth_.GetGrade (true);
 												dandy -= this.cloth_.GetDandy (true);
@@ -276,94 +276,94 @@ namespace form
 										this.apdat_.resCom_.DrawSeb (g, 82f, 200f, 122, 0);
 										this.apdat_.resCom_.DrawSeb (g, 178f, 200f, 122, 0);
 									
-										num = 1;
+										barFrame = 1;
 										// Frame 2 marks a value still below the coordinate's
 										// target; frame 1 marks one that meets it.
 										if (casual < this.coordinate_.casual_) {
-											num = 2;
+											barFrame = 2;
 										}
-										this.apdat_.DrawSeb (g, 82, 181, this.apdat_.resCom_.seb [122], this.apdat_.resCom_.img, num, casual * 1000 / 20, 1000);
+										this.apdat_.DrawSeb (g, 82, 181, this.apdat_.resCom_.seb [122], this.apdat_.resCom_.img, barFrame, casual * 1000 / 20, 1000);
 										// This is the target marker. The target is scaled to
 										// 0..1000 (20 means full) and clamped, then mapped across
 										// TYPE_BUILD_RACK pixels from x 84. Example: a target of
 										// 10 gives 500, so the marker sits at 84 + TYPE_BUILD_RACK
 										// / 2, with integer division.
-										num2 = AppData.Clamp (this.coordinate_.casual_ * 1000 / 20, 0, 1000);
-										num2 = 84 + TYPE_BUILD_RACK * num2 / 1000;
-										g.SetColor (colorOfRGB7);
-										g.FillRect ((float)num2, 183f, 1f, 10f);
+										markerX = AppData.Clamp (this.coordinate_.casual_ * 1000 / 20, 0, 1000);
+										markerX = 84 + TYPE_BUILD_RACK * markerX / 1000;
+										g.SetColor (markerColor);
+										g.FillRect (markerX, 183f, 1f, 10f);
 									
-										num = 1;
+										barFrame = 1;
 										if (grade < this.coordinate_.grade_) {
-											num = 2;
+											barFrame = 2;
 										}
-										this.apdat_.DrawSeb (g, 178, 181, this.apdat_.resCom_.seb [122], this.apdat_.resCom_.img, num, grade * 1000 / 20, 1000);
-										num2 = AppData.Clamp (this.coordinate_.grade_ * 1000 / 20, 0, 1000);
-										num2 = 180 + TYPE_BUILD_RACK * num2 / 1000;
-										g.SetColor (colorOfRGB7);
-										g.FillRect ((float)num2, 183f, 1f, 10f);
+										this.apdat_.DrawSeb (g, 178, 181, this.apdat_.resCom_.seb [122], this.apdat_.resCom_.img, barFrame, grade * 1000 / 20, 1000);
+										markerX = AppData.Clamp (this.coordinate_.grade_ * 1000 / 20, 0, 1000);
+										markerX = 180 + TYPE_BUILD_RACK * markerX / 1000;
+										g.SetColor (markerColor);
+										g.FillRect (markerX, 183f, 1f, 10f);
 									
-										num = 1;
+										barFrame = 1;
 										if (dandy < this.coordinate_.dandy_) {
-											num = 2;
+											barFrame = 2;
 										}
-										this.apdat_.DrawSeb (g, 82, 200, this.apdat_.resCom_.seb [122], this.apdat_.resCom_.img, num, dandy * 1000 / 20, 1000);
-										num2 = AppData.Clamp (this.coordinate_.dandy_ * 1000 / 20, 0, 1000);
-										num2 = 84 + TYPE_BUILD_RACK * num2 / 1000;
-										g.SetColor (colorOfRGB7);
-										g.FillRect ((float)num2, 202f, 1f, 10f);
+										this.apdat_.DrawSeb (g, 82, 200, this.apdat_.resCom_.seb [122], this.apdat_.resCom_.img, barFrame, dandy * 1000 / 20, 1000);
+										markerX = AppData.Clamp (this.coordinate_.dandy_ * 1000 / 20, 0, 1000);
+										markerX = 84 + TYPE_BUILD_RACK * markerX / 1000;
+										g.SetColor (markerColor);
+										g.FillRect (markerX, 202f, 1f, 10f);
 									
-										num = 1;
+										barFrame = 1;
 										if (sexy < this.coordinate_.sexy_) {
-											num = 2;
+											barFrame = 2;
 										}
-										this.apdat_.DrawSeb (g, 178, 200, this.apdat_.resCom_.seb [122], this.apdat_.resCom_.img, num, sexy * 1000 / 20, 1000);
-										num2 = AppData.Clamp (this.coordinate_.sexy_ * 1000 / 20, 0, 1000);
-										num2 = 180 + TYPE_BUILD_RACK * num2 / 1000;
-										g.SetColor (colorOfRGB7);
-										g.FillRect ((float)num2, 202f, 1f, 10f);
+										this.apdat_.DrawSeb (g, 178, 200, this.apdat_.resCom_.seb [122], this.apdat_.resCom_.img, barFrame, sexy * 1000 / 20, 1000);
+										markerX = AppData.Clamp (this.coordinate_.sexy_ * 1000 / 20, 0, 1000);
+										markerX = 180 + TYPE_BUILD_RACK * markerX / 1000;
+										g.SetColor (markerColor);
+										g.FillRect (markerX, 202f, 1f, 10f);
 										this.errLine_ = 20220;
 									} else {
 										this.errLine_ = 20230;
 										int priceMin = cloth.GetPriceMin ();
-										int num7 = this.apdat_.GetClothPriceRank (priceMin);
-										int num8 = 0;
-										num8 = this.apdat_.GetRankGaugeWidth (priceMin, 15000, TYPE_CHANGE_JOB);
-										g.SetColor (colorOfRGB6);
-										g.FillRect (61f, 182f, (float)num8, 15f);
+										int rank = this.apdat_.GetClothPriceRank (priceMin);
+										int gaugeWidth = 0;
+										gaugeWidth = this.apdat_.GetRankGaugeWidth (priceMin, 15000, TYPE_CHANGE_JOB);
+										g.SetColor (gaugeColor);
+										g.FillRect (61f, 182f, gaugeWidth, 15f);
 									
 										this.errLine_ = 20240;
-										this.apdat_.resCom_.seb [109].DrawFrame (g, 82f, 184f, this.apdat_.resCom_.img, num7, -1);
+										this.apdat_.resCom_.seb [109].DrawFrame (g, 82f, 184f, this.apdat_.resCom_.img, rank, -1);
 									
 										this.errLine_ = 20250;
-										num7 = this.apdat_.GetClothPrimeCostRank (cloth.GetPrimeCost ());
-										num8 = this.apdat_.GetRankGaugeWidthRev (cloth.GetPrimeCost (), 4000, TYPE_CHANGE_JOB);
-										g.SetColor (colorOfRGB6);
-										g.FillRect (159f, 182f, (float)num8, 15f);
+										rank = this.apdat_.GetClothPrimeCostRank (cloth.GetPrimeCost ());
+										gaugeWidth = this.apdat_.GetRankGaugeWidthRev (cloth.GetPrimeCost (), 4000, TYPE_CHANGE_JOB);
+										g.SetColor (gaugeColor);
+										g.FillRect (159f, 182f, gaugeWidth, 15f);
 									
 										this.errLine_ = 20260;
 										g.SetColor (AppData.COLOR_TEXT_BLACK);
-										g.DrawString (AppData.RANK_GRADE_PRIMECOST_TEXT [num7], 188f, 184f, 2);
+										g.DrawString (AppData.RANK_GRADE_PRIMECOST_TEXT [rank], 188f, 184f, 2);
 									
 										this.errLine_ = 20270;
 										int popularityMin = cloth.GetPopularityMin ();
-										num7 = this.apdat_.GetClothRank (popularityMin);
-										num8 = this.apdat_.GetRankGaugeWidth (popularityMin, 200, TYPE_CHANGE_JOB);
-										g.SetColor (colorOfRGB6);
-										g.FillRect (61f, 198f, (float)num8, 15f);
+										rank = this.apdat_.GetClothRank (popularityMin);
+										gaugeWidth = this.apdat_.GetRankGaugeWidth (popularityMin, 200, TYPE_CHANGE_JOB);
+										g.SetColor (gaugeColor);
+										g.FillRect (61f, 198f, gaugeWidth, 15f);
 									
 										this.errLine_ = 20280;
-										this.apdat_.resCom_.seb [109].DrawFrame (g, 82f, 200f, this.apdat_.resCom_.img, num7, -1);
+										this.apdat_.resCom_.seb [109].DrawFrame (g, 82f, 200f, this.apdat_.resCom_.img, rank, -1);
 									
 										this.errLine_ = 20290;
 										int appealMin = cloth.GetAppealMin ();
-										num7 = this.apdat_.GetClothRank (appealMin);
-										num8 = this.apdat_.GetRankGaugeWidth (appealMin, 200, TYPE_CHANGE_JOB);
-										g.SetColor (colorOfRGB6);
-										g.FillRect (159f, 198f, (float)num8, 15f);
+										rank = this.apdat_.GetClothRank (appealMin);
+										gaugeWidth = this.apdat_.GetRankGaugeWidth (appealMin, 200, TYPE_CHANGE_JOB);
+										g.SetColor (gaugeColor);
+										g.FillRect (159f, 198f, gaugeWidth, 15f);
 									
 										this.errLine_ = 20300;
-										this.apdat_.resCom_.seb [109].DrawFrame (g, 180f, 200f, this.apdat_.resCom_.img, num7, -1);
+										this.apdat_.resCom_.seb [109].DrawFrame (g, 180f, 200f, this.apdat_.resCom_.img, rank, -1);
 										this.errLine_ = 20310;
 									}
 								}
@@ -397,14 +397,14 @@ namespace form
 								this.errLine_ = 20360;
 							} else {
 								this.errLine_ = 20370;
-								this.apdat_.resCom_.seb [TYPE_FORECAST].DrawFrame (g, (float)(num4 - 1), (float)num5, this.apdat_.resCom_.img, 2, -1);
+								this.apdat_.resCom_.seb [TYPE_FORECAST].DrawFrame (g, cellX - 1, cellY, this.apdat_.resCom_.img, 2, -1);
 								this.errLine_ = 20380;
 							}
 						
 							this.errLine_ = 20390;
 							// The cursor sprite is drawn only on the selected cell, offset below
 							// its top-left corner.
-							this.apdat_.resCom_.seb [7].Draw (g, (float)(num4 - 5), (float)(num5 + 13), this.apdat_.resCom_.img, -1);
+							this.apdat_.resCom_.seb [7].Draw (g, cellX - 5, cellY + 13, this.apdat_.resCom_.img, -1);
 							this.errLine_ = 20400;
 						} else {
 						
@@ -412,9 +412,9 @@ namespace form
 							if ((this.type_ == TYPE_COORDINATE_CLOTH && cloth.refCount_ > 0) || (this.type_ != TYPE_COORDINATE_CLOTH && cloth.visible_)) {
 								// An available cell that is not selected uses frame 1 at the
 								// unshifted x; other frames are drawn one pixel left.
-								this.apdat_.resCom_.seb [TYPE_FORECAST].DrawFrame (g, (float)num4, (float)num5, this.apdat_.resCom_.img, 1, -1);
+								this.apdat_.resCom_.seb [TYPE_FORECAST].DrawFrame (g, cellX, cellY, this.apdat_.resCom_.img, 1, -1);
 							} else {
-								this.apdat_.resCom_.seb [TYPE_FORECAST].DrawFrame (g, (float)(num4 - 1), (float)num5, this.apdat_.resCom_.img, 2, -1);
+								this.apdat_.resCom_.seb [TYPE_FORECAST].DrawFrame (g, cellX - 1, cellY, this.apdat_.resCom_.img, 2, -1);
 							}
 							this.errLine_ = 20420;
 						}
@@ -425,13 +425,13 @@ namespace form
 							// visible_ is already true here, so outside coordinate mode this
 							// passes always. In coordinate mode it also needs refCount_ > 0.
 							if ((this.type_ == TYPE_COORDINATE_CLOTH && cloth.refCount_ > 0) || (this.type_ != TYPE_COORDINATE_CLOTH && cloth.visible_)) {
-								this.apdat_.resCom_.seb [23].DrawFrame (g, (float)(num4 + 4), (float)(num5 + 6), this.apdat_.resCom_.img, cloth.icon_, -1);
+								this.apdat_.resCom_.seb [23].DrawFrame (g, cellX + 4, cellY + 6, this.apdat_.resCom_.img, cloth.icon_, -1);
 							}
 							this.errLine_ = 20450;
 							// Outside coordinate mode, a visible garment that nothing references
 							// gets an extra overlay frame.
 							if (this.type_ != TYPE_COORDINATE_CLOTH && cloth.refCount_ == 0) {
-								this.apdat_.resCom_.seb [TYPE_CHANGE_CLOTH].DrawFrame (g, (float)(num4 + 1), (float)num5, this.apdat_.resCom_.img, 0, -1);
+								this.apdat_.resCom_.seb [TYPE_CHANGE_CLOTH].DrawFrame (g, cellX + 1, cellY, this.apdat_.resCom_.img, 0, -1);
 							}
 							this.errLine_ = 20460;
 						}
@@ -439,7 +439,7 @@ namespace form
 						// The touch id puts the garment id under flag bit 131072 (0x20000). Ids of
 						// 131072 or more would collide with the flag. Null cells skipped above get
 						// no touch area.
-						GameView.AddTouch (g, 3, num4, num5, 26, 26, 131072 | cloth.id_, bririlin.unity.surface.TouchOption.Create (16));
+						GameView.AddTouch (g, 3, cellX, cellY, 26, 26, 131072 | cloth.id_, bririlin.unity.surface.TouchOption.Create (16));
 						this.errLine_ = 20470;
 					}
 					this.errLine_ = 20480;
