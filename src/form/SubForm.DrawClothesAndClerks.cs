@@ -446,13 +446,13 @@ namespace form
 				}
 				this.errLine_ = 20490;
 			} else if (this.type_ == 14) {
-				// num9 is the selected clerk's position in humans_, shown from 1 in the title.
-				int num9 = this.humans_.IndexOf (this.selHuman_);
-				string string2 = MyFormBase.LT ("店員情報");
+				// clerkIndex is the selected clerk's position in humans_, shown from 1 in the title.
+				int clerkIndex = this.humans_.IndexOf (this.selHuman_);
+				string profileTitle = MyFormBase.LT ("店員情報");
 				if (this.humans_.Size () > 1) {
-					string2 = string.Concat (new object[]{ string2, " ", num9 + 1, "/", this.humans_.Size () });
+					profileTitle = string.Concat (new object[]{ profileTitle, " ", clerkIndex + 1, "/", this.humans_.Size () });
 				}
-				this.apdat_.DrawWindow (g, 220, 180, 25, string2);
+				this.apdat_.DrawWindow (g, 220, 180, 25, profileTitle);
 				this.apdat_.DrawBox (g, 18, 78, 220, 199);
 				if (this.humans_.Size () > 1) {
 					//カーソル
@@ -463,8 +463,8 @@ namespace form
 				// Page 0 is the profile and each later page holds 10 talents. So more than 10
 				// talents gives 3 pages, otherwise 2. Example: 11 talents gives 3; exactly 10
 				// gives 2.
-				int num10 = (this.selHuman_.chara_.talents_.Size () > 10) ? 3 : 2;
-				GameView.AddTouch (g, 12, 223, 77, 3, 123, 786432, bririlin.unity.surface.TouchOption.Create (new int[]{ num10, 1 }));
+				int pageCount = (this.selHuman_.chara_.talents_.Size () > 10) ? 3 : 2;
+				GameView.AddTouch (g, 12, 223, 77, 3, 123, 786432, bririlin.unity.surface.TouchOption.Create (new int[]{ pageCount, 1 }));
 			
 				Human human = this.selHuman_;
 				data.Character character = human.chara_;
@@ -485,8 +485,8 @@ namespace form
 				this.apdat_.resCom_.seb [TYPE_TROPHY_LIST].DrawFrame (g, 164f, 65f, this.apdat_.resCom_.img, 0, -1);
 				AppData.DrawNumImage (g, this.apdat_.resNum_, 1, 2147483647, (long)character.GetLevel (), 2147483647, 198, TYPE_CLOTH_LIST, 0, 4);
 				if (this.page_ == 0) {
-					int colorOfRGB8 = Graphics.GetColorOfRGB (213, 175, 125);
-					g.SetColor (colorOfRGB8);
+					int portraitBackColor = Graphics.GetColorOfRGB (213, 175, 125);
+					g.SetColor (portraitBackColor);
 					g.FillRect (25f, 82f, 80f, 40f);
 					g.ClipRect (26f, 83f, 78f, 37f, true);
 					this.apdat_.resCom_.seb [TYPE_CLOTH_MENU].DrawFrame (g, 26f, 72f, this.apdat_.resCom_.img, 0, -1);
@@ -507,39 +507,39 @@ namespace form
 				
 					this.apdat_.SetFontSizeToSmall (g);
 				
-					int colorOfRGB9 = Graphics.GetColorOfRGB (164, 181, 204);
-					int colorOfRGB10 = Graphics.GetColorOfRGB (234, 244, 255);
-					int colorOfRGB11 = Graphics.GetColorOfRGB (192, 221, 255);
-					int colorOfRGB12 = Graphics.GetColorOfRGB (212, 221, 234);
-					int colorOfRGB13 = Graphics.GetColorOfRGB (245, 245, 241);
+					int rowColor = Graphics.GetColorOfRGB (164, 181, 204);
+					int labelEdgeColor = Graphics.GetColorOfRGB (234, 244, 255);
+					int labelColor = Graphics.GetColorOfRGB (192, 221, 255);
+					int valueEdgeColor = Graphics.GetColorOfRGB (212, 221, 234);
+					int valueColor = Graphics.GetColorOfRGB (245, 245, 241);
 				
-					int colorOfRGB14 = Graphics.GetColorOfRGB (104, 255, TYPE_CHANGE_JOB);
+					int gaugeColor = Graphics.GetColorOfRGB (104, 255, TYPE_CHANGE_JOB);
 				
-					g.SetColor (colorOfRGB9);
+					g.SetColor (rowColor);
 					g.FillRect (22f, 123f, 94f, 18f);
 					g.FillRect (22f, 141f, 94f, 18f);
 					g.FillRect (22f, 159f, 94f, 18f);
 					g.FillRect (22f, 177f, 94f, 18f);
 				
-					g.SetColor (colorOfRGB10);
+					g.SetColor (labelEdgeColor);
 					g.FillRect (23f, 124f, 42f, 16f);
 					g.FillRect (23f, 142f, 42f, 16f);
 					g.FillRect (23f, 160f, 42f, 16f);
 					g.FillRect (23f, 178f, 42f, 16f);
 				
-					g.SetColor (colorOfRGB11);
+					g.SetColor (labelColor);
 					g.FillRect (24f, 125f, 40f, 14f);
 					g.FillRect (24f, 143f, 40f, 14f);
 					g.FillRect (24f, 161f, 40f, 14f);
 					g.FillRect (24f, 179f, 40f, 14f);
 				
-					g.SetColor (colorOfRGB12);
+					g.SetColor (valueEdgeColor);
 					g.FillRect (65f, 124f, 50f, 16f);
 					g.FillRect (65f, 142f, 50f, 16f);
 					g.FillRect (65f, 160f, 50f, 16f);
 					g.FillRect (65f, 178f, 50f, 16f);
 				
-					g.SetColor (colorOfRGB13);
+					g.SetColor (valueColor);
 					g.FillRect (66f, 125f, 48f, 14f);
 					g.FillRect (66f, 143f, 48f, 14f);
 					g.FillRect (66f, 161f, 48f, 14f);
@@ -558,7 +558,7 @@ namespace form
 						g.DrawString2 (LF ("9, ,+1"), "速さ", 44f, 180f, 2);
 					}
 				
-					g.SetColor (colorOfRGB14);
+					g.SetColor (gaugeColor);
 				
 					int rankGaugeClerkWidth = this.apdat_.GetRankGaugeClerkWidth (character.GetSense (), 400);
 					g.FillRect (66f, 125f, (float)rankGaugeClerkWidth, 14f);
@@ -584,25 +584,25 @@ namespace form
 				
 					// There are 10 heart slots, and the first love_ of them are filled. A love_
 					// above 10 still shows 10; zero or negative shows all empty.
-					int num11 = 10;
-					int num12 = character.love_;
-					int num13 = 102;
+					int heartCount = 10;
+					int love = character.love_;
+					int heartX = 102;
 					if (!Language.Japanese ()) {
-						num13 = 112;
+						heartX = 112;
 					}
-					for (int k = 0; k < num11; k++) {
-						if (k < num12) {
-							this.apdat_.resCom_.seb [16].DrawFrame (g, (float)(num13 + 10 * k), 207f, this.apdat_.resCom_.img, 0, -1);
+					for (int k = 0; k < heartCount; k++) {
+						if (k < love) {
+							this.apdat_.resCom_.seb [16].DrawFrame (g, heartX + 10 * k, 207f, this.apdat_.resCom_.img, 0, -1);
 						} else {
-							this.apdat_.resCom_.seb [16].DrawFrame (g, (float)(num13 + 10 * k), 207f, this.apdat_.resCom_.img, 1, -1);
+							this.apdat_.resCom_.seb [16].DrawFrame (g, heartX + 10 * k, 207f, this.apdat_.resCom_.img, 1, -1);
 						}
 					}
 				
 					g.SetColor (AppData.COLOR_SELECT_FILL);
 					// select_ 0, 1 and 2 highlight level up, swap and dismiss. These match touch
 					// ids 131072, 131073 and 131074 below.
-					int num14 = 140 + 18 * this.select_;
-					g.FillRect (136f, (float)num14, 60f, 16f);
+					int selectY = 140 + 18 * this.select_;
+					g.FillRect (136f, selectY, 60f, 16f);
 				
 					font = g.GetFont (null);
 					font.SetSize (12, true);
@@ -624,52 +624,52 @@ namespace form
 				
 					this.apdat_.SetFontSizeToSmall (g);
 				
-					int colorOfRGB15 = Graphics.GetColorOfRGB (235, 240, 246);
-					int colorOfRGB16 = Graphics.GetColorOfRGB (238, 224, 239);
-					int num15 = 5;
-					int num16 = 2;
-					int num17 = 96;
-					int num18 = 16;
+					int talentFillColor = Graphics.GetColorOfRGB (235, 240, 246);
+					int talentFrameColor = Graphics.GetColorOfRGB (238, 224, 239);
+					int rows = 5;
+					int columns = 2;
+					int cellWidth = 96;
+					int cellHeight = 16;
 					// Page 1 starts at talent 0 and page 2 at talent 10, with 5 rows of 2 per
 					// page. Once talents run out, break ends only the inner loop; the outer loop
-					// keeps stepping num20 but draws nothing.
-					int num19 = (this.page_ - 1) * 10;
-					int num20 = 100;
-					for (int l = 0; l < num15; l++) {
-						int num21 = 22;
-						for (int m = 0; m < num16; m++) {
-							if (num19 >= character.talents_.Size ()) {
+					// keeps stepping cellY but draws nothing.
+					int talentIndex = (this.page_ - 1) * 10;
+					int cellY = 100;
+					for (int l = 0; l < rows; l++) {
+						int cellX = 22;
+						for (int m = 0; m < columns; m++) {
+							if (talentIndex >= character.talents_.Size ()) {
 								break;
 							}
 						
-							Talent talent = (Talent)character.talents_.ElementAt (num19);
+							Talent talent = (Talent)character.talents_.ElementAt (talentIndex);
 							data.TalentData talentData_ = talent.talentData_;
 							int lv_ = talent.lv_;
-							g.SetColor (colorOfRGB15);
-							g.FillRect ((float)num21, (float)num20, (float)num17, (float)num18);
-							g.SetColor (colorOfRGB16);
-							g.DrawRect ((float)num21, (float)num20, (float)(num17 - 1), (float)(num18 - 1));
+							g.SetColor (talentFillColor);
+							g.FillRect (cellX, cellY, cellWidth, cellHeight);
+							g.SetColor (talentFrameColor);
+							g.DrawRect (cellX, cellY, cellWidth - 1, cellHeight - 1);
 							g.SetColor (AppData.COLOR_TEXT_BLACK);
-							g.DrawString (talentData_.name_, (float)(num21 + 2), (float)(num20 + 2), 1);
+							g.DrawString (talentData_.name_, cellX + 2, cellY + 2, 1);
 							// A level past the last level-up entry counts as maxed and shows an
 							// image instead of digits.
 							if (lv_ > talentData_.lvUpPoints_.Length) {
-								this.apdat_.resCom_.seb [TYPE_REINFORCEMENT_RACK].DrawFrame (g, (float)(num21 + TYPE_COMBINATION), (float)(num20 + 4), this.apdat_.resCom_.img, 0, -1);
+								this.apdat_.resCom_.seb [TYPE_REINFORCEMENT_RACK].DrawFrame (g, cellX + TYPE_COMBINATION, cellY + 4, this.apdat_.resCom_.img, 0, -1);
 							} else {
-								AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, (long)lv_, 2147483647, num21 + 80, num20 + 3, 0, 1);
+								AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, lv_, 2147483647, cellX + 80, cellY + 3, 0, 1);
 							}
-							num21 += 97;
-							num19++;
+							cellX += 97;
+							talentIndex++;
 						}
-						num20 += 18;
+						cellY += 18;
 					}
 				}
 			} else if (this.type_ == 15) {
-				string string3 = MyFormBase.LT ("店員の雇用");
+				string hireTitle = MyFormBase.LT ("店員の雇用");
 				if (this.humans_.Size () > 1) {
-					string3 = string.Concat (new object[]{ string3, " ", this.select_ + 1, "/", this.humans_.Size () });
+					hireTitle = string.Concat (new object[]{ hireTitle, " ", this.select_ + 1, "/", this.humans_.Size () });
 				}
-				this.apdat_.DrawWindow (g, 220, 180, 25, string3);
+				this.apdat_.DrawWindow (g, 220, 180, 25, hireTitle);
 				this.apdat_.DrawBox (g, 18, 78, 220, 199);
 				if (this.humans_.Size () > 1) {
 
@@ -679,8 +679,8 @@ namespace form
 				}
 			
 				// When hiring, select_ itself is the index into humans_, not a row on screen.
-				Human human2 = (Human)this.humans_.ElementAt (this.select_);
-				data.Character character2 = human2.chara_;
+				Human applicant = (Human)this.humans_.ElementAt (this.select_);
+				data.Character character2 = applicant.chara_;
 				// The new-clerk badge switches frame every 8 ticks of frame2_.
 				if (character2.new_) {
 					this.apdat_.resCom_.seb [120].DrawFrame (g, 17f, 63f, this.apdat_.resCom_.img, this.frame2_ / 8 % 2, -1);
@@ -690,51 +690,51 @@ namespace form
 				this.apdat_.resCom_.seb [TYPE_TROPHY_LIST].DrawFrame (g, 164f, 65f, this.apdat_.resCom_.img, 0, -1);
 
 				AppData.DrawNumImage (g, this.apdat_.resNum_, 1, 2147483647, (long)character2.GetLevel (), 2147483647, 198, TYPE_CLOTH_LIST, 0, 4);
-				int colorOfRGB17 = Graphics.GetColorOfRGB (213, 175, 125);
-				g.SetColor (colorOfRGB17);
+				int portraitBackColor = Graphics.GetColorOfRGB (213, 175, 125);
+				g.SetColor (portraitBackColor);
 				g.FillRect (23f, 82f, 50f, 50f);
 				this.apdat_.resCom_.seb [TYPE_CLOTH_MENU].DrawFrame (g, 23f, 82f, this.apdat_.resCom_.img, 1, -1);
-				human2.DrawWait (g, TYPE_CLERK_LIST_ITEM, 127, human2.bodyLower_, human2.bodyUpper_, human2.head_, -1, 1, 0, 0);
+				applicant.DrawWait (g, TYPE_CLERK_LIST_ITEM, 127, applicant.bodyLower_, applicant.bodyUpper_, applicant.head_, -1, 1, 0, 0);
 				// The speech bubble shows only for the first TYPE_CLOTH_INFO frames and only when
 				// employmentFukidashi_ is non-negative. It moves one pixel every 8 frames.
-				if (this.frame_ < TYPE_CLOTH_INFO && human2.chara_.employmentFukidashi_ >= 0) {
-					this.apdat_.resCom_.seb [TYPE_RANKING_LIST].DrawFrame (g, 48f, (float)(102 - this.frame_ / 8 % 2), this.apdat_.resCom_.img, (int)human2.chara_.employmentFukidashi_, -1);
+				if (this.frame_ < TYPE_CLOTH_INFO && applicant.chara_.employmentFukidashi_ >= 0) {
+					this.apdat_.resCom_.seb [TYPE_RANKING_LIST].DrawFrame (g, 48f, 102 - this.frame_ / 8 % 2, this.apdat_.resCom_.img, applicant.chara_.employmentFukidashi_, -1);
 				}
 				this.apdat_.DrawFukidashiBase (g, TYPE_ITEM_MAKE, 84, 141, TYPE_SALARY_UP, 3);
 				TextLayout.Draw (g, character2.commentExplain_, 84f, 93f, 120f, 44f, AppData.COLOR_TEXT_BLACK, 4, 17);
-				int colorOfRGB18 = Graphics.GetColorOfRGB (164, 181, 204);
-				int colorOfRGB19 = Graphics.GetColorOfRGB (234, 244, 255);
-				int colorOfRGB20 = Graphics.GetColorOfRGB (192, 221, 255);
-				int colorOfRGB21 = Graphics.GetColorOfRGB (212, 221, 234);
-				int colorOfRGB22 = Graphics.GetColorOfRGB (245, 245, 241);
+				int rowColor = Graphics.GetColorOfRGB (164, 181, 204);
+				int labelEdgeColor = Graphics.GetColorOfRGB (234, 244, 255);
+				int labelColor = Graphics.GetColorOfRGB (192, 221, 255);
+				int valueEdgeColor = Graphics.GetColorOfRGB (212, 221, 234);
+				int valueColor = Graphics.GetColorOfRGB (245, 245, 241);
 			
-				int colorOfRGB23 = Graphics.GetColorOfRGB (104, 255, TYPE_CHANGE_JOB);
+				int gaugeColor = Graphics.GetColorOfRGB (104, 255, TYPE_CHANGE_JOB);
 			
-				g.SetColor (colorOfRGB18);
+				g.SetColor (rowColor);
 				g.FillRect (24f, 137f, 94f, 18f);
 				g.FillRect (24f, 155f, 94f, 18f);
 				g.FillRect (119f, 137f, 94f, 18f);
 				g.FillRect (119f, 155f, 94f, 18f);
 			
-				g.SetColor (colorOfRGB19);
+				g.SetColor (labelEdgeColor);
 				g.FillRect (25f, 138f, 42f, 16f);
 				g.FillRect (25f, 156f, 42f, 16f);
 				g.FillRect (120f, 138f, 42f, 16f);
 				g.FillRect (120f, 156f, 42f, 16f);
 			
-				g.SetColor (colorOfRGB20);
+				g.SetColor (labelColor);
 				g.FillRect (26f, 139f, 40f, 14f);
 				g.FillRect (26f, 157f, 40f, 14f);
 				g.FillRect (121f, 139f, 40f, 14f);
 				g.FillRect (121f, 157f, 40f, 14f);
 			
-				g.SetColor (colorOfRGB21);
+				g.SetColor (valueEdgeColor);
 				g.FillRect (67f, 138f, 50f, 16f);
 				g.FillRect (67f, 156f, 50f, 16f);
 				g.FillRect (162f, 138f, 50f, 16f);
 				g.FillRect (162f, 156f, 50f, 16f);
 			
-				g.SetColor (colorOfRGB22);
+				g.SetColor (valueColor);
 				g.FillRect (68f, 139f, 48f, 14f);
 				g.FillRect (68f, 157f, 48f, 14f);
 				g.FillRect (163f, 139f, 48f, 14f);
@@ -752,7 +752,7 @@ namespace form
 					g.DrawString2 (LF ("9, , +1"), "ｾﾝｽ", 129f, 140f, 1);
 					g.DrawString2 (LF ("9, , +1"), "速さ", 128f, 158f, 1);
 				}
-				g.SetColor (colorOfRGB23);
+				g.SetColor (gaugeColor);
 				int rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetSense (), 400);
 				g.FillRect (163f, 139f, (float)rankGaugeClerkWidth2, 14f);
 				rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetCharisma (), 400);
@@ -791,8 +791,8 @@ namespace form
 				this.apdat_.resCom_.seb [TYPE_TROPHY_LIST].DrawFrame (g, 164f, 65f, this.apdat_.resCom_.img, 0, -1);
 
 				AppData.DrawNumImage (g, this.apdat_.resNum_, 1, 2147483647, (long)character3.GetLevel (), 2147483647, 198, TYPE_CLOTH_LIST, 0, 4);
-				int colorOfRGB24 = Graphics.GetColorOfRGB (213, 175, 125);
-				g.SetColor (colorOfRGB24);
+				int portraitBackColor = Graphics.GetColorOfRGB (213, 175, 125);
+				g.SetColor (portraitBackColor);
 				g.FillRect (23f, 82f, 50f, 50f);
 				this.apdat_.resCom_.seb [TYPE_CLOTH_MENU].DrawFrame (g, 23f, 82f, this.apdat_.resCom_.img, 1, -1);
 			
