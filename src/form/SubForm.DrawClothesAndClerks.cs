@@ -832,36 +832,36 @@ namespace form
 			} else if (this.type_ == 13 || this.type_ == TYPE_CLERK_LIST_ITEM || this.type_ == TYPE_CLERK_CHANGE) {
 				// This counts enabled floors. The floor number goes in the title only when more
 				// than one is enabled.
-				int num22 = 0;
+				int floorCount = 0;
 
 				for (int n = 0; n < this.apdat_.map_.Length; n++) {
 					if (this.apdat_.map_ [n].enable_) {
-						num22++;
+						floorCount++;
 					}
 				}
 			
-				string string4;
-				if (num22 <= 1) {
-					string4 = MyFormBase.LT ("店員一覧 ") + game.Map.FLOOR_NAME [(int)this.floor_];
+				string listTitle;
+				if (floorCount <= 1) {
+					listTitle = MyFormBase.LT ("店員一覧 ") + game.Map.FLOOR_NAME [this.floor_];
 				} else {
-					string4 = MyFormBase.LT ("店員一覧 ") + game.Map.FLOOR_NAME [(int)this.floor_] + "/" + num22;
+					listTitle = MyFormBase.LT ("店員一覧 ") + game.Map.FLOOR_NAME [this.floor_] + "/" + floorCount;
 				}
-				this.apdat_.DrawWindow (g, 220, 180, 25, string4);
+				this.apdat_.DrawWindow (g, 220, 180, 25, listTitle);
 				this.apdat_.DrawBox (g, 18, 78, 220, 199);
 			
 				// The floor's type picks its FloorData, whose clerkLength_ is the number of seats
 				// listed.
-				int num23 = this.apdat_.map_ [(int)this.floor_].floorType_;
-				data.FloorData floorData = this.apdat_.floorData_ [num23];
+				int floorType = this.apdat_.map_ [this.floor_].floorType_;
+				data.FloorData floorData = this.apdat_.floorData_ [floorType];
 			
-				int num24 = 0;
+				int enabledFloors = 0;
 
 				for (int num25 = 0; num25 < this.apdat_.map_.Length; num25++) {
 					if (this.apdat_.map_ [num25].enable_) {
-						num24++;
+						enabledFloors++;
 					}
 				}
-				if (num24 > 1) {
+				if (enabledFloors > 1) {
 
 					//カーソル
 					GameView.AddTouch (g, 1, TYPE_MAKER_RANKING - this.frame_ % 20 / 5, TYPE_CLOTH_ITEM, this.apdat_.resCom_.seb [4], 3, 16);
@@ -873,10 +873,10 @@ namespace form
 				if (this.floor_ == 0) {
 					AppData.DrawNumImage (g, this.apdat_.resNum_, 23, 20, 1L, 21, TYPE_COORDINATE, TYPE_NEW_CONTRACT, 0, 4);
 				} else {
-					AppData.DrawNumImage (g, this.apdat_.resNum_, 23, 2147483647, (long)((int)this.floor_), 21, TYPE_REQUEST_DETAIL, TYPE_NEW_CONTRACT, 0, 4);
+					AppData.DrawNumImage (g, this.apdat_.resNum_, 23, 2147483647, this.floor_, 21, TYPE_REQUEST_DETAIL, TYPE_NEW_CONTRACT, 0, 4);
 				}
 			
-				int num26 = 82;
+				int listTop = 82;
 				if (this.page_ == 0) {
 					font = g.GetFont (null);
 					font.SetSize (12, true);
@@ -914,13 +914,13 @@ namespace form
 					
 						// This is the monthly total paid to every clerk on this floor, not only to
 						// those listed within clerkLength_.
-						int num27 = 0;
-						for (int num28 = 0; num28 < this.clerks_ [(int)this.floor_].Size (); num28++) {
-							Human human4 = (Human)this.clerks_ [(int)this.floor_].ElementAt (num28);
-							data.Character character4 = human4.chara_;
-							num27 += character4.salary_;
+						int salaryTotal = 0;
+						for (int clerkIndex = 0; clerkIndex < this.clerks_ [this.floor_].Size (); clerkIndex++) {
+							Human clerk = (Human)this.clerks_ [this.floor_].ElementAt (clerkIndex);
+							data.Character character = clerk.chara_;
+							salaryTotal += character.salary_;
 						}
-						g.DrawString (MyFormBase.YEN ("円", (long)num27), 212f, 205f, 4);
+						g.DrawString (MyFormBase.YEN ("円", salaryTotal), 212f, 205f, 4);
 					
 						this.apdat_.SetFontSizeToSmall (g);
 					}
@@ -928,37 +928,37 @@ namespace form
 					g.SetColor (AppData.COLOR_SELECT_FILL);
 					// The highlight is filled before the rows so names and numbers draw on top of
 					// it. Rows are 19 pixels apart, starting at y 82.
-					g.FillRect (40f, (float)(num26 + 19 * this.select_), 171f, 16f);
+					g.FillRect (40f, listTop + 19 * this.select_, 171f, 16f);
 				
-					this.apdat_.resCom_.seb [6].Draw (g, 220f, (float)(num26 + 19 * this.select_ + 11), this.apdat_.resCom_.img, -1);
+					this.apdat_.resCom_.seb [6].Draw (g, 220f, listTop + 19 * this.select_ + 11, this.apdat_.resCom_.img, -1);
 				
 					// Rows are bounded by both the seat count and the clerk count. Clerks past
 					// clerkLength_ are never listed.
-					for (int num29 = 0; num29 < floorData.clerkLength_; num29++) {
-						if (num29 >= this.clerks_ [(int)this.floor_].Size ()) {
+					for (int row = 0; row < floorData.clerkLength_; row++) {
+						if (row >= this.clerks_ [this.floor_].Size ()) {
 							break;
 						}
 					
-						Human human5 = (Human)this.clerks_ [(int)this.floor_].ElementAt (num29);
+						Human clerk = (Human)this.clerks_ [this.floor_].ElementAt (row);
 						// In swap mode the clerk being moved blinks. It is skipped for 8 frames
 						// out of every 16, and its touch area is skipped with it, so it cannot be
 						// tapped during those frames.
-						if (this.type_ == TYPE_CLERK_CHANGE && human5 == this.selHuman_ && this.frame_ / 8 % 2 == 0) {
+						if (this.type_ == TYPE_CLERK_CHANGE && clerk == this.selHuman_ && this.frame_ / 8 % 2 == 0) {
 						} else {
-							data.Character character5 = human5.chara_;
+							data.Character character = clerk.chara_;
 							g.SetColor (AppData.COLOR_TEXT_BLACK);
 							// The clip runs from y 25 down to the row's y + 15, so the figure
 							// drawn at row y + 26 shows only its upper part. Example: row 0 clips
 							// at 25 + 72 = 97 while the figure sits at 108.
-							g.ClipRect (0f, 25f, GameForm.VIEW_W, (float)(num26 + 19 * num29 - 10), true);
-							human5.DrawWait (g, TYPE_BUILD_RACK, num26 + 19 * num29 + 26, human5.bodyLower_, human5.bodyUpper_, human5.head_, -1, 1, 1, 0);
+							g.ClipRect (0f, 25f, GameForm.VIEW_W, listTop + 19 * row - 10, true);
+							clerk.DrawWait (g, TYPE_BUILD_RACK, listTop + 19 * row + 26, clerk.bodyLower_, clerk.bodyUpper_, clerk.head_, -1, 1, 1, 0);
 							g.PopClip ();
 						
-							g.DrawString (character5.GetFullName (), 44f, (float)(num26 + 19 * num29 + 2), 1);
-							AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, (long)character5.GetLevel (), 2147483647, 147, num26 + 19 * num29 + 3, 0, 4);
-							g.DrawString (MyFormBase.YEN ("円", (long)character5.salary_), 210f, (float)(num26 + 19 * num29 + 2), 4);
+							g.DrawString (character.GetFullName (), 44f, listTop + 19 * row + 2, 1);
+							AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, character.GetLevel (), 2147483647, 147, listTop + 19 * row + 3, 0, 4);
+							g.DrawString (MyFormBase.YEN ("円", character.salary_), 210f, listTop + 19 * row + 2, 4);
 						
-							GameView.AddTouch (g, 11, 18, num26 + 19 * num29, 202, 16, 131072 | num29, bririlin.unity.surface.TouchOption.Create (16));
+							GameView.AddTouch (g, 11, 18, listTop + 19 * row, 202, 16, 131072 | row, bririlin.unity.surface.TouchOption.Create (16));
 						}
 					}
 				} else if (this.page_ == 1) {
@@ -991,31 +991,31 @@ namespace form
 					}
 				
 					g.SetColor (AppData.COLOR_SELECT_FILL);
-					g.FillRect (40f, (float)(num26 + 19 * this.select_), 171f, 16f);
+					g.FillRect (40f, listTop + 19 * this.select_, 171f, 16f);
 				
-					this.apdat_.resCom_.seb [6].Draw (g, 220f, (float)(num26 + 19 * this.select_ + 11), this.apdat_.resCom_.img, -1);
+					this.apdat_.resCom_.seb [6].Draw (g, 220f, listTop + 19 * this.select_ + 11, this.apdat_.resCom_.img, -1);
 				
-					for (int num30 = 0; num30 < floorData.clerkLength_; num30++) {
-						if (num30 >= this.clerks_ [(int)this.floor_].Size ()) {
+					for (int row = 0; row < floorData.clerkLength_; row++) {
+						if (row >= this.clerks_ [this.floor_].Size ()) {
 							break;
 						}
 					
-						Human human6 = (Human)this.clerks_ [(int)this.floor_].ElementAt (num30);
-						if (this.type_ == TYPE_CLERK_CHANGE && human6 == this.selHuman_ && this.frame_ / 8 % 2 == 0) {
+						Human clerk = (Human)this.clerks_ [this.floor_].ElementAt (row);
+						if (this.type_ == TYPE_CLERK_CHANGE && clerk == this.selHuman_ && this.frame_ / 8 % 2 == 0) {
 						} else {
-							data.Character character6 = human6.chara_;
+							data.Character character = clerk.chara_;
 							g.SetColor (AppData.COLOR_TEXT_BLACK);
-							g.ClipRect (0f, 25f, GameForm.VIEW_W, (float)(num26 + 19 * num30 - 10), true);
-							human6.DrawWait (g, TYPE_BUILD_RACK, num26 + 19 * num30 + 26, human6.bodyLower_, human6.bodyUpper_, human6.head_, -1, 1, 1, 0);
+							g.ClipRect (0f, 25f, GameForm.VIEW_W, listTop + 19 * row - 10, true);
+							clerk.DrawWait (g, TYPE_BUILD_RACK, listTop + 19 * row + 26, clerk.bodyLower_, clerk.bodyUpper_, clerk.head_, -1, 1, 1, 0);
 							g.PopClip ();
 						
-							g.DrawString (character6.lastName_, 44f, (float)(num26 + 19 * num30 + 2), 1);
-							AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, (long)character6.GetCharisma (), 2147483647, 116, num26 + 19 * num30 + 3, 0, 4);
-							AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, (long)character6.GetSense (), 2147483647, 146, num26 + 19 * num30 + 3, 0, 4);
-							AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, (long)character6.GetSpeed (), 2147483647, 176, num26 + 19 * num30 + 3, 0, 4);
-							AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, (long)character6.GetRepair (), 2147483647, 206, num26 + 19 * num30 + 3, 0, 4);
+							g.DrawString (character.lastName_, 44f, listTop + 19 * row + 2, 1);
+							AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, character.GetCharisma (), 2147483647, 116, listTop + 19 * row + 3, 0, 4);
+							AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, character.GetSense (), 2147483647, 146, listTop + 19 * row + 3, 0, 4);
+							AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, character.GetSpeed (), 2147483647, 176, listTop + 19 * row + 3, 0, 4);
+							AppData.DrawNumImage (g, this.apdat_.resNum_, 8, 2147483647, character.GetRepair (), 2147483647, 206, listTop + 19 * row + 3, 0, 4);
 						
-							GameView.AddTouch (g, 11, 18, num26 + 19 * num30, 202, 16, 131072 | num30, bririlin.unity.surface.TouchOption.Create (16));
+							GameView.AddTouch (g, 11, 18, listTop + 19 * row, 202, 16, 131072 | row, bririlin.unity.surface.TouchOption.Create (16));
 						}
 					}
 				} else if (this.page_ == 2) {
@@ -1038,56 +1038,56 @@ namespace form
 					}
 				
 					g.SetColor (AppData.COLOR_SELECT_FILL);
-					g.FillRect (40f, (float)(num26 + 19 * this.select_), 171f, 16f);
+					g.FillRect (40f, listTop + 19 * this.select_, 171f, 16f);
 				
-					this.apdat_.resCom_.seb [6].Draw (g, 220f, (float)(num26 + 19 * this.select_ + 11), this.apdat_.resCom_.img, -1);
+					this.apdat_.resCom_.seb [6].Draw (g, 220f, listTop + 19 * this.select_ + 11, this.apdat_.resCom_.img, -1);
 				
-					for (int num31 = 0; num31 < floorData.clerkLength_; num31++) {
-						if (num31 >= this.clerks_ [(int)this.floor_].Size ()) {
+					for (int row = 0; row < floorData.clerkLength_; row++) {
+						if (row >= this.clerks_ [this.floor_].Size ()) {
 							break;
 						}
 					
-						Human human7 = (Human)this.clerks_ [(int)this.floor_].ElementAt (num31);
-						if (this.type_ == TYPE_CLERK_CHANGE && human7 == this.selHuman_ && this.frame_ / 8 % 2 == 0) {
+						Human clerk = (Human)this.clerks_ [this.floor_].ElementAt (row);
+						if (this.type_ == TYPE_CLERK_CHANGE && clerk == this.selHuman_ && this.frame_ / 8 % 2 == 0) {
 						} else {
-							data.Character character7 = human7.chara_;
+							data.Character character = clerk.chara_;
 							g.SetColor (AppData.COLOR_TEXT_BLACK);
-							g.ClipRect (0f, 25f, GameForm.VIEW_W, (float)(num26 + 19 * num31 - 10), true);
-							human7.DrawWait (g, TYPE_BUILD_RACK, num26 + 19 * num31 + 26, human7.bodyLower_, human7.bodyUpper_, human7.head_, -1, 1, 1, 0);
+							g.ClipRect (0f, 25f, GameForm.VIEW_W, listTop + 19 * row - 10, true);
+							clerk.DrawWait (g, TYPE_BUILD_RACK, listTop + 19 * row + 26, clerk.bodyLower_, clerk.bodyUpper_, clerk.head_, -1, 1, 1, 0);
 							g.PopClip ();
 						
-							g.DrawString (character7.lastName_, 44f, (float)(num26 + 19 * num31 + 2), 1);
+							g.DrawString (character.lastName_, 44f, listTop + 19 * row + 2, 1);
 						
-							int num32 = 10;
-							int num33 = character7.love_;
-							for (int num34 = 0; num34 < num32; num34++) {
-								if (num34 < num33) {
-									this.apdat_.resCom_.seb [16].DrawFrame (g, (float)(101 + 10 * num34), (float)(num26 + 19 * num31 + 4), this.apdat_.resCom_.img, 0, -1);
+							int heartCount = 10;
+							int love = character.love_;
+							for (int heart = 0; heart < heartCount; heart++) {
+								if (heart < love) {
+									this.apdat_.resCom_.seb [16].DrawFrame (g, 101 + 10 * heart, listTop + 19 * row + 4, this.apdat_.resCom_.img, 0, -1);
 								} else {
-									this.apdat_.resCom_.seb [16].DrawFrame (g, (float)(101 + 10 * num34), (float)(num26 + 19 * num31 + 4), this.apdat_.resCom_.img, 1, -1);
+									this.apdat_.resCom_.seb [16].DrawFrame (g, 101 + 10 * heart, listTop + 19 * row + 4, this.apdat_.resCom_.img, 1, -1);
 								}
 							}
 						
-							GameView.AddTouch (g, 11, 18, num26 + 19 * num31, 202, 16, 131072 | num31, bririlin.unity.surface.TouchOption.Create (16));
+							GameView.AddTouch (g, 11, 18, listTop + 19 * row, 202, 16, 131072 | row, bririlin.unity.surface.TouchOption.Create (16));
 						}
 					}
 				}
 			
-				int colorOfRGB25 = Graphics.GetColorOfRGB (228, 228, 228);
+				int emptySeatColor = Graphics.GetColorOfRGB (228, 228, 228);
 				g.SetColor (AppData.COLOR_TEXT_GRAY);
 				// Seats from the clerk count up to clerkLength_ are drawn as empty. Their touch
 				// ids continue the row numbering, so an empty seat can be selected too. The gray
 				// fill is skipped on the selected row to keep its highlight.
-				for (int num35 = this.clerks_ [(int)this.floor_].Size (); num35 < floorData.clerkLength_; num35++) {
-					if (this.select_ != num35) {
-						g.SetColor (colorOfRGB25);
-						g.FillRect (40f, (float)(num26 + 19 * num35), 171f, 16f);
+				for (int seat = this.clerks_ [this.floor_].Size (); seat < floorData.clerkLength_; seat++) {
+					if (this.select_ != seat) {
+						g.SetColor (emptySeatColor);
+						g.FillRect (40f, listTop + 19 * seat, 171f, 16f);
 					}
-					this.apdat_.resCom_.seb [14].DrawFrame (g, 23f, (float)(num26 + 19 * num35 + 1), this.apdat_.resCom_.img, 0, -1);
+					this.apdat_.resCom_.seb [14].DrawFrame (g, 23f, listTop + 19 * seat + 1, this.apdat_.resCom_.img, 0, -1);
 					g.SetColor (AppData.COLOR_TEXT_GRAY);
-					g.DrawString ("空席", 127f, (float)(num26 + 19 * num35 + 2), 2);
+					g.DrawString ("空席", 127f, listTop + 19 * seat + 2, 2);
 				
-					GameView.AddTouch (g, 11, 18, num26 + 19 * num35, 202, 16, 131072 | num35, bririlin.unity.surface.TouchOption.Create (16));
+					GameView.AddTouch (g, 11, 18, listTop + 19 * seat, 202, 16, 131072 | seat, bririlin.unity.surface.TouchOption.Create (16));
 				}
 			} else {
 				// Every type not matched above is drawn by Draw3.
