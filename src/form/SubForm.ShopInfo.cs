@@ -23,9 +23,9 @@ namespace form
 			apdat_.SetFontSizeToSmall(g);
 			if (scrollValue_ == 0) {
 				// Each stat cell is a darker 96×18 border with a lighter fill inset by 1 px.
-				int num = Graphics.GetColorOfRGB(192, 220, 229);
-				int num2 = Graphics.GetColorOfRGB(242, 252, 253);
-				g.SetColor(num);
+				int cellBorderColor = Graphics.GetColorOfRGB(192, 220, 229);
+				int cellFillColor = Graphics.GetColorOfRGB(242, 252, 253);
+				g.SetColor(cellBorderColor);
 				g.FillRect(21f, 124f, 96f, 18f);
 				g.FillRect(21f, 141f, 96f, 18f);
 				g.FillRect(21f, 158f, 96f, 18f);
@@ -34,7 +34,7 @@ namespace form
 				g.FillRect(119f, 141f, 96f, 18f);
 				g.FillRect(119f, 158f, 96f, 18f);
 				g.FillRect(119f, 175f, 96f, 18f);
-				g.SetColor(num2);
+				g.SetColor(cellFillColor);
 				g.FillRect(22f, 125f, 94f, 16f);
 				g.FillRect(22f, 142f, 94f, 16f);
 				g.FillRect(22f, 159f, 94f, 16f);
@@ -112,41 +112,41 @@ namespace form
 				}
 				// Yearly profit is lngs[6..11] added minus lngs[12..17] subtracted. A negative
 				// result is drawn in red.
-				long num3 = 0L;
+				long yearProfit = 0L;
 				long runningCostMapChip = apdat_.GetRunningCostMapChip();
 				// Monthly running cost is the map-chip cost plus the human cost.
-				long num4 = runningCostMapChip + apdat_.GetRunningCostHuman();
-				num3 += apdat_.save_.lngs[6];
-				num3 += apdat_.save_.lngs[7];
-				num3 += apdat_.save_.lngs[8];
-				num3 += apdat_.save_.lngs[9];
-				num3 += apdat_.save_.lngs[10];
-				num3 += apdat_.save_.lngs[11];
-				num3 -= apdat_.save_.lngs[12];
-				num3 -= apdat_.save_.lngs[13];
-				num3 -= apdat_.save_.lngs[14];
-				num3 -= apdat_.save_.lngs[15];
-				num3 -= apdat_.save_.lngs[16];
-				num3 -= apdat_.save_.lngs[17];
-				if (num3 < 0L) {
+				long monthlyRunningCost = runningCostMapChip + apdat_.GetRunningCostHuman();
+				yearProfit += apdat_.save_.lngs[6];
+				yearProfit += apdat_.save_.lngs[7];
+				yearProfit += apdat_.save_.lngs[8];
+				yearProfit += apdat_.save_.lngs[9];
+				yearProfit += apdat_.save_.lngs[10];
+				yearProfit += apdat_.save_.lngs[11];
+				yearProfit -= apdat_.save_.lngs[12];
+				yearProfit -= apdat_.save_.lngs[13];
+				yearProfit -= apdat_.save_.lngs[14];
+				yearProfit -= apdat_.save_.lngs[15];
+				yearProfit -= apdat_.save_.lngs[16];
+				yearProfit -= apdat_.save_.lngs[17];
+				if (yearProfit < 0L) {
 					g.SetColor(AppData.COLOR_TEXT_RED);
 				}
 				else {
 					g.SetColor(AppData.COLOR_TEXT_BLACK);
 				}
-				g.DrawString(MyFormBase.YEN("円", num3), 208f, 88f, 4);
+				g.DrawString(MyFormBase.YEN("円", yearProfit), 208f, 88f, 4);
 				g.SetColor(AppData.COLOR_TEXT_BLACK);
-				g.DrawString(MyFormBase.YEN("円", num4), 208f, 107f, 4);
-				int num5 = 0;
+				g.DrawString(MyFormBase.YEN("円", monthlyRunningCost), 208f, 107f, 4);
+				int makerCount = 0;
 				// Counts only makers with a contract.
 				for (int j = 0; j < apdat_.makers_.Length; j++) {
 					if (apdat_.makers_[j].contract_) {
-						num5++;
+						makerCount++;
 					}
 				}
 				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetRackCount(), int.MaxValue, 109, 128, 0, 4);
 				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetClerkCount(), int.MaxValue, 109, 145, 0, 4);
-				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)num5, int.MaxValue, 109, 162, 0, 4);
+				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)makerCount, int.MaxValue, 109, 162, 0, 4);
 				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetCleanlinessAverage(), int.MaxValue, 109, 179, 0, 4);
 				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetCustomerCount(), int.MaxValue, 207, 128, 0, 4);
 				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetVisibleJobCount(), int.MaxValue, 207, 145, 0, 4);
@@ -160,137 +160,137 @@ namespace form
 				apdat_.SetFontSizeToSmall(g);
 			}
 			else if (scrollValue_ == 1) {
-				int colorOfRGB = Graphics.GetColorOfRGB(212, 212, 212);
-				int colorOfRGB2 = Graphics.GetColorOfRGB(233, 233, 233);
-				int colorOfRGB3 = Graphics.GetColorOfRGB(119, 152, 255);
-				int colorOfRGB4 = Graphics.GetColorOfRGB(142, 204, 206);
-				int colorOfRGB5 = Graphics.GetColorOfRGB(208, 234, 235);
-				int colorOfRGB6 = Graphics.GetColorOfRGB(255, 179, 197);
-				int colorOfRGB7 = Graphics.GetColorOfRGB(255, 212, 222);
-				int colorOfRGB8 = Graphics.GetColorOfRGB(255, 250, 198);
-				int colorOfRGB9 = Graphics.GetColorOfRGB(234, 232, 230);
-				int colorOfRGB10 = Graphics.GetColorOfRGB(247, 249, 251);
-				int[] array2 = new int[] { colorOfRGB9, colorOfRGB10 };
-				int num6 = 49;
-				int num7 = 137;
-				int num8 = 13;
-				int num9 = 9;
+				int frameOuterColor = Graphics.GetColorOfRGB(212, 212, 212);
+				int frameMiddleColor = Graphics.GetColorOfRGB(233, 233, 233);
+				int frameInnerColor = Graphics.GetColorOfRGB(119, 152, 255);
+				int baselineColor = Graphics.GetColorOfRGB(142, 204, 206);
+				int labelBorderColor = Graphics.GetColorOfRGB(208, 234, 235);
+				int selectOuterColor = Graphics.GetColorOfRGB(255, 179, 197);
+				int selectInnerColor = Graphics.GetColorOfRGB(255, 212, 222);
+				int chartBackColor = Graphics.GetColorOfRGB(255, 250, 198);
+				int labelFillColor0 = Graphics.GetColorOfRGB(234, 232, 230);
+				int labelFillColor1 = Graphics.GetColorOfRGB(247, 249, 251);
+				int[] labelFillColors = new int[] { labelFillColor0, labelFillColor1 };
+				int firstCellX = 49;
+				int baseY = 137;
+				int cellWidth = 13;
+				int cellHeight = 9;
 				int x = 28;
 				int y = 83;
 				int width = 182;
 				int height = 66;
 				// Nested fills, each inset 1 px, build the chart frame from outside to inside.
-				g.SetColor(colorOfRGB);
+				g.SetColor(frameOuterColor);
 				g.FillRect((float)x, (float)y, (float)width, (float)height);
-				g.SetColor(colorOfRGB2);
+				g.SetColor(frameMiddleColor);
 				g.FillRect((float)(x + 1), (float)(y + 1), (float)(width - 2), (float)(height - 2));
-				g.SetColor(colorOfRGB3);
+				g.SetColor(frameInnerColor);
 				g.FillRect((float)(x + 2), (float)(y + 2), (float)(width - 4), (float)(height - 4));
-				g.SetColor(colorOfRGB8);
+				g.SetColor(chartBackColor);
 				g.FillRect((float)(x + 3), (float)(y + 3), (float)(width - 6), (float)(height - 6));
-				g.SetColor(colorOfRGB4);
-				g.FillRect((float)(x + 2), (float)(num7 - 1), (float)(width - 4), 1f);
+				g.SetColor(baselineColor);
+				g.FillRect((float)(x + 2), (float)(baseY - 1), (float)(width - 4), 1f);
 				// Chart scale is the largest absolute monthly value, but never below 10,000. Small
 				// months therefore don't fill the full 48 px height, and the scale is never zero
 				// for the divisions below.
-				long num10 = 10000L;
+				long scale = 10000L;
 				for (int k = 0; k < apdat_.monthlySales_.Length; k++) {
-					long num11 = apdat_.monthlySales_[k];
-					if (num11 < 0L) {
-						num11 *= -1L;
+					long absSales = apdat_.monthlySales_[k];
+					if (absSales < 0L) {
+						absSales *= -1L;
 					}
-					if (num10 < num11) {
-						num10 = num11;
+					if (scale < absSales) {
+						scale = absSales;
 					}
 				}
-				int num12 = num6;
-				int num13 = num7;
+				int cellX = firstCellX;
+				int cellY = baseY;
 				// Starts one month before save_.ints[5] because the loop increments before
 				// drawing. Bar l therefore shows month frame (ints[5] + l) % 12, which matches the
 				// label computed for select_ further down.
-				int num14 = (apdat_.save_.ints[5] + 11) % 12;
+				int month = (apdat_.save_.ints[5] + 11) % 12;
 				// Bars index monthlySales_ by l from 0 to 11, so the array needs at least 12
 				// entries even though the max scan above uses its Length.
 				for (int l = 0; l < 12; l++) {
-					g.SetColor(colorOfRGB5);
-					g.FillRect((float)num12, (float)num13, (float)num8, (float)num9);
-					g.SetColor(array2[(l + 1) % 2]);
-					g.FillRect((float)(num12 + 1), (float)num13, (float)(num8 - 2), (float)num9);
-					num14 = (num14 + 1) % 12;
-					apdat_.resNum_.seb[33].DrawFrame(g, (float)num12, (float)(num13 + 1), apdat_.resNum_.img, num14, -1);
-					long num15 = apdat_.monthlySales_[l];
-					bool flag = false;
-					if (num15 < 0L) {
-						flag = true;
-						num15 *= -1L;
+					g.SetColor(labelBorderColor);
+					g.FillRect((float)cellX, (float)cellY, (float)cellWidth, (float)cellHeight);
+					g.SetColor(labelFillColors[(l + 1) % 2]);
+					g.FillRect((float)(cellX + 1), (float)cellY, (float)(cellWidth - 2), (float)cellHeight);
+					month = (month + 1) % 12;
+					apdat_.resNum_.seb[33].DrawFrame(g, (float)cellX, (float)(cellY + 1), apdat_.resNum_.img, month, -1);
+					long sales = apdat_.monthlySales_[l];
+					bool negative = false;
+					if (sales < 0L) {
+						negative = true;
+						sales *= -1L;
 					}
 					// Bar height in pixels out of 48, via a per-mille ratio. For example, 2,500
 					// against a scale of 10,000 gives 250‰, which is 12 px. The whole expression
 					// is cast to int, so the scale must keep the product in range.
-					int num16 = (int)(num15 * 1000L / num10 * 48L / 1000L);
+					int barHeight = (int)(sales * 1000L / scale * 48L / 1000L);
 					// A nonzero month that rounds down to 0 px still gets a 1 px bar, so it can be
 					// told apart from a month with no sales.
-					if (num16 == 0 && num15 > 0L) {
-						num16 = 1;
+					if (barHeight == 0 && sales > 0L) {
+						barHeight = 1;
 					}
-					int x2 = num6 + l * num8;
-					if (flag) {
+					int x2 = firstCellX + l * cellWidth;
+					if (negative) {
 						// Negative months are drawn upward from the same baseline as positive
 						// ones. Only the frame (1 instead of 0) marks the sign, and the fill ratio
 						// is the same per-mille value as the height.
-						apdat_.DrawSeb(g, x2 + 2, num7 - 1 - num16, apdat_.resCom_.seb[45], apdat_.resCom_.img, 1, 1000, (int)(num15 * 1000L / num10));
+						apdat_.DrawSeb(g, x2 + 2, baseY - 1 - barHeight, apdat_.resCom_.seb[45], apdat_.resCom_.img, 1, 1000, (int)(sales * 1000L / scale));
 					}
 					else {
-						apdat_.DrawSeb(g, x2 + 2, num7 - 1 - num16, apdat_.resCom_.seb[45], apdat_.resCom_.img, 0, 1000, (int)(num15 * 1000L / num10));
+						apdat_.DrawSeb(g, x2 + 2, baseY - 1 - barHeight, apdat_.resCom_.seb[45], apdat_.resCom_.img, 0, 1000, (int)(sales * 1000L / scale));
 					}
 					if (l == select_) {
-						num15 = apdat_.monthlySales_[l];
-						if (num15 < 0L) {
-							num15 *= -1L;
+						sales = apdat_.monthlySales_[l];
+						if (sales < 0L) {
+							sales *= -1L;
 						}
 						// Below 30% of the scale the selection frame is drawn short, otherwise
 						// full height. For example, 2,000 against 10,000 gives 20, which gets the
 						// short frame.
-						if (num15 * 100L / num10 < 30L) {
-							g.SetColor(colorOfRGB6);
-							g.DrawRect((float)(num12 - 1), 108f, 13f, 38f);
-							g.SetColor(colorOfRGB7);
-							g.DrawRect((float)num12, 109f, 11f, 36f);
+						if (sales * 100L / scale < 30L) {
+							g.SetColor(selectOuterColor);
+							g.DrawRect((float)(cellX - 1), 108f, 13f, 38f);
+							g.SetColor(selectInnerColor);
+							g.DrawRect((float)cellX, 109f, 11f, 36f);
 						}
 						else {
-							g.SetColor(colorOfRGB6);
-							g.DrawRect((float)(num12 - 1), 85f, 13f, 61f);
-							g.SetColor(colorOfRGB7);
-							g.DrawRect((float)num12, 86f, 11f, 59f);
+							g.SetColor(selectOuterColor);
+							g.DrawRect((float)(cellX - 1), 85f, 13f, 61f);
+							g.SetColor(selectInnerColor);
+							g.DrawRect((float)cellX, 86f, 11f, 59f);
 						}
 					}
-					GameView.AddTouch(g, 32, num12, 55, num8, 120, 1376256 | l);
-					num12 += num8;
+					GameView.AddTouch(g, 32, cellX, 55, cellWidth, 120, 1376256 | l);
+					cellX += cellWidth;
 				}
 				// One extra cell to the left of the first month, drawn with frame 12, which is one
 				// past the month frames 0–11.
-				num12 = num6 - num8;
-				g.SetColor(colorOfRGB5);
-				g.FillRect((float)num12, (float)num13, (float)num8, (float)num9);
-				g.SetColor(array2[0]);
-				g.FillRect((float)(num12 + 1), (float)num13, (float)(num8 - 2), (float)num9);
-				apdat_.resNum_.seb[33].DrawFrame(g, (float)num12, (float)(num13 + 1), apdat_.resNum_.img, 12, -1);
+				cellX = firstCellX - cellWidth;
+				g.SetColor(labelBorderColor);
+				g.FillRect((float)cellX, (float)cellY, (float)cellWidth, (float)cellHeight);
+				g.SetColor(labelFillColors[0]);
+				g.FillRect((float)(cellX + 1), (float)cellY, (float)(cellWidth - 2), (float)cellHeight);
+				apdat_.resNum_.seb[33].DrawFrame(g, (float)cellX, (float)(cellY + 1), apdat_.resNum_.img, 12, -1);
 				g.SetColor(AppData.COLOR_TEXT_BLUE);
 				// Same month mapping as the bars; the +1 turns 0–11 into a displayed month of
 				// 1–12.
-				num14 = (apdat_.save_.ints[5] + select_) % 12;
+				month = (apdat_.save_.ints[5] + select_) % 12;
 				if (Language.Japanese()) {
-					g.DrawString2(LF("12, ,"), StringUtil.Replace(MyFormBase.LT("<0>月の利益"), JString.ValueOf(num14 + 1)), 97f, 149f, 4);
+					g.DrawString2(LF("12, ,"), StringUtil.Replace(MyFormBase.LT("<0>月の利益"), JString.ValueOf(month + 1)), 97f, 149f, 4);
 					g.DrawString2(LF("12, ,"), "最高利益/月", 97f, 165f, 4);
 					g.DrawString2(LF("12, ,"), "ﾗﾝｷﾝｸﾞ", 97f, 181f, 4);
 				}
 				else {
-					g.DrawString2(LF("11, , +2"), StringUtil.Replace(MyFormBase.LT("<0>月の利益"), JString.ValueOf(num14 + 1)), 130f, 149f, 4);
+					g.DrawString2(LF("11, , +2"), StringUtil.Replace(MyFormBase.LT("<0>月の利益"), JString.ValueOf(month + 1)), 130f, 149f, 4);
 					g.DrawString2(LF("11, , +2"), "最高利益/月", 130f, 165f, 4);
 					g.DrawString2(LF("11, , +2"), "ﾗﾝｷﾝｸﾞ", 130f, 181f, 4);
 				}
-				long num17 = apdat_.monthlySales_[select_];
-				if (num17 < 0L) {
+				long selectedSales = apdat_.monthlySales_[select_];
+				if (selectedSales < 0L) {
 					g.SetColor(AppData.COLOR_TEXT_RED);
 				}
 				else {
@@ -331,14 +331,14 @@ namespace form
 			}
 			else {
 				// Pages from 3 upward each show one enabled floor. Page 3 is the first floor with
-				// enable_ set, page 4 the second, and so on. If no floor matches, num19 stays 0.
-				int num18 = scrollValue_ - 3;
-				int num19 = 0;
+				// enable_ set, page 4 the second, and so on. If no floor matches, floor stays 0.
+				int floorsToSkip = scrollValue_ - 3;
+				int floor = 0;
 				for (int m = 0; m < apdat_.map_.Length; m++) {
 					if (apdat_.map_[m].enable_) {
-						num18--;
-						if (num18 < 0) {
-							num19 = m;
+						floorsToSkip--;
+						if (floorsToSkip < 0) {
+							floor = m;
 							break;
 						}
 					}
@@ -347,9 +347,9 @@ namespace form
 				font = g.GetFont(null);
 				font.SetSize(12, true);
 				g.SetFont(font);
-				g.DrawString(StringUtil.Replace(MyFormBase.LT("<0>の相性"), game.Map.FLOOR_NAME[num19]), 24f, 88f, 1);
+				g.DrawString(StringUtil.Replace(MyFormBase.LT("<0>の相性"), game.Map.FLOOR_NAME[floor]), 24f, 88f, 1);
 				apdat_.SetFontSizeToSmall(g);
-				int[] array4 = floorCompatibility_[num19];
+				int[] array4 = floorCompatibility_[floor];
 				DrawCompatibility(g, array4, 22, 106);
 				font = g.GetFont(null);
 				font.SetSize(12, true);
