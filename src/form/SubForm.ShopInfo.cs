@@ -364,67 +364,67 @@ namespace form
 			apdat_.DrawWindow(g, 224, 202, 25, "クリアポイント");
 			apdat_.resCom_.seb[3].DrawFrame(g, 195f, 78f, apdat_.resCom_.img, 0, 0);
 			apdat_.resCom_.seb[72].DrawFrame(g, 30f, 78f, apdat_.resCom_.img, 0, 1);
-			int num = 25;
-			apdat_.DrawBox(g, 20, num + 42, 219, num + 189);
-			int colorOfRGB = Graphics.GetColorOfRGB(216, 240, 240);
+			int top = 25;
+			apdat_.DrawBox(g, 20, top + 42, 219, top + 189);
+			int rowColor = Graphics.GetColorOfRGB(216, 240, 240);
 			int colorOfRGB2 = Graphics.GetColorOfRGB(243, 235, 222);
 			int num2 = 10;
 			g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 			// The page letter counts from 'A': page 0 shows "A", page 1 shows "B".
-			g.DrawString(LF("12, , -2"), MyFormBase.LT("ｸﾘｱﾎﾟｲﾝﾄの計算") + " " + (char)(65 + page_), 120f, (float)(num + 30), 2);
-			g.SetColor(colorOfRGB);
+			g.DrawString(LF("12, , -2"), MyFormBase.LT("ｸﾘｱﾎﾟｲﾝﾄの計算") + " " + (char)(65 + page_), 120f, (float)(top + 30), 2);
+			g.SetColor(rowColor);
 			for (int i = 0; i < 4; i++) {
 				g.FillRect(23f, (float)(77 + i * 32), 192f, 16f);
 			}
-			int num3 = 0;
-			int num4 = 0;
+			int row = 0;
+			int index = 0;
 			// A page covers indexes POINT_PAGE[page_ - 1] up to, but not including,
 			// POINT_PAGE[page_]. Page 0 starts at 0.
 			if (page_ > 0) {
-				num4 = POINT_PAGE[page_ - 1];
+				index = POINT_PAGE[page_ - 1];
 			}
 			// Entries are revealed only up to select_, so the list grows as select_ advances.
-			for (; num4 <= select_ && num4 < POINT_PAGE[page_]; num4++) {
+			for (; index <= select_ && index < POINT_PAGE[page_]; index++) {
 				// The last index of a page is the total. It is drawn centered at the bottom
 				// instead of as a list row, and ends the loop.
-				if (num4 == POINT_PAGE[page_] - 1) {
+				if (index == POINT_PAGE[page_] - 1) {
 					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-					g.DrawString(LF("12"), MyFormBase.LT(POINT_STR[num4][0]) + " " + edItems_[num4], 120f, (float)(num + 192), 2);
+					g.DrawString(LF("12"), MyFormBase.LT(POINT_STR[index][0]) + " " + edItems_[index], 120f, (float)(top + 192), 2);
 					break;
 				}
 				g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
-				g.DrawString(MyFormBase.LT(POINT_STR[num4][0]), 26f, (float)(num + 54 + 16 * num3));
+				g.DrawString(MyFormBase.LT(POINT_STR[index][0]), 26f, (float)(top + 54 + 16 * row));
 				// A two-line entry puts its item value right-aligned on the first line and its "="
 				// result on the next, so the row counter advances once extra.
-				if (POINT_LINES[num4] == 2) {
-					g.DrawString(edItems_[num4], 214f, (float)(num + 54 + 16 * num3), 4);
+				if (POINT_LINES[index] == 2) {
+					g.DrawString(edItems_[index], 214f, (float)(top + 54 + 16 * row), 4);
 				}
 				else {
-					g.DrawString(edItems_[num4], 138f, (float)(num + 54 + 16 * num3), 4);
+					g.DrawString(edItems_[index], 138f, (float)(top + 54 + 16 * row), 4);
 				}
-				if (POINT_LINES[num4] == 2) {
-					num3++;
+				if (POINT_LINES[index] == 2) {
+					row++;
 				}
 				if (Language.Japanese()) {
-					g.DrawString("=", 145f, (float)(num + 54 + 16 * num3), 2);
+					g.DrawString("=", 145f, (float)(top + 54 + 16 * row), 2);
 					g.SetColor(Graphics.GetColorOfRGB(0, 0, 60));
-					g.DrawString(" + " + AppData.CommaSeparate(edEffectPoints_[num4]) + "点", 214f, (float)(num + 54 + 16 * num3), 4);
+					g.DrawString(" + " + AppData.CommaSeparate(edEffectPoints_[index]) + "点", 214f, (float)(top + 54 + 16 * row), 4);
 				}
 				else {
-					g.DrawString("=", 145f, (float)(num + 54 + 16 * num3), 2);
+					g.DrawString("=", 145f, (float)(top + 54 + 16 * row), 2);
 					g.SetColor(Graphics.GetColorOfRGB(0, 0, 60));
-					g.DrawString(AppData.CommaSeparate(edEffectPoints_[num4]), 214f, (float)(num + 54 + 16 * num3), 4);
+					g.DrawString(AppData.CommaSeparate(edEffectPoints_[index]), 214f, (float)(top + 54 + 16 * row), 4);
 				}
-				num3++;
+				row++;
 			}
 			// When select_ reaches the page end, every entry is shown and the "next" prompt
 			// appears.
 			if (select_ == POINT_PAGE[page_]) {
 				g.SetColor(Graphics.GetColorOfRGB(255, 157, 187));
-				g.FillRect(187f, (float)(num + 191), 26f, 14f);
+				g.FillRect(187f, (float)(top + 191), 26f, 14f);
 				g.SetColor(Graphics.GetColorOfRGB(0, 0, 60));
-				g.DrawString("次へ", 188f, (float)(num + 192));
-				apdat_.resCom_.seb[6].Draw(g, 222f, (float)(num + 198), apdat_.resCom_.img, -1);
+				g.DrawString("次へ", 188f, (float)(top + 192));
+				apdat_.resCom_.seb[6].Draw(g, 222f, (float)(top + 198), apdat_.resCom_.img, -1);
 				GameView.AddTouch(2);
 			}
 		}
@@ -443,72 +443,72 @@ namespace form
 			g.SetFont(font);
 			g.DrawString(data.Character.CLIENTELE_TEXT[page_], 120f, 64f, 2);
 			apdat_.SetFontSizeToSmall(g);
-			int colorOfRGB = Graphics.GetColorOfRGB(181, 228, 230);
-			int colorOfRGB2 = Graphics.GetColorOfRGB(190, 240, 241);
-			int colorOfRGB3 = Graphics.GetColorOfRGB(255, 255, 255);
-			int colorOfRGB4 = Graphics.GetColorOfRGB(199, 212, 213);
-			int colorOfRGB5 = Graphics.GetColorOfRGB(208, 210, 212);
-			int colorOfRGB6 = Graphics.GetColorOfRGB(255, 173, 82);
-			int colorOfRGB7 = Graphics.GetColorOfRGB(255, 190, 105);
-			int colorOfRGB8 = Graphics.GetColorOfRGB(255, 216, 168);
-			int num = 8;
-			int num2 = 26;
-			int num3 = 27;
+			int portraitBorderColor = Graphics.GetColorOfRGB(181, 228, 230);
+			int portraitMiddleColor = Graphics.GetColorOfRGB(190, 240, 241);
+			int portraitInnerColor = Graphics.GetColorOfRGB(255, 255, 255);
+			int hiddenBorderColor = Graphics.GetColorOfRGB(199, 212, 213);
+			int hiddenFillColor = Graphics.GetColorOfRGB(208, 210, 212);
+			int selectedBorderColor = Graphics.GetColorOfRGB(255, 173, 82);
+			int selectedMiddleColor = Graphics.GetColorOfRGB(255, 190, 105);
+			int selectedInnerColor = Graphics.GetColorOfRGB(255, 216, 168);
+			int cardsPerScreen = 8;
+			int portraitWidth = 26;
+			int portraitHeight = 27;
 			int y = 82;
 			// At most 8 cards per screen in two columns. Each scroll step moves one row, which is
 			// two customers.
-			for (int i = 0; i < customers_[page_].Size() && i < num; i++) {
-				int num4 = i + scrollValue_ * 2;
-				if (num4 >= customers_[page_].Size()) {
+			for (int i = 0; i < customers_[page_].Size() && i < cardsPerScreen; i++) {
+				int index = i + scrollValue_ * 2;
+				if (index >= customers_[page_].Size()) {
 					break;
 				}
-				data.Character character = (data.Character)customers_[page_].ElementAt(num4);
-				int num5 = 24;
-				int num6 = 122;
-				int x = (i % 2 == 0) ? num5 : num6;
+				data.Character character = (data.Character)customers_[page_].ElementAt(index);
+				int leftX = 24;
+				int rightX = 122;
+				int x = (i % 2 == 0) ? leftX : rightX;
 				g.SetColor(AppData.COLOR_SELECT_FILL);
 				// Selection index is row select2_ times two plus column select_.
-				if (num4 == select2_ * 2 + select_) {
+				if (index == select2_ * 2 + select_) {
 					g.FillRect((float)(x + 26), (float)y, 70f, 27f);
 				}
-				GameView.AddTouch(g, 3, x, y, 96, 27, 917504 | num4);
+				GameView.AddTouch(g, 3, x, y, 96, 27, 917504 | index);
 				if (character.visible_) {
-					int num7 = colorOfRGB;
-					int num8 = colorOfRGB2;
-					int num9 = colorOfRGB3;
-					if (num4 == select2_ * 2 + select_) {
-						num7 = colorOfRGB6;
-						num8 = colorOfRGB7;
-						num9 = colorOfRGB8;
+					int borderColor = portraitBorderColor;
+					int middleColor = portraitMiddleColor;
+					int innerColor = portraitInnerColor;
+					if (index == select2_ * 2 + select_) {
+						borderColor = selectedBorderColor;
+						middleColor = selectedMiddleColor;
+						innerColor = selectedInnerColor;
 					}
-					g.SetColor(num7);
-					g.FillRect((float)x, (float)y, (float)num2, (float)num3);
-					g.SetColor(num8);
-					g.FillRect((float)(x + 1), (float)(y + 1), (float)(num2 - 2), (float)(num3 - 2));
-					g.SetColor(num9);
-					g.FillRect((float)(x + 2), (float)(y + 2), (float)(num2 - 4), (float)(num3 - 4));
+					g.SetColor(borderColor);
+					g.FillRect((float)x, (float)y, (float)portraitWidth, (float)portraitHeight);
+					g.SetColor(middleColor);
+					g.FillRect((float)(x + 1), (float)(y + 1), (float)(portraitWidth - 2), (float)(portraitHeight - 2));
+					g.SetColor(innerColor);
+					g.FillRect((float)(x + 2), (float)(y + 2), (float)(portraitWidth - 4), (float)(portraitHeight - 4));
 					// The clip keeps the character sprite inside its card row so it doesn't draw
 					// over neighboring rows.
 					g.SetClip(0f, (float)(y - 4), 240f, 29f);
-					int num10 = character.GetBodyUpper(false);
-					int num11 = character.GetBodyLower(false);
+					int bodyUpper = character.GetBodyUpper(false);
+					int bodyLower = character.GetBodyLower(false);
 					// A job's body parts replace the character's own, except where the job has -1.
 					if (character.job_ != null) {
 						if (character.job_.bodyUpper_ != -1) {
-							num10 = character.job_.bodyUpper_;
+							bodyUpper = character.job_.bodyUpper_;
 						}
 						if (character.job_.bodyLower_ != -1) {
-							num11 = character.job_.bodyLower_;
+							bodyLower = character.job_.bodyLower_;
 						}
 					}
-					character.Draw(g, character.GetHead(false), num10, num11, x + 14, y + 30, 1);
+					character.Draw(g, character.GetHead(false), bodyUpper, bodyLower, x + 14, y + 30, 1);
 					g.ClearClip();
 				}
 				else {
-					g.SetColor(colorOfRGB4);
-					g.FillRect((float)x, (float)y, (float)num2, (float)num3);
-					g.SetColor(colorOfRGB5);
-					g.FillRect((float)(x + 1), (float)(y + 1), (float)(num2 - 2), (float)(num3 - 2));
+					g.SetColor(hiddenBorderColor);
+					g.FillRect((float)x, (float)y, (float)portraitWidth, (float)portraitHeight);
+					g.SetColor(hiddenFillColor);
+					g.FillRect((float)(x + 1), (float)(y + 1), (float)(portraitWidth - 2), (float)(portraitHeight - 2));
 					apdat_.resCom_.seb[31].DrawFrame(g, (float)(x + 6), (float)(y + 6), apdat_.resCom_.img, 0, -1);
 				}
 				g.SetColor(AppData.COLOR_TEXT_BLACK);
