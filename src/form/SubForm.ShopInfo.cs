@@ -58,7 +58,6 @@ namespace form
 					g.FillRect(174f, (float)(126 + 17 * (select_ - 1)), 39f, 14f);
 					apdat_.resCom_.seb[6].Draw(g, 218f, (float)(133 + 17 * (select_ - 1)), apdat_.resCom_.img, -1);
 				}
-				string[] array = new string[]{"住民発見", "職業発見", "商品発見", "ﾄﾛﾌｨｰ数"};
 				if (Language.Japanese()) {
 					fillArea_[0] = 93;
 					fillArea_[1] = 85;
@@ -302,7 +301,7 @@ namespace form
 				int salesRanking = apdat_.GetSalesRanking();
 				// int.MaxValue is the "no rank" value and is shown as gray text instead of a
 				// position.
-				if (salesRanking == 2147483647) {
+				if (salesRanking == int.MaxValue) {
 					g.SetColor(AppData.COLOR_TEXT_GRAY);
 					g.DrawString2(LF("11, , +2"), "圏外", 210f, 181f, 4);
 				}
@@ -320,8 +319,7 @@ namespace form
 			else if (scrollValue_ == 2) {
 				g.SetColor(AppData.COLOR_TEXT_BLUE);
 				g.DrawString2(LF("12, ,"), "店舗全体の相性", 24f, 88f, 1);
-				int[] array3 = shopCompatibility_;
-				DrawCompatibility(g, array3, 22, 106);
+				DrawCompatibility(g, shopCompatibility_, 22, 106);
 				g.SetColor(AppData.COLOR_TEXT_BLACK);
 				font = g.GetFont(null);
 				font.SetSize(12, true);
@@ -349,8 +347,7 @@ namespace form
 				g.SetFont(font);
 				g.DrawString(StringUtil.Replace(MyFormBase.LT("<0>の相性"), game.Map.FLOOR_NAME[floor]), 24f, 88f, 1);
 				apdat_.SetFontSizeToSmall(g);
-				int[] array4 = floorCompatibility_[floor];
-				DrawCompatibility(g, array4, 22, 106);
+				DrawCompatibility(g, floorCompatibility_[floor], 22, 106);
 				font = g.GetFont(null);
 				font.SetSize(12, true);
 				g.SetFont(font);
@@ -367,8 +364,6 @@ namespace form
 			int top = 25;
 			apdat_.DrawBox(g, 20, top + 42, 219, top + 189);
 			int rowColor = Graphics.GetColorOfRGB(216, 240, 240);
-			int colorOfRGB2 = Graphics.GetColorOfRGB(243, 235, 222);
-			int num2 = 10;
 			g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 			// The page letter counts from 'A': page 0 shows "A", page 1 shows "B".
 			g.DrawString(LF("12, , -2"), MyFormBase.LT("ｸﾘｱﾎﾟｲﾝﾄの計算") + " " + (char)(65 + page_), 120f, (float)(top + 30), 2);
