@@ -51,12 +51,12 @@ namespace form
 					else {
 						g.FillRect(133f, 85f, 80f, 16f);
 					}
-					apdat_.resCom_.seb[6].Draw(g, 218f, (float)(95 + 0), apdat_.resCom_.img, -1);
+					apdat_.resCom_.seb[6].Draw(g, 218f, 95 + 0, apdat_.resCom_.img, -1);
 				}
 				else {
 					// Rows are 17 px apart, starting at the cell set by fillArea_ for row 0.
-					g.FillRect(174f, (float)(126 + 17 * (select_ - 1)), 39f, 14f);
-					apdat_.resCom_.seb[6].Draw(g, 218f, (float)(133 + 17 * (select_ - 1)), apdat_.resCom_.img, -1);
+					g.FillRect(174f, 126 + 17 * (select_ - 1), 39f, 14f);
+					apdat_.resCom_.seb[6].Draw(g, 218f, 133 + 17 * (select_ - 1), apdat_.resCom_.img, -1);
 				}
 				if (Language.Japanese()) {
 					fillArea_[0] = 93;
@@ -143,14 +143,14 @@ namespace form
 						makerCount++;
 					}
 				}
-				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetRackCount(), int.MaxValue, 109, 128, 0, 4);
-				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetClerkCount(), int.MaxValue, 109, 145, 0, 4);
-				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)makerCount, int.MaxValue, 109, 162, 0, 4);
-				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetCleanlinessAverage(), int.MaxValue, 109, 179, 0, 4);
-				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetCustomerCount(), int.MaxValue, 207, 128, 0, 4);
-				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetVisibleJobCount(), int.MaxValue, 207, 145, 0, 4);
-				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetVisibleClothCount(), int.MaxValue, 207, 162, 0, 4);
-				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, (long)apdat_.GetVisibleTrophyCount(), int.MaxValue, 207, 179, 0, 4);
+				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, apdat_.GetRackCount(), int.MaxValue, 109, 128, 0, 4);
+				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, apdat_.GetClerkCount(), int.MaxValue, 109, 145, 0, 4);
+				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, makerCount, int.MaxValue, 109, 162, 0, 4);
+				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, apdat_.GetCleanlinessAverage(), int.MaxValue, 109, 179, 0, 4);
+				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, apdat_.GetCustomerCount(), int.MaxValue, 207, 128, 0, 4);
+				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, apdat_.GetVisibleJobCount(), int.MaxValue, 207, 145, 0, 4);
+				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, apdat_.GetVisibleClothCount(), int.MaxValue, 207, 162, 0, 4);
+				main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, apdat_.GetVisibleTrophyCount(), int.MaxValue, 207, 179, 0, 4);
 				font = g.GetFont(null);
 				font.SetSize(12, true);
 				g.SetFont(font);
@@ -180,15 +180,15 @@ namespace form
 				int height = 66;
 				// Nested fills, each inset 1 px, build the chart frame from outside to inside.
 				g.SetColor(frameOuterColor);
-				g.FillRect((float)x, (float)y, (float)width, (float)height);
+				g.FillRect(x, y, width, height);
 				g.SetColor(frameMiddleColor);
-				g.FillRect((float)(x + 1), (float)(y + 1), (float)(width - 2), (float)(height - 2));
+				g.FillRect(x + 1, y + 1, width - 2, height - 2);
 				g.SetColor(frameInnerColor);
-				g.FillRect((float)(x + 2), (float)(y + 2), (float)(width - 4), (float)(height - 4));
+				g.FillRect(x + 2, y + 2, width - 4, height - 4);
 				g.SetColor(chartBackColor);
-				g.FillRect((float)(x + 3), (float)(y + 3), (float)(width - 6), (float)(height - 6));
+				g.FillRect(x + 3, y + 3, width - 6, height - 6);
 				g.SetColor(baselineColor);
-				g.FillRect((float)(x + 2), (float)(baseY - 1), (float)(width - 4), 1f);
+				g.FillRect(x + 2, baseY - 1, width - 4, 1f);
 				// Chart scale is the largest absolute monthly value, but never below 10,000. Small
 				// months therefore don't fill the full 48 px height, and the scale is never zero
 				// for the divisions below.
@@ -212,11 +212,11 @@ namespace form
 				// entries even though the max scan above uses its Length.
 				for (int l = 0; l < 12; l++) {
 					g.SetColor(labelBorderColor);
-					g.FillRect((float)cellX, (float)cellY, (float)cellWidth, (float)cellHeight);
+					g.FillRect(cellX, cellY, cellWidth, cellHeight);
 					g.SetColor(labelFillColors[(l + 1) % 2]);
-					g.FillRect((float)(cellX + 1), (float)cellY, (float)(cellWidth - 2), (float)cellHeight);
+					g.FillRect(cellX + 1, cellY, cellWidth - 2, cellHeight);
 					month = (month + 1) % 12;
-					apdat_.resNum_.seb[33].DrawFrame(g, (float)cellX, (float)(cellY + 1), apdat_.resNum_.img, month, -1);
+					apdat_.resNum_.seb[33].DrawFrame(g, cellX, cellY + 1, apdat_.resNum_.img, month, -1);
 					long sales = apdat_.monthlySales_[l];
 					bool negative = false;
 					if (sales < 0L) {
@@ -252,15 +252,15 @@ namespace form
 						// short frame.
 						if (sales * 100L / scale < 30L) {
 							g.SetColor(selectOuterColor);
-							g.DrawRect((float)(cellX - 1), 108f, 13f, 38f);
+							g.DrawRect(cellX - 1, 108f, 13f, 38f);
 							g.SetColor(selectInnerColor);
-							g.DrawRect((float)cellX, 109f, 11f, 36f);
+							g.DrawRect(cellX, 109f, 11f, 36f);
 						}
 						else {
 							g.SetColor(selectOuterColor);
-							g.DrawRect((float)(cellX - 1), 85f, 13f, 61f);
+							g.DrawRect(cellX - 1, 85f, 13f, 61f);
 							g.SetColor(selectInnerColor);
-							g.DrawRect((float)cellX, 86f, 11f, 59f);
+							g.DrawRect(cellX, 86f, 11f, 59f);
 						}
 					}
 					GameView.AddTouch(g, 32, cellX, 55, cellWidth, 120, 1376256 | l);
@@ -270,10 +270,10 @@ namespace form
 				// past the month frames 0–11.
 				cellX = firstCellX - cellWidth;
 				g.SetColor(labelBorderColor);
-				g.FillRect((float)cellX, (float)cellY, (float)cellWidth, (float)cellHeight);
+				g.FillRect(cellX, cellY, cellWidth, cellHeight);
 				g.SetColor(labelFillColors[0]);
-				g.FillRect((float)(cellX + 1), (float)cellY, (float)(cellWidth - 2), (float)cellHeight);
-				apdat_.resNum_.seb[33].DrawFrame(g, (float)cellX, (float)(cellY + 1), apdat_.resNum_.img, 12, -1);
+				g.FillRect(cellX + 1, cellY, cellWidth - 2, cellHeight);
+				apdat_.resNum_.seb[33].DrawFrame(g, cellX, cellY + 1, apdat_.resNum_.img, 12, -1);
 				g.SetColor(AppData.COLOR_TEXT_BLUE);
 				// Same month mapping as the bars; the +1 turns 0–11 into a displayed month of
 				// 1–12.
@@ -366,10 +366,10 @@ namespace form
 			int rowColor = Graphics.GetColorOfRGB(216, 240, 240);
 			g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
 			// The page letter counts from 'A': page 0 shows "A", page 1 shows "B".
-			g.DrawString(LF("12, , -2"), MyFormBase.LT("ｸﾘｱﾎﾟｲﾝﾄの計算") + " " + (char)(65 + page_), 120f, (float)(top + 30), 2);
+			g.DrawString(LF("12, , -2"), MyFormBase.LT("ｸﾘｱﾎﾟｲﾝﾄの計算") + " " + (char)(65 + page_), 120f, top + 30, 2);
 			g.SetColor(rowColor);
 			for (int i = 0; i < 4; i++) {
-				g.FillRect(23f, (float)(77 + i * 32), 192f, 16f);
+				g.FillRect(23f, 77 + i * 32, 192f, 16f);
 			}
 			int row = 0;
 			int index = 0;
@@ -384,31 +384,31 @@ namespace form
 				// instead of as a list row, and ends the loop.
 				if (index == POINT_PAGE[page_] - 1) {
 					g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
-					g.DrawString(LF("12"), MyFormBase.LT(POINT_STR[index][0]) + " " + edItems_[index], 120f, (float)(top + 192), 2);
+					g.DrawString(LF("12"), MyFormBase.LT(POINT_STR[index][0]) + " " + edItems_[index], 120f, top + 192, 2);
 					break;
 				}
 				g.SetColor(Graphics.GetColorOfRGB(60, 100, 200));
-				g.DrawString(MyFormBase.LT(POINT_STR[index][0]), 26f, (float)(top + 54 + 16 * row));
+				g.DrawString(MyFormBase.LT(POINT_STR[index][0]), 26f, top + 54 + 16 * row);
 				// A two-line entry puts its item value right-aligned on the first line and its "="
 				// result on the next, so the row counter advances once extra.
 				if (POINT_LINES[index] == 2) {
-					g.DrawString(edItems_[index], 214f, (float)(top + 54 + 16 * row), 4);
+					g.DrawString(edItems_[index], 214f, top + 54 + 16 * row, 4);
 				}
 				else {
-					g.DrawString(edItems_[index], 138f, (float)(top + 54 + 16 * row), 4);
+					g.DrawString(edItems_[index], 138f, top + 54 + 16 * row, 4);
 				}
 				if (POINT_LINES[index] == 2) {
 					row++;
 				}
 				if (Language.Japanese()) {
-					g.DrawString("=", 145f, (float)(top + 54 + 16 * row), 2);
+					g.DrawString("=", 145f, top + 54 + 16 * row, 2);
 					g.SetColor(Graphics.GetColorOfRGB(0, 0, 60));
-					g.DrawString(" + " + AppData.CommaSeparate(edEffectPoints_[index]) + "点", 214f, (float)(top + 54 + 16 * row), 4);
+					g.DrawString(" + " + AppData.CommaSeparate(edEffectPoints_[index]) + "点", 214f, top + 54 + 16 * row, 4);
 				}
 				else {
-					g.DrawString("=", 145f, (float)(top + 54 + 16 * row), 2);
+					g.DrawString("=", 145f, top + 54 + 16 * row, 2);
 					g.SetColor(Graphics.GetColorOfRGB(0, 0, 60));
-					g.DrawString(AppData.CommaSeparate(edEffectPoints_[index]), 214f, (float)(top + 54 + 16 * row), 4);
+					g.DrawString(AppData.CommaSeparate(edEffectPoints_[index]), 214f, top + 54 + 16 * row, 4);
 				}
 				row++;
 			}
@@ -416,10 +416,10 @@ namespace form
 			// appears.
 			if (select_ == POINT_PAGE[page_]) {
 				g.SetColor(Graphics.GetColorOfRGB(255, 157, 187));
-				g.FillRect(187f, (float)(top + 191), 26f, 14f);
+				g.FillRect(187f, top + 191, 26f, 14f);
 				g.SetColor(Graphics.GetColorOfRGB(0, 0, 60));
-				g.DrawString("次へ", 188f, (float)(top + 192));
-				apdat_.resCom_.seb[6].Draw(g, 222f, (float)(top + 198), apdat_.resCom_.img, -1);
+				g.DrawString("次へ", 188f, top + 192);
+				apdat_.resCom_.seb[6].Draw(g, 222f, top + 198, apdat_.resCom_.img, -1);
 				GameView.AddTouch(2);
 			}
 		}
@@ -464,7 +464,7 @@ namespace form
 				g.SetColor(AppData.COLOR_SELECT_FILL);
 				// Selection index is row select2_ times two plus column select_.
 				if (index == select2_ * 2 + select_) {
-					g.FillRect((float)(x + 26), (float)y, 70f, 27f);
+					g.FillRect(x + 26, y, 70f, 27f);
 				}
 				GameView.AddTouch(g, 3, x, y, 96, 27, 917504 | index);
 				if (character.visible_) {
@@ -477,14 +477,14 @@ namespace form
 						innerColor = selectedInnerColor;
 					}
 					g.SetColor(borderColor);
-					g.FillRect((float)x, (float)y, (float)portraitWidth, (float)portraitHeight);
+					g.FillRect(x, y, portraitWidth, portraitHeight);
 					g.SetColor(middleColor);
-					g.FillRect((float)(x + 1), (float)(y + 1), (float)(portraitWidth - 2), (float)(portraitHeight - 2));
+					g.FillRect(x + 1, y + 1, portraitWidth - 2, portraitHeight - 2);
 					g.SetColor(innerColor);
-					g.FillRect((float)(x + 2), (float)(y + 2), (float)(portraitWidth - 4), (float)(portraitHeight - 4));
+					g.FillRect(x + 2, y + 2, portraitWidth - 4, portraitHeight - 4);
 					// The clip keeps the character sprite inside its card row so it doesn't draw
 					// over neighboring rows.
-					g.SetClip(0f, (float)(y - 4), 240f, 29f);
+					g.SetClip(0f, y - 4, 240f, 29f);
 					int bodyUpper = character.GetBodyUpper(false);
 					int bodyLower = character.GetBodyLower(false);
 					// A job's body parts replace the character's own, except where the job has -1.
@@ -501,18 +501,18 @@ namespace form
 				}
 				else {
 					g.SetColor(hiddenBorderColor);
-					g.FillRect((float)x, (float)y, (float)portraitWidth, (float)portraitHeight);
+					g.FillRect(x, y, portraitWidth, portraitHeight);
 					g.SetColor(hiddenFillColor);
-					g.FillRect((float)(x + 1), (float)(y + 1), (float)(portraitWidth - 2), (float)(portraitHeight - 2));
-					apdat_.resCom_.seb[31].DrawFrame(g, (float)(x + 6), (float)(y + 6), apdat_.resCom_.img, 0, -1);
+					g.FillRect(x + 1, y + 1, portraitWidth - 2, portraitHeight - 2);
+					apdat_.resCom_.seb[31].DrawFrame(g, x + 6, y + 6, apdat_.resCom_.img, 0, -1);
 				}
 				g.SetColor(AppData.COLOR_TEXT_BLACK);
 				font = g.GetFont(null);
 				font.SetSize(12, true);
 				g.SetFont(font);
-				g.DrawString(StringUtil.Replace(MyFormBase.LT("<0>回"), JString.ValueOf(character.visitCount_)), (float)(x + 91), (float)(y + 2), 4);
+				g.DrawString(StringUtil.Replace(MyFormBase.LT("<0>回"), JString.ValueOf(character.visitCount_)), x + 91, y + 2, 4);
 				apdat_.SetFontSizeToSmall(g);
-				apdat_.resCom_.DrawSeb(g, (float)(x + 28), (float)(y + 14), 34, 0);
+				apdat_.resCom_.DrawSeb(g, x + 28, y + 14, 34, 0);
 				// Satisfaction is a percent converted to per mille, so 75 becomes 750 of 1000.
 				apdat_.DrawSeb(g, x + 28, y + 14, apdat_.resCom_.seb[34], apdat_.resCom_.img, 2, character.satisfaction_ * 1000 / 100, 1000);
 				// y moves down only after the right-hand card, keeping each pair on one row.
