@@ -586,7 +586,7 @@ namespace form
                 this.frame2_ = (this.frame2_ + 1) % imax.MaxValue;
                 // The local copy holds the page from before input, so the text is reset only when
                 // the page really changed.
-                int page_ = this.page_;
+                int oldPage = this.page_;
                 if (this.canvas_.CheckKeyPulse(1048576) || this.canvas_.CheckKeyRepeat(262144))
                 {
                     this.page_ = (this.page_ + 1) % this.apdat_.manualTexts_.Length;
@@ -595,7 +595,7 @@ namespace form
                 {
                     this.page_ = (this.page_ - 1 + this.apdat_.manualTexts_.Length) % this.apdat_.manualTexts_.Length;
                 }
-                if (page_ != this.page_)
+                if (oldPage != this.page_)
                 {
                     this.textLay_.SetText(this.apdat_.manualTexts_[this.page_]);
                     // Flush shows the new page in full at once instead of typing it out.
@@ -837,7 +837,7 @@ namespace form
                         this.page_++;
                         if (this.page_ >= 2)
                         {
-                            int type = 103;
+                            int eventId = 103;
                             // Entry 13 is the total score. A new high score also stores the player
                             // name from save_.strs[0] into the system save and picks event 102
                             // instead of 103. The event text is the name, a tab, and the
@@ -846,9 +846,9 @@ namespace form
                             {
                                 this.apdat_.SetHighScore(this.edPoints_[13]);
                                 this.apdat_.sysSave_.strs[0] = this.apdat_.save_.strs[0];
-                                type = 102;
+                                eventId = 102;
                             }
-                            this.apdat_.ExecEvent(type, this.apdat_.save_.strs[0] + "\t" + AppData.CommaSeparate((long)this.edPoints_[13]), null);
+                            this.apdat_.ExecEvent(eventId, this.apdat_.save_.strs[0] + "\t" + AppData.CommaSeparate((long)this.edPoints_[13]), null);
 
                             property sysSave_ = this.apdat_.sysSave_;
                             java.io.ByteArrayOutputStream byteArrayOutputStream = new java.io.ByteArrayOutputStream();
