@@ -183,7 +183,7 @@ namespace form
                         // visits skip it.
                         if (this.apdat_.save_.ints[TYPE_RANKING_RESULT] == 0)
                         {
-                            this.apdat_.ExecEvent(97, (string)null, (int[])null);
+                            this.apdat_.ExecEvent(97, null, null);
                             this.apdat_.save_.ints[TYPE_RANKING_RESULT] = 1;
                         }
                         this.Push((FormBase)new SubForm(TYPE_TROPHY_LIST));
@@ -192,7 +192,7 @@ namespace form
                     {
                         if (this.apdat_.save_.ints[134] == 0)
                         {
-                            this.apdat_.ExecEvent(161, (string)null, (int[])null);
+                            this.apdat_.ExecEvent(161, null, null);
                             this.apdat_.save_.ints[134] = 1;
                         }
                         this.Push((FormBase)new SubForm(TYPE_COMBINATION));
@@ -233,7 +233,7 @@ namespace form
                         // sets that flag itself.
                         if (this.apdat_.save_.ints[8] == 0)
                         {
-                            this.apdat_.ExecEvent(TYPE_TROPHY_LIST, (string)null, (int[])null);
+                            this.apdat_.ExecEvent(TYPE_TROPHY_LIST, null, null);
                         }
                         this.apdat_.frmGame_.ChangeState(1);
                     }
@@ -304,7 +304,7 @@ namespace form
                                 Map map = this.apdat_.map_[l];
                                 if (map.enable_)
                                 {
-                                    FloorData floorData = this.apdat_.floorData_[(int)map.floorType_];
+                                    FloorData floorData = this.apdat_.floorData_[map.floorType_];
                                     if (this.apdat_.clerks_[l].Length < floorData.clerkLength_)
                                     {
                                         hasVacancy = true;
@@ -366,7 +366,7 @@ namespace form
                     {
                         if (this.apdat_.save_.ints[137] == 0)
                         {
-                            this.apdat_.ExecEvent(163, (string)null, (int[])null);
+                            this.apdat_.ExecEvent(163, null, null);
                             this.apdat_.save_.ints[137] = 1;
                         }
                         this.Push((FormBase)new SubForm(TYPE_FORECAST));
@@ -375,7 +375,7 @@ namespace form
                     {
                         if (this.apdat_.save_.ints[TYPE_COMBINATION] == 0)
                         {
-                            this.apdat_.ExecEvent(TYPE_ITEM_USE, (string)null, (int[])null);
+                            this.apdat_.ExecEvent(TYPE_ITEM_USE, null, null);
                             this.apdat_.save_.ints[TYPE_COMBINATION] = 1;
                         }
                         this.Push((FormBase)new SubForm(TYPE_SHOP_SETTING));
@@ -426,7 +426,7 @@ namespace form
                         // early, skipping RemoveAllMenuForms.
                         if (Config.TRIAL_VERSION)
                         {
-                            return this.Push((FormBase)this.MakeTalkForm(0, "ハイスコアは<br>正式版でご利用頂けます!!", (string)null));
+                            return this.Push(this.MakeTalkForm(0, "ハイスコアは<br>正式版でご利用頂けます!!", null));
                         }
                         this.Push((FormBase)new RankForm());
                     }
@@ -680,8 +680,8 @@ namespace form
                                 wait = AppData.Random(100) + TYPE_TALENT_LITT_ITEM;
                                 human.AddScript(22, itemId, 20, wait);
                             }
-                            human.x_ = (float)x_y[route][0];
-                            human.y_ = (float)x_y[route][1];
+                            human.x_ = x_y[route][0];
+                            human.y_ = x_y[route][1];
                             // Routes come in pairs: 0 with 1 at y 150, and 2 with 3 at y 155. An
                             // even start walks to the next entry and an odd start to the previous
                             // one, so every walk crosses the full width, from 0 to 240 or back.
@@ -848,7 +848,7 @@ namespace form
                                 this.apdat_.sysSave_.strs[0] = this.apdat_.save_.strs[0];
                                 eventId = 102;
                             }
-                            this.apdat_.ExecEvent(eventId, this.apdat_.save_.strs[0] + "\t" + AppData.CommaSeparate((long)this.edPoints_[13]), null);
+                            this.apdat_.ExecEvent(eventId, this.apdat_.save_.strs[0] + "\t" + AppData.CommaSeparate(this.edPoints_[13]), null);
 
                             property sysSave_ = this.apdat_.sysSave_;
                             java.io.ByteArrayOutputStream byteArrayOutputStream = new java.io.ByteArrayOutputStream();
@@ -877,12 +877,12 @@ namespace form
                                     StreamUtil.WriteShort(byteArrayOutputStream, (short)this.apdat_.characters_[k].itemBonusCharisma_);
                                     StreamUtil.WriteShort(byteArrayOutputStream, (short)this.apdat_.characters_[k].itemBonusSense_);
                                     StreamUtil.WriteShort(byteArrayOutputStream, (short)this.apdat_.characters_[k].itemBonusSpeed_);
-                                    StreamUtil.WriteByte(byteArrayOutputStream, (int)((sbyte)this.apdat_.characters_[k].talents_.Size()));
+                                    StreamUtil.WriteByte(byteArrayOutputStream, (sbyte)this.apdat_.characters_[k].talents_.Size());
                                     for (int l = 0; l < this.apdat_.characters_[k].talents_.Size(); l++)
                                     {
                                         Talent talent = (Talent)this.apdat_.characters_[k].talents_.ElementAt(l);
-                                        StreamUtil.WriteByte(byteArrayOutputStream, (int)((sbyte)talent.talentData_.id_));
-                                        StreamUtil.WriteByte(byteArrayOutputStream, (int)((sbyte)talent.lv_));
+                                        StreamUtil.WriteByte(byteArrayOutputStream, (sbyte)talent.talentData_.id_);
+                                        StreamUtil.WriteByte(byteArrayOutputStream, (sbyte)talent.lv_);
                                     }
                                 }
                             }
@@ -894,7 +894,7 @@ namespace form
                             {
                                 Maker maker = this.apdat_.makers_[m];
                                 StreamUtil.WriteInt(byteArrayOutputStream, maker.id_);
-                                StreamUtil.WriteByte(byteArrayOutputStream, (int)((sbyte)maker.friendship_));
+                                StreamUtil.WriteByte(byteArrayOutputStream, (sbyte)maker.friendship_);
                                 int salesCount = maker.salesCount_;
                                 // A negative sales count is stored as 0.
                                 if (salesCount < 0)
@@ -933,7 +933,7 @@ namespace form
                                     // The compatibility length is stored as one signed byte before
                                     // its entries, so lists longer than 127 would not read back
                                     // correctly.
-                                    StreamUtil.WriteByte(byteArrayOutputStream, (int)((sbyte)chipModel.itemBonusCompatibility_.Length));
+                                    StreamUtil.WriteByte(byteArrayOutputStream, (sbyte)chipModel.itemBonusCompatibility_.Length);
                                     for (int compIdx = 0; compIdx < chipModel.itemBonusCompatibility_.Length; compIdx++)
                                     {
                                         StreamUtil.WriteShort(byteArrayOutputStream, (short)chipModel.itemBonusCompatibility_[compIdx]);
@@ -949,7 +949,7 @@ namespace form
                             {
                                 Cloth cloth = this.apdat_.clothes_[clothIdx];
                                 StreamUtil.WriteInt(byteArrayOutputStream, cloth.id_);
-                                StreamUtil.WriteByte(byteArrayOutputStream, (int)((sbyte)cloth.lv_));
+                                StreamUtil.WriteByte(byteArrayOutputStream, (sbyte)cloth.lv_);
                                 StreamUtil.WriteInt(byteArrayOutputStream, cloth.itemBonusPrice_);
                                 StreamUtil.WriteShort(byteArrayOutputStream, (short)cloth.itemBonusPopularity_);
                                 StreamUtil.WriteShort(byteArrayOutputStream, (short)cloth.itemBonusAppeal_);
@@ -957,7 +957,7 @@ namespace form
                                 StreamUtil.WriteShort(byteArrayOutputStream, (short)cloth.itemBonusGrade_);
                                 StreamUtil.WriteShort(byteArrayOutputStream, (short)cloth.itemBonusDandy_);
                                 StreamUtil.WriteShort(byteArrayOutputStream, (short)cloth.itemBonusSexy_);
-                                StreamUtil.WriteByte(byteArrayOutputStream, (int)((sbyte)cloth.itemBonusCompatibility_.Length));
+                                StreamUtil.WriteByte(byteArrayOutputStream, (sbyte)cloth.itemBonusCompatibility_.Length);
                                 for (int compIdx = 0; compIdx < cloth.itemBonusCompatibility_.Length; compIdx++)
                                 {
                                     StreamUtil.WriteShort(byteArrayOutputStream, (short)cloth.itemBonusCompatibility_[compIdx]);
