@@ -13,28 +13,28 @@ namespace form
         public bool _update3()
         {
             FormManager instance = FormManager.GetInstance();
-            if (this.type_ == 0x1a)
+            if (this.type_ == 26)
             {
                 int num7 = 2;
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 if (this.select2_ > -1)
                 {
-                    this.selectXi_ = this.select2_ & 0xff;
-                    this.selectYi_ = (this.select2_ & 0xff00) >> 8;
+                    this.selectXi_ = this.select2_ & 255;
+                    this.selectYi_ = (this.select2_ & 65280) >> 8;
                     this.select2_ = -1;
                 }
-                if (this.canvas_.CheckKeyRepeat(0x10000))
+                if (this.canvas_.CheckKeyRepeat(65536))
                 {
                     this.selectXi_ = ((this.selectXi_ - 1) + this.items_[this.selectYi_].Size()) % this.items_[this.selectYi_].Size();
                 }
-                else if (this.canvas_.CheckKeyRepeat(0x40000))
+                else if (this.canvas_.CheckKeyRepeat(262144))
                 {
                     this.selectXi_ = ((this.selectXi_ + 1) + this.items_[this.selectYi_].Size()) % this.items_[this.selectYi_].Size();
                 }
                 else
                 {
                     int num8;
-                    if (this.canvas_.CheckKeyRepeat(0x20000))
+                    if (this.canvas_.CheckKeyRepeat(131072))
                     {
                         num8 = (this.scrollMaximum_ != 0) ? (this.scrollMaximum_ - 1) : 0;
                         this.selectYi_--;
@@ -63,7 +63,7 @@ namespace form
                             this.selectXi_ = this.items_[this.selectYi_].Size() - 1;
                         }
                     }
-                    else if (this.canvas_.CheckKeyRepeat(0x80000))
+                    else if (this.canvas_.CheckKeyRepeat(524288))
                     {
                         num8 = (this.scrollMaximum_ != 0) ? (this.scrollMaximum_ - 1) : 0;
                         this.selectYi_++;
@@ -82,8 +82,8 @@ namespace form
                         }
                     }
                 }
-                this.select_ = ((this.page_ * 0x15) + (this.selectYi_ * 7)) + this.selectXi_;
-                if (this.canvas_.CheckKeyPulse(0x100000))
+                this.select_ = ((this.page_ * 21) + (this.selectYi_ * 7)) + this.selectXi_;
+                if (this.canvas_.CheckKeyPulse(1048576))
                 {
                     data.Item item1 = (data.Item) this.items_[this.selectYi_].ElementAt(this.selectXi_);
                     if (item1.count_ <= 0)
@@ -92,15 +92,15 @@ namespace form
                     }
                     if (data.Item.ITEM_GROUP[item1.type_] == 0)
                     {
-                        SubForm form = new SubForm(0x1d);
+                        SubForm form = new SubForm(TYPE_ITEM_USE);
                         item1.CountDown(1);
                         form.item_ = item1;
                         return this.Push(form);
                     }
                     if (data.Item.ITEM_GROUP[item1.type_] == 1)
                     {
-                        this.apdat_.ExecEvent(0x53);
-                        SubForm form3 = new SubForm(0x30);
+                        this.apdat_.ExecEvent(83);
+                        SubForm form3 = new SubForm(TYPE_CLERK_LIST_ITEM);
                         form3.item_ = item1;
                         if (item1.type_ == 6)
                         {
@@ -117,12 +117,12 @@ namespace form
                         this.apdat_.selItem_ = item1;
                         this.apdat_.frmGame_.ChangeState(4);
                         this.Pop();
-                        this.apdat_.ExecEvent(0x36);
+                        this.apdat_.ExecEvent(54);
                         return true;
                     }
                     else if (data.Item.ITEM_GROUP[item1.type_] == 3)
                     {
-                        SubForm form2 = new SubForm(0x31);
+                        SubForm form2 = new SubForm(TYPE_CLOTH_ITEM);
                         form2.item_ = item1;
                         return this.Push(form2);
                     }
@@ -132,11 +132,11 @@ namespace form
                     instance.Pop();
                 }
             }
-            else if (this.type_ == 0x1b)
+            else if (this.type_ == 27)
             {
                 int num9 = 5;
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
-                if (this.canvas_.CheckKeyPulse(0x10000))
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
+                if (this.canvas_.CheckKeyPulse(65536))
                 {
                     int index = this.humans_.IndexOf(this.selHuman_);
                     index--;
@@ -148,7 +148,7 @@ namespace form
                     this.select_ = 0;
                     this.scrollValue_ = 0;
                 }
-                if (this.canvas_.CheckKeyPulse(0x40000))
+                if (this.canvas_.CheckKeyPulse(262144))
                 {
                     int num12 = this.humans_.IndexOf(this.selHuman_);
                     num12++;
@@ -160,7 +160,7 @@ namespace form
                     this.select_ = 0;
                     this.scrollValue_ = 0;
                 }
-                if (this.canvas_.CheckKeyRepeat(0x20000))
+                if (this.canvas_.CheckKeyRepeat(131072))
                 {
                     data.Character character = this.selHuman_.chara_;
                     this.select_ = ((this.select_ - 1) + character.talents_.Size()) % character.talents_.Size();
@@ -173,7 +173,7 @@ namespace form
                         this.scrollValue_ = character.talents_.Size() - num9;
                     }
                 }
-                if (this.canvas_.CheckKeyRepeat(0x80000))
+                if (this.canvas_.CheckKeyRepeat(524288))
                 {
                     data.Character character2 = this.selHuman_.chara_;
                     this.select_ = ((this.select_ + 1) + character2.talents_.Size()) % character2.talents_.Size();
@@ -186,7 +186,7 @@ namespace form
                         this.scrollValue_ = 0;
                     }
                 }
-                if (this.canvas_.CheckKeyPulse(0x100000))
+                if (this.canvas_.CheckKeyPulse(1048576))
                 {
                     game.Talent talent = (game.Talent) this.selHuman_.chara_.talents_.ElementAt(this.select_);
                     if (talent.lv_ > talent.talentData_.lvUpPoints_.Length)
@@ -199,22 +199,22 @@ namespace form
                         return this.Push(this.MakeDialog("メダルが足りません。"));
                     }
                     this.apdat_.SubMedal(num13);
-                    SubForm form4 = new SubForm(0x1c);
+                    SubForm form4 = new SubForm(28);
                     form4.selHuman_ = this.selHuman_;
                     form4.chara_ = this.selHuman_.chara_;
                     form4.talent_ = talent;
                     return this.Push(form4);
                 }
             }
-            else if (this.type_ == 50)
+            else if (this.type_ == TYPE_TALENT_LITT_ITEM)
             {
                 int num = 5;
                 if (this.dialog_ != null)
                 {
                     this.dialog_ = null;
                 }
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
-                if (this.canvas_.CheckKeyRepeat(0x20000))
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
+                if (this.canvas_.CheckKeyRepeat(131072))
                 {
                     this.select_ = ((this.select_ - 1) + this.talents_.Size()) % this.talents_.Size();
                     if ((this.select_ - this.scrollValue_) < 0)
@@ -226,7 +226,7 @@ namespace form
                         this.scrollValue_ = this.talents_.Size() - num;
                     }
                 }
-                if (this.canvas_.CheckKeyRepeat(0x80000))
+                if (this.canvas_.CheckKeyRepeat(524288))
                 {
                     this.select_ = ((this.select_ + 1) + this.talents_.Size()) % this.talents_.Size();
                     if ((this.select_ - this.scrollValue_) >= num)
@@ -238,10 +238,10 @@ namespace form
                         this.scrollValue_ = 0;
                     }
                 }
-                if (this.canvas_.CheckKeyPulse(0x100000))
+                if (this.canvas_.CheckKeyPulse(1048576))
                 {
                     this.Pop();
-                    SubForm form5 = new SubForm(0x1d);
+                    SubForm form5 = new SubForm(TYPE_ITEM_USE);
                     this.item_.CountDown(1);
                     form5.item_ = this.item_;
                     form5.selHuman_ = this.selHuman_;
@@ -249,22 +249,22 @@ namespace form
                     return this.Push(form5);
                 }
             }
-            else if (this.type_ == 0x1c)
+            else if (this.type_ == 28)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 if (this.dialog_ != null)
                 {
                     int dialogType = this.dialog_.type_;
                     this.dialog_ = null;
-                    if (dialogType == 70)
+                    if (dialogType == TYPE_LEARN_TALENT)
                     {
                         this.Pop();
                         if (this.addSalary_ > 0)
                         {
-                            SubForm salaryForm = new SubForm(0x2f);
+                            SubForm salaryForm = new SubForm(TYPE_SALARY_UP);
                             salaryForm.selHuman_ = this.selHuman_;
                             this.Push(salaryForm);
-                            this.apdat_.ExecEvent(0x4c, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                            this.apdat_.ExecEvent(76, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
                         }
                         this.chara_.AddTalent(this.apdat_.talents_[this.talent_.talentData_.learnTalent_]);
                         this.chara_.UpdateParameter();
@@ -281,7 +281,7 @@ namespace form
                 {
                     this.SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[3], null, null);
                 }
-                if (this.apdat_.IsPushSoftLabel(3, 0x100000))
+                if (this.apdat_.IsPushSoftLabel(3, 1048576))
                 {
                     if (this.frame_ >= 130)
                     {
@@ -291,7 +291,7 @@ namespace form
                         this.apdat_.UpdateClerkParamAverage();
                         if ((this.talent_.talentData_.learnTalent_ != -1) && (this.talent_.lv_ == this.talent_.talentData_.learnLevel_) && (this.chara_.ExistTalent(this.apdat_.talents_[this.talent_.talentData_.learnTalent_]) == -1))
                         {
-                            this.dialog_ = new SubForm(70);
+                            this.dialog_ = new SubForm(TYPE_LEARN_TALENT);
                             this.dialog_.selHuman_ = this.selHuman_;
                             this.dialog_.talentData_ = this.apdat_.talents_[this.talent_.talentData_.learnTalent_];
                             return this.Push(this.dialog_);
@@ -299,24 +299,24 @@ namespace form
                         if (this.addSalary_ > 0)
                         {
                             this.Pop();
-                            SubForm salaryForm = new SubForm(0x2f);
+                            SubForm salaryForm = new SubForm(TYPE_SALARY_UP);
                             salaryForm.selHuman_ = this.selHuman_;
                             this.Push(salaryForm);
-                            this.apdat_.ExecEvent(0x4c, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                            this.apdat_.ExecEvent(76, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
                         }
                         return this.Pop();
                     }
                     return true;
                 }
             }
-            else if (this.type_ == 0x1d)
+            else if (this.type_ == TYPE_ITEM_USE)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 if (this.frame_ <= 1)
                 {
-                    this.apdat_.PlaySe(0x13);
+                    this.apdat_.PlaySe(19);
                 }
-                if (this.canvas_.CheckKeyPulse(0x100000) && (this.frame_ >= 0x3a))
+                if (this.canvas_.CheckKeyPulse(1048576) && (this.frame_ >= 58))
                 {
                     this.SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[3], null, null);
                     if (data.Item.ITEM_GROUP[this.item_.type_] == 0)
@@ -349,15 +349,15 @@ namespace form
                     return this.Pop();
                 }
             }
-            else if (this.type_ == 30)
+            else if (this.type_ == TYPE_BUILD_RACK)
             {
                 this.apdat_.resCom_.seb[10].Frame();
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 if ((this.page_ == 1) && (this.frame_ >= 50))
                 {
                     this.SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[3], null, null);
                 }
-                if (this.apdat_.IsPushSoftLabel(3, 0x100000))
+                if (this.apdat_.IsPushSoftLabel(3, 1048576))
                 {
                     if (this.page_ == 0)
                     {
@@ -395,25 +395,25 @@ namespace form
                         }
                         if (this.chip_.reinforcementCount_ > 0)
                         {
-                            if (this.apdat_.save_.ints[0x3b] == 0)
+                            if (this.apdat_.save_.ints[59] == 0)
                             {
-                                this.apdat_.ExecEvent(0x52, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
-                                this.apdat_.save_.ints[0x3b] = 1;
+                                this.apdat_.ExecEvent(82, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                                this.apdat_.save_.ints[59] = 1;
                             }
                             this.chip_.reinforcementCount_ = 0;
                         }
-                        else if (this.apdat_.save_.ints[0x39] == 0)
+                        else if (this.apdat_.save_.ints[57] == 0)
                         {
                             this.apdat_.ExecEvent(80, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
-                            this.apdat_.save_.ints[0x39] = 1;
+                            this.apdat_.save_.ints[57] = 1;
                         }
                         return true;
                     }
                 }
             }
-            else if (this.type_ == 0x1f)
+            else if (this.type_ == TYPE_ENLARGE_SHOP)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 FloorData floor = (FloorData) this.floorData_.ElementAt(this.select_);
                 if (this.dialog_ != null)
                 {
@@ -423,7 +423,7 @@ namespace form
                         this.apdat_.enlargeFloor_ = this.floor_;
                         this.apdat_.enlargeFloorType_ = floor.id_;
                         this.apdat_.enlargeType_ = 0;
-                        int hour = this.apdat_.GetTime() / 0xe10;
+                        int hour = this.apdat_.GetTime() / 3600;
                         if (hour < 8)
                         {
                             this.apdat_.eventWaitMonth_ = 0;
@@ -434,22 +434,22 @@ namespace form
                         }
                         this.apdat_.AddPopup(this.apdat_.popupFix_[8]);
                         this.apdat_.SubMoney(4, (long) floor.price_);
-                        data.Character builder = this.apdat_.characters_[0x7c];
-                        this.apdat_.ExecEvent(0x55, (string) null, new int[] { builder.id_, builder.GetHead(true), builder.GetBodyLower(true), builder.GetBodyUpper(true) });
+                        data.Character builder = this.apdat_.characters_[124];
+                        this.apdat_.ExecEvent(85, (string) null, new int[] { builder.id_, builder.GetHead(true), builder.GetBodyLower(true), builder.GetBodyUpper(true) });
                     }
                     this.dialog_ = null;
                     this.result_ = answer;
                     return this.Pop();
                 }
-                if (this.canvas_.CheckKeyPulse(0x10000))
+                if (this.canvas_.CheckKeyPulse(65536))
                 {
                     this.select_ = ((this.select_ - 1) + this.floorData_.Size()) % this.floorData_.Size();
                 }
-                if (this.canvas_.CheckKeyPulse(0x40000))
+                if (this.canvas_.CheckKeyPulse(262144))
                 {
                     this.select_ = ((this.select_ + 1) + this.floorData_.Size()) % this.floorData_.Size();
                 }
-                if (this.canvas_.CheckKeyPulse(0x100000))
+                if (this.canvas_.CheckKeyPulse(1048576))
                 {
                     if (this.apdat_.save_.lngs[0] < floor.price_)
                     {
@@ -459,11 +459,11 @@ namespace form
                     return this.Push(this.dialog_);
                 }
             }
-            else if (this.type_ == 0x20)
+            else if (this.type_ == TYPE_ANNOUNCE)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 this.apdat_.resCom_.seb[10].Frame();
-                if (this.canvas_.CheckKeyPulse(0x100000) || (bririlin.common.cfg.Config.DEBUG_CMD && this.canvas_.CheckKeyState(0x40)) || this.apdat_.IsPushSoftLabel(3))
+                if (this.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && this.canvas_.CheckKeyState(64)) || this.apdat_.IsPushSoftLabel(3))
                 {
                     this.result_ = -1;
                     if ((this.announceType_ == 2) && !this.chara_.job_.visible_)
@@ -473,55 +473,55 @@ namespace form
                     return this.Pop();
                 }
             }
-            else if ((this.type_ == 0x21) || (this.type_ == 0x33) || (this.type_ == 0x34) || (this.type_ == 0x3e))
+            else if ((this.type_ == TYPE_NEW_CLOTH) || (this.type_ == TYPE_NEW_MAPCHIP) || (this.type_ == TYPE_NEW_ITEM) || (this.type_ == TYPE_NEW_CONTRACT))
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
-                if (this.frame_ >= 0x2a)
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
+                if (this.frame_ >= 42)
                 {
                     this.SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[3], null, null);
                 }
-                if (this.canvas_.CheckKeyPulse(0x100000) || (bririlin.common.cfg.Config.DEBUG_CMD && this.canvas_.CheckKeyState(0x40)))
+                if (this.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && this.canvas_.CheckKeyState(64)))
                 {
-                    if (this.frame_ >= 0x2a)
+                    if (this.frame_ >= 42)
                     {
                         this.result_ = -1;
                         instance.Pop();
                         return true;
                     }
                 }
-                if (this.apdat_.IsPushSoftLabel(3) && (this.frame_ >= 0x2a))
+                if (this.apdat_.IsPushSoftLabel(3) && (this.frame_ >= 42))
                 {
                     this.result_ = -1;
                     instance.Pop();
                     return true;
                 }
             }
-            else if (this.type_ == 0x39)
+            else if (this.type_ == TYPE_CHANGE_JOB)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
-                if (this.frame_ >= 0x30)
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
+                if (this.frame_ >= 48)
                 {
                     this.SetSoftLabel(main.AppData.softLabels_[0], main.AppData.softLabels_[3], null, null);
                 }
-                if (this.apdat_.IsPushSoftLabel(3, 0x100000) || (bririlin.common.cfg.Config.DEBUG_CMD && this.canvas_.CheckKeyState(0x40)))
+                if (this.apdat_.IsPushSoftLabel(3, 1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && this.canvas_.CheckKeyState(64)))
                 {
-                    if (this.frame_ >= 0x30)
+                    if (this.frame_ >= 48)
                     {
                         this.result_ = -1;
                         instance.Pop();
-                        if (this.apdat_.save_.ints[0x8a] == 0)
+                        if (this.apdat_.save_.ints[138] == 0)
                         {
-                            this.apdat_.ExecEvent(0x5e);
-                            this.apdat_.save_.ints[0x8a] = 1;
+                            this.apdat_.ExecEvent(94);
+                            this.apdat_.save_.ints[138] = 1;
                         }
                         return true;
                     }
                 }
             }
-            else if (this.type_ == 0x23)
+            else if (this.type_ == TYPE_SHOP_INFO)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
-                if (this.canvas_.CheckKeyRepeat(0x20000))
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
+                if (this.canvas_.CheckKeyRepeat(131072))
                 {
                     if (this.scrollValue_ == 0)
                     {
@@ -542,7 +542,7 @@ namespace form
                         this.select_ = this.apdat_.monthlySales_.Length - 1;
                     }
                 }
-                if (this.canvas_.CheckKeyRepeat(0x80000))
+                if (this.canvas_.CheckKeyRepeat(524288))
                 {
                     if (this.scrollValue_ == 0)
                     {
@@ -563,43 +563,43 @@ namespace form
                         this.select_ = this.apdat_.monthlySales_.Length - 1;
                     }
                 }
-                if (this.canvas_.CheckKeyPulse(0x10000) && (this.scrollValue_ == 1))
+                if (this.canvas_.CheckKeyPulse(65536) && (this.scrollValue_ == 1))
                 {
                     this.select_ = ((this.select_ - 1) + this.apdat_.monthlySales_.Length) % this.apdat_.monthlySales_.Length;
                 }
-                if (this.canvas_.CheckKeyPulse(0x40000) && (this.scrollValue_ == 1))
+                if (this.canvas_.CheckKeyPulse(262144) && (this.scrollValue_ == 1))
                 {
                     this.select_ = ((this.select_ + 1) + this.apdat_.monthlySales_.Length) % this.apdat_.monthlySales_.Length;
                 }
-                if (this.canvas_.CheckKeyPulse(0x100000) && (this.scrollValue_ == 0))
+                if (this.canvas_.CheckKeyPulse(1048576) && (this.scrollValue_ == 0))
                 {
                     if (this.select_ == 0)
                     {
-                        return this.Push(new SubForm(0x2d));
+                        return this.Push(new SubForm(TYPE_SALES_INFO));
                     }
                     if (this.select_ == 1)
                     {
-                        return this.Push(new SubForm(0x37));
+                        return this.Push(new SubForm(TYPE_CUSTOMER_LIST));
                     }
                     if (this.select_ == 2)
                     {
-                        return this.Push(new SubForm(0x3f));
+                        return this.Push(new SubForm(TYPE_JOB_LIST));
                     }
                     if (this.select_ == 3)
                     {
-                        return this.Push(new SubForm(0x41));
+                        return this.Push(new SubForm(TYPE_CLOTH_LIST));
                     }
                     if (this.select_ == 4)
                     {
-                        return this.Push(new SubForm(0x2e));
+                        return this.Push(new SubForm(TYPE_TROPHY_LIST));
                     }
                 }
             }
-            else if (this.type_ == 0x24)
+            else if (this.type_ == TYPE_MAKER_LIST)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 int num4 = 4;
-                if (this.canvas_.CheckKeyRepeat(0x20000))
+                if (this.canvas_.CheckKeyRepeat(131072))
                 {
                     this.select_ = ((this.select_ - 1) + this.scrollMaximum_) % this.scrollMaximum_;
                     if ((this.select_ - this.scrollValue_) < 0)
@@ -615,7 +615,7 @@ namespace form
                         }
                     }
                 }
-                if (this.canvas_.CheckKeyRepeat(0x80000))
+                if (this.canvas_.CheckKeyRepeat(524288))
                 {
                     this.select_ = ((this.select_ + 1) + this.scrollMaximum_) % this.scrollMaximum_;
                     if ((this.select_ - this.scrollValue_) >= num4)
@@ -627,10 +627,10 @@ namespace form
                         this.scrollValue_ = 0;
                     }
                 }
-                if (this.canvas_.CheckKeyPulse(0x100000))
+                if (this.canvas_.CheckKeyPulse(1048576))
                 {
                     data.Maker item = (data.Maker) this.makers_.ElementAt(this.select_);
-                    SubForm form6 = new SubForm(0x25);
+                    SubForm form6 = new SubForm(TYPE_MAKER_DETAIL);
                     form6.maker_ = item;
                     this.Pop();
                     return this.Push(form6);
@@ -640,27 +640,27 @@ namespace form
                     return this.Pop();
                 }
             }
-            else if (this.type_ == 0x2c)
+            else if (this.type_ == TYPE_MAKER_RANKING)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
-                if (this.canvas_.CheckKeyPulse(0x10000))
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
+                if (this.canvas_.CheckKeyPulse(65536))
                 {
                     this.Pop();
-                    return this.Push(new SubForm(0x29));
+                    return this.Push(new SubForm(TYPE_FORECAST));
                 }
-                if (this.canvas_.CheckKeyPulse(0x40000))
+                if (this.canvas_.CheckKeyPulse(262144))
                 {
                     this.Pop();
-                    return this.Push(new SubForm(0x29));
+                    return this.Push(new SubForm(TYPE_FORECAST));
                 }
                 if (this.apdat_.IsPushSoftLabel(3))
                 {
                     return this.Pop();
                 }
             }
-            else if (this.type_ == 0x25)
+            else if (this.type_ == TYPE_MAKER_DETAIL)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 if (this.dialog_ != null)
                 {
                     int result = this.dialog_.result_;
@@ -670,7 +670,7 @@ namespace form
                         this.maker_.contract_ = true;
                         this.apdat_.SubMoney(4, (long) this.maker_.contractPrice_);
                         this.apdat_.ExecEvent(this.maker_.contractEvent_);
-                        SubForm form12 = new SubForm(60);
+                        SubForm form12 = new SubForm(TYPE_CONTRACT_CLOTH);
                         form12.maker_ = this.maker_;
                         return this.Push(form12);
                     }
@@ -687,14 +687,14 @@ namespace form
                         }
                     }
                 }
-                if (this.canvas_.CheckKeyRepeat(0x10000))
+                if (this.canvas_.CheckKeyRepeat(65536))
                 {
                     this.maker_.FlagOn(0);
                     this.select_ = ((this.select_ - 1) + this.makers_.Size()) % this.makers_.Size();
                     this.maker_ = (data.Maker) this.makers_.ElementAt(this.select_);
                     this.scrollValue_ = 0;
                 }
-                else if (this.canvas_.CheckKeyRepeat(0x40000))
+                else if (this.canvas_.CheckKeyRepeat(262144))
                 {
                     this.maker_.FlagOn(0);
                     this.select_ = ((this.select_ + 1) + this.makers_.Size()) % this.makers_.Size();
@@ -703,26 +703,26 @@ namespace form
                 }
                 if (this.maker_.contract_)
                 {
-                    if (this.canvas_.CheckKeyRepeat(0x20000))
+                    if (this.canvas_.CheckKeyRepeat(131072))
                     {
                         this.scrollValue_ = ((this.scrollValue_ - 1) + this.scrollMaximum_) % this.scrollMaximum_;
                     }
-                    if (this.canvas_.CheckKeyRepeat(0x80000))
+                    if (this.canvas_.CheckKeyRepeat(524288))
                     {
                         this.scrollValue_ = ((this.scrollValue_ + 1) + this.scrollMaximum_) % this.scrollMaximum_;
                     }
-                    if (this.canvas_.CheckKeyPulse(0x100000))
+                    if (this.canvas_.CheckKeyPulse(1048576))
                     {
                         if (this.clothList_.Size() > 0)
                         {
-                            SubForm form11 = new SubForm(60);
+                            SubForm form11 = new SubForm(TYPE_CONTRACT_CLOTH);
                             form11.maker_ = this.maker_;
                             return this.Push(form11);
                         }
                         return this.Pop();
                     }
                 }
-                else if (this.canvas_.CheckKeyPulse(0x100000))
+                else if (this.canvas_.CheckKeyPulse(1048576))
                 {
                     if (this.apdat_.save_.lngs[0] < this.maker_.contractPrice_)
                     {
@@ -736,34 +736,34 @@ namespace form
                     this.maker_.FlagOn(0);
                     return this.Pop();
                 }
-                if (this.apdat_.IsPushSoftLabel(0x12))
+                if (this.apdat_.IsPushSoftLabel(18))
                 {
                     this.Pop();
-                    SubForm form13 = new SubForm(0x24);
+                    SubForm form13 = new SubForm(TYPE_MAKER_LIST);
                     form13.maker_ = this.maker_;
                     return this.Push(form13);
                 }
             }
-            else if (this.type_ == 0x26)
+            else if (this.type_ == TYPE_MAKER_BONUS)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
-                if (this.apdat_.IsPushSoftLabel(3, 0x100000) && (this.frame_ >= 0x4b))
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
+                if (this.apdat_.IsPushSoftLabel(3, 1048576) && (this.frame_ >= 75))
                 {
                     int num5 = this.apdat_.GetMakerYearlySalesCount(this.maker_);
                     long num6 = this.maker_.bonus_;
-                    if ((num5 >= 200) && (num5 < 0x3e8))
+                    if ((num5 >= 200) && (num5 < 1000))
                     {
                         num6 *= num5 / 100;
                     }
-                    else if ((num5 >= 0x3e8) && (num5 < 0x7d0))
+                    else if ((num5 >= 1000) && (num5 < 2000))
                     {
                         num6 = 10L * num6;
                     }
-                    else if ((num5 >= 0x7d0) && (num5 < 0xbb8))
+                    else if ((num5 >= 2000) && (num5 < 3000))
                     {
                         num6 = 20L * num6;
                     }
-                    else if (num5 >= 0xbb8)
+                    else if (num5 >= 3000)
                     {
                         num6 = 30L * num6;
                     }
@@ -771,31 +771,31 @@ namespace form
                     return this.Pop();
                 }
             }
-            else if (this.type_ == 0x27)
+            else if (this.type_ == TYPE_MAKER_FRIENDSHIP)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
-                if (this.apdat_.IsPushSoftLabel(3, 0x100000) && (this.frame_ >= 0x2d))
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
+                if (this.apdat_.IsPushSoftLabel(3, 1048576) && (this.frame_ >= 45))
                 {
                     this.Pop();
                     data.Character character3 = this.apdat_.characters_[this.maker_.chara_];
-                    SubForm next = new SubForm(60);
+                    SubForm next = new SubForm(TYPE_CONTRACT_CLOTH);
                     next.maker_ = this.maker_;
                     this.Push(next);
-                    this.apdat_.ExecEvent(0x56, (string) null, new int[] { character3.id_, character3.GetHead(true), character3.GetBodyLower(true), character3.GetBodyUpper(true) });
+                    this.apdat_.ExecEvent(86, (string) null, new int[] { character3.id_, character3.GetHead(true), character3.GetBodyLower(true), character3.GetBodyUpper(true) });
                     return true;
                 }
             }
-            else if ((this.type_ == 40) || (this.type_ == 0x3d))
+            else if ((this.type_ == TYPE_BUILD_CONFIRM) || (this.type_ == TYPE_REINFORCEMENT_RACK))
             {
-                if (this.canvas_.CheckKeyPulse(0x100000))
+                if (this.canvas_.CheckKeyPulse(1048576))
                 {
-                    if (this.type_ == 40)
+                    if (this.type_ == TYPE_BUILD_CONFIRM)
                     {
                         this.BuildRack(this.chip_, this.cloth_, true);
                         this.result_ = 0;
                         this.chip_.reinforcementCount_ = 0;
                         this.Pop();
-                        if (this.apdat_.save_.ints[0x38] == 0)
+                        if (this.apdat_.save_.ints[56] == 0)
                         {
                             game.Human clerk = this.chip_.GetNearClerk(false);
                             if (clerk == null)
@@ -810,13 +810,13 @@ namespace form
                             }
                             if (clerk != null)
                             {
-                                this.apdat_.ExecEvent(0x4f, (string) null, new int[] { clerk.chara_.id_, clerk.head_, clerk.bodyLower_, clerk.bodyUpper_ });
-                                this.apdat_.save_.ints[0x38] = 1;
+                                this.apdat_.ExecEvent(79, (string) null, new int[] { clerk.chara_.id_, clerk.head_, clerk.bodyLower_, clerk.bodyUpper_ });
+                                this.apdat_.save_.ints[56] = 1;
                             }
                         }
                         else
                         {
-                            this.apdat_.PlaySe(0x18);
+                            this.apdat_.PlaySe(24);
                         }
                         return true;
                     }
@@ -836,7 +836,7 @@ namespace form
                         this.chip_.reinforcementCount_ = 1;
                         this.result_ = 0;
                         this.Pop();
-                        if (this.apdat_.save_.ints[0x3a] == 0)
+                        if (this.apdat_.save_.ints[58] == 0)
                         {
                             game.Human nearClerk = this.chip_.GetNearClerk(false);
                             if (nearClerk == null)
@@ -851,13 +851,13 @@ namespace form
                             }
                             if (nearClerk != null)
                             {
-                                this.apdat_.ExecEvent(0x51, (string) null, new int[] { nearClerk.chara_.id_, nearClerk.head_, nearClerk.bodyLower_, nearClerk.bodyUpper_ });
-                                this.apdat_.save_.ints[0x3a] = 1;
+                                this.apdat_.ExecEvent(81, (string) null, new int[] { nearClerk.chara_.id_, nearClerk.head_, nearClerk.bodyLower_, nearClerk.bodyUpper_ });
+                                this.apdat_.save_.ints[58] = 1;
                             }
                         }
                         else
                         {
-                            this.apdat_.PlaySe(0x18);
+                            this.apdat_.PlaySe(24);
                         }
                         return true;
                     }
@@ -869,16 +869,16 @@ namespace form
                     return this.Pop();
                 }
             }
-            else if (this.type_ == 0x29)
+            else if (this.type_ == TYPE_FORECAST)
             {
-                this.frame_ = (this.frame_ + 1) % 0x7fffffff;
+                this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 if (this.scrollMaximum_ != 0)
                 {
-                    if (this.canvas_.CheckKeyRepeat(0x20000))
+                    if (this.canvas_.CheckKeyRepeat(131072))
                     {
                         this.scrollValue_ = ((this.scrollValue_ - 1) + this.scrollMaximum_) % this.scrollMaximum_;
                     }
-                    if (this.canvas_.CheckKeyRepeat(0x80000))
+                    if (this.canvas_.CheckKeyRepeat(524288))
                     {
                         this.scrollValue_ = ((this.scrollValue_ + 1) + this.scrollMaximum_) % this.scrollMaximum_;
                     }
@@ -891,22 +891,22 @@ namespace form
                         this.scrollValue_ = this.scrollMaximum_;
                     }
                 }
-                if (this.canvas_.CheckKeyPulse(0x10000))
+                if (this.canvas_.CheckKeyPulse(65536))
                 {
                     this.Pop();
-                    return this.Push(new SubForm(0x2c));
+                    return this.Push(new SubForm(TYPE_MAKER_RANKING));
                 }
-                if (this.canvas_.CheckKeyPulse(0x40000))
+                if (this.canvas_.CheckKeyPulse(262144))
                 {
                     this.Pop();
-                    return this.Push(new SubForm(0x2c));
+                    return this.Push(new SubForm(TYPE_MAKER_RANKING));
                 }
             }
             else
             {
                 return this._update4();
             }
-            if (this.apdat_.IsPushSoftLabel(3, 0x100000))
+            if (this.apdat_.IsPushSoftLabel(3, 1048576))
             {
                 this.result_ = -1;
                 instance.Pop();
