@@ -15,7 +15,7 @@ namespace form
             FormManager instance = FormManager.GetInstance();
             if (this.type_ == 26)
             {
-                int num7 = 2;
+                int visibleRows = 2;
                 this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 if (this.select2_ > -1)
                 {
@@ -33,10 +33,10 @@ namespace form
                 }
                 else
                 {
-                    int num8;
+                    int scrollSteps;
                     if (this.canvas_.CheckKeyRepeat(131072))
                     {
-                        num8 = (this.scrollMaximum_ != 0) ? (this.scrollMaximum_ - 1) : 0;
+                        scrollSteps = (this.scrollMaximum_ != 0) ? (this.scrollMaximum_ - 1) : 0;
                         this.selectYi_--;
                         if (this.selectYi_ < this.scrollValue_)
                         {
@@ -44,9 +44,9 @@ namespace form
                         }
                         if (this.scrollValue_ < 0)
                         {
-                            if (num8 != 0)
+                            if (scrollSteps != 0)
                             {
-                                this.scrollValue_ = num8 - 1;
+                                this.scrollValue_ = scrollSteps - 1;
                             }
                             else
                             {
@@ -65,13 +65,13 @@ namespace form
                     }
                     else if (this.canvas_.CheckKeyRepeat(524288))
                     {
-                        num8 = (this.scrollMaximum_ != 0) ? (this.scrollMaximum_ - 1) : 0;
+                        scrollSteps = (this.scrollMaximum_ != 0) ? (this.scrollMaximum_ - 1) : 0;
                         this.selectYi_++;
-                        if (this.selectYi_ >= (this.scrollValue_ + num7))
+                        if (this.selectYi_ >= (this.scrollValue_ + visibleRows))
                         {
                             this.scrollValue_++;
                         }
-                        if (this.scrollValue_ >= num8)
+                        if (this.scrollValue_ >= scrollSteps)
                         {
                             this.scrollValue_ = 0;
                             this.selectYi_ = 0;
@@ -85,46 +85,46 @@ namespace form
                 this.select_ = ((this.page_ * 21) + (this.selectYi_ * 7)) + this.selectXi_;
                 if (this.canvas_.CheckKeyPulse(1048576))
                 {
-                    data.Item item1 = (data.Item) this.items_[this.selectYi_].ElementAt(this.selectXi_);
-                    if (item1.count_ <= 0)
+                    data.Item item = (data.Item) this.items_[this.selectYi_].ElementAt(this.selectXi_);
+                    if (item.count_ <= 0)
                     {
                         return this.Push(this.MakeDialog("アイテムがありません。"));
                     }
-                    if (data.Item.ITEM_GROUP[item1.type_] == 0)
+                    if (data.Item.ITEM_GROUP[item.type_] == 0)
                     {
-                        SubForm form = new SubForm(TYPE_ITEM_USE);
-                        item1.CountDown(1);
-                        form.item_ = item1;
-                        return this.Push(form);
+                        SubForm useForm = new SubForm(TYPE_ITEM_USE);
+                        item.CountDown(1);
+                        useForm.item_ = item;
+                        return this.Push(useForm);
                     }
-                    if (data.Item.ITEM_GROUP[item1.type_] == 1)
+                    if (data.Item.ITEM_GROUP[item.type_] == 1)
                     {
                         this.apdat_.ExecEvent(83);
-                        SubForm form3 = new SubForm(TYPE_CLERK_LIST_ITEM);
-                        form3.item_ = item1;
-                        if (item1.type_ == 6)
+                        SubForm clerkForm = new SubForm(TYPE_CLERK_LIST_ITEM);
+                        clerkForm.item_ = item;
+                        if (item.type_ == 6)
                         {
-                            form3.page_ = 2;
+                            clerkForm.page_ = 2;
                         }
                         else
                         {
-                            form3.page_ = 1;
+                            clerkForm.page_ = 1;
                         }
-                        return this.Push(form3);
+                        return this.Push(clerkForm);
                     }
-                    if (data.Item.ITEM_GROUP[item1.type_] == 2)
+                    if (data.Item.ITEM_GROUP[item.type_] == 2)
                     {
-                        this.apdat_.selItem_ = item1;
+                        this.apdat_.selItem_ = item;
                         this.apdat_.frmGame_.ChangeState(4);
                         this.Pop();
                         this.apdat_.ExecEvent(54);
                         return true;
                     }
-                    else if (data.Item.ITEM_GROUP[item1.type_] == 3)
+                    else if (data.Item.ITEM_GROUP[item.type_] == 3)
                     {
-                        SubForm form2 = new SubForm(TYPE_CLOTH_ITEM);
-                        form2.item_ = item1;
-                        return this.Push(form2);
+                        SubForm clothForm = new SubForm(TYPE_CLOTH_ITEM);
+                        clothForm.item_ = item;
+                        return this.Push(clothForm);
                     }
                 }
                 if (this.apdat_.IsPushSoftLabel(3))
@@ -134,7 +134,7 @@ namespace form
             }
             else if (this.type_ == 27)
             {
-                int num9 = 5;
+                int visibleRows = 5;
                 this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 if (this.canvas_.CheckKeyPulse(65536))
                 {
@@ -150,13 +150,13 @@ namespace form
                 }
                 if (this.canvas_.CheckKeyPulse(262144))
                 {
-                    int num12 = this.humans_.IndexOf(this.selHuman_);
-                    num12++;
-                    if (num12 >= this.humans_.Size())
+                    int index = this.humans_.IndexOf(this.selHuman_);
+                    index++;
+                    if (index >= this.humans_.Size())
                     {
-                        num12 = 0;
+                        index = 0;
                     }
-                    this.selHuman_ = (game.Human) this.humans_.ElementAt(num12);
+                    this.selHuman_ = (game.Human) this.humans_.ElementAt(index);
                     this.select_ = 0;
                     this.scrollValue_ = 0;
                 }
@@ -168,18 +168,18 @@ namespace form
                     {
                         this.scrollValue_--;
                     }
-                    if ((this.select_ == (character.talents_.Size() - 1)) && (character.talents_.Size() > num9))
+                    if ((this.select_ == (character.talents_.Size() - 1)) && (character.talents_.Size() > visibleRows))
                     {
-                        this.scrollValue_ = character.talents_.Size() - num9;
+                        this.scrollValue_ = character.talents_.Size() - visibleRows;
                     }
                 }
                 if (this.canvas_.CheckKeyRepeat(524288))
                 {
-                    data.Character character2 = this.selHuman_.chara_;
-                    this.select_ = ((this.select_ + 1) + character2.talents_.Size()) % character2.talents_.Size();
-                    if ((this.select_ - this.scrollValue_) >= num9)
+                    data.Character character = this.selHuman_.chara_;
+                    this.select_ = ((this.select_ + 1) + character.talents_.Size()) % character.talents_.Size();
+                    if ((this.select_ - this.scrollValue_) >= visibleRows)
                     {
-                        this.scrollValue_ = this.select_ - (num9 - 1);
+                        this.scrollValue_ = this.select_ - (visibleRows - 1);
                     }
                     if (this.select_ == 0)
                     {
@@ -193,22 +193,22 @@ namespace form
                     {
                         return this.Push(this.MakeDialog("レベルが最大です。"));
                     }
-                    int num13 = talent.talentData_.lvUpPoints_[talent.lv_ - 1];
-                    if (num13 > this.apdat_.GetMedal())
+                    int medals = talent.talentData_.lvUpPoints_[talent.lv_ - 1];
+                    if (medals > this.apdat_.GetMedal())
                     {
                         return this.Push(this.MakeDialog("メダルが足りません。"));
                     }
-                    this.apdat_.SubMedal(num13);
-                    SubForm form4 = new SubForm(28);
-                    form4.selHuman_ = this.selHuman_;
-                    form4.chara_ = this.selHuman_.chara_;
-                    form4.talent_ = talent;
-                    return this.Push(form4);
+                    this.apdat_.SubMedal(medals);
+                    SubForm levelUpForm = new SubForm(28);
+                    levelUpForm.selHuman_ = this.selHuman_;
+                    levelUpForm.chara_ = this.selHuman_.chara_;
+                    levelUpForm.talent_ = talent;
+                    return this.Push(levelUpForm);
                 }
             }
             else if (this.type_ == TYPE_TALENT_LITT_ITEM)
             {
-                int num = 5;
+                int visibleRows = 5;
                 if (this.dialog_ != null)
                 {
                     this.dialog_ = null;
@@ -221,17 +221,17 @@ namespace form
                     {
                         this.scrollValue_--;
                     }
-                    if ((this.select_ == (this.talents_.Size() - 1)) && (this.talents_.Size() > num))
+                    if ((this.select_ == (this.talents_.Size() - 1)) && (this.talents_.Size() > visibleRows))
                     {
-                        this.scrollValue_ = this.talents_.Size() - num;
+                        this.scrollValue_ = this.talents_.Size() - visibleRows;
                     }
                 }
                 if (this.canvas_.CheckKeyRepeat(524288))
                 {
                     this.select_ = ((this.select_ + 1) + this.talents_.Size()) % this.talents_.Size();
-                    if ((this.select_ - this.scrollValue_) >= num)
+                    if ((this.select_ - this.scrollValue_) >= visibleRows)
                     {
-                        this.scrollValue_ = this.select_ - (num - 1);
+                        this.scrollValue_ = this.select_ - (visibleRows - 1);
                     }
                     if (this.select_ == 0)
                     {
@@ -241,12 +241,12 @@ namespace form
                 if (this.canvas_.CheckKeyPulse(1048576))
                 {
                     this.Pop();
-                    SubForm form5 = new SubForm(TYPE_ITEM_USE);
+                    SubForm useForm = new SubForm(TYPE_ITEM_USE);
                     this.item_.CountDown(1);
-                    form5.item_ = this.item_;
-                    form5.selHuman_ = this.selHuman_;
-                    form5.talentData_ = (TalentData) this.talents_.ElementAt(this.select_);
-                    return this.Push(form5);
+                    useForm.item_ = this.item_;
+                    useForm.selHuman_ = this.selHuman_;
+                    useForm.talentData_ = (TalentData) this.talents_.ElementAt(this.select_);
+                    return this.Push(useForm);
                 }
             }
             else if (this.type_ == 28)
@@ -598,7 +598,7 @@ namespace form
             else if (this.type_ == TYPE_MAKER_LIST)
             {
                 this.frame_ = (this.frame_ + 1) % int.MaxValue;
-                int num4 = 4;
+                int visibleRows = 4;
                 if (this.canvas_.CheckKeyRepeat(131072))
                 {
                     this.select_ = ((this.select_ - 1) + this.scrollMaximum_) % this.scrollMaximum_;
@@ -608,7 +608,7 @@ namespace form
                     }
                     else if (this.select_ == (this.scrollMaximum_ - 1))
                     {
-                        this.scrollValue_ = this.scrollMaximum_ - num4;
+                        this.scrollValue_ = this.scrollMaximum_ - visibleRows;
                         if (this.scrollValue_ < 0)
                         {
                             this.scrollValue_ = 0;
@@ -618,9 +618,9 @@ namespace form
                 if (this.canvas_.CheckKeyRepeat(524288))
                 {
                     this.select_ = ((this.select_ + 1) + this.scrollMaximum_) % this.scrollMaximum_;
-                    if ((this.select_ - this.scrollValue_) >= num4)
+                    if ((this.select_ - this.scrollValue_) >= visibleRows)
                     {
-                        this.scrollValue_ = this.select_ - (num4 - 1);
+                        this.scrollValue_ = this.select_ - (visibleRows - 1);
                     }
                     if (this.select_ == 0)
                     {
@@ -630,10 +630,10 @@ namespace form
                 if (this.canvas_.CheckKeyPulse(1048576))
                 {
                     data.Maker item = (data.Maker) this.makers_.ElementAt(this.select_);
-                    SubForm form6 = new SubForm(TYPE_MAKER_DETAIL);
-                    form6.maker_ = item;
+                    SubForm detailForm = new SubForm(TYPE_MAKER_DETAIL);
+                    detailForm.maker_ = item;
                     this.Pop();
-                    return this.Push(form6);
+                    return this.Push(detailForm);
                 }
                 if (this.apdat_.IsPushSoftLabel(3))
                 {
@@ -670,9 +670,9 @@ namespace form
                         this.maker_.contract_ = true;
                         this.apdat_.SubMoney(4, (long) this.maker_.contractPrice_);
                         this.apdat_.ExecEvent(this.maker_.contractEvent_);
-                        SubForm form12 = new SubForm(TYPE_CONTRACT_CLOTH);
-                        form12.maker_ = this.maker_;
-                        return this.Push(form12);
+                        SubForm contractForm = new SubForm(TYPE_CONTRACT_CLOTH);
+                        contractForm.maker_ = this.maker_;
+                        return this.Push(contractForm);
                     }
                 }
                 this.clothList_ = new Vector();
@@ -715,9 +715,9 @@ namespace form
                     {
                         if (this.clothList_.Size() > 0)
                         {
-                            SubForm form11 = new SubForm(TYPE_CONTRACT_CLOTH);
-                            form11.maker_ = this.maker_;
-                            return this.Push(form11);
+                            SubForm contractForm = new SubForm(TYPE_CONTRACT_CLOTH);
+                            contractForm.maker_ = this.maker_;
+                            return this.Push(contractForm);
                         }
                         return this.Pop();
                     }
@@ -739,9 +739,9 @@ namespace form
                 if (this.apdat_.IsPushSoftLabel(18))
                 {
                     this.Pop();
-                    SubForm form13 = new SubForm(TYPE_MAKER_LIST);
-                    form13.maker_ = this.maker_;
-                    return this.Push(form13);
+                    SubForm listForm = new SubForm(TYPE_MAKER_LIST);
+                    listForm.maker_ = this.maker_;
+                    return this.Push(listForm);
                 }
             }
             else if (this.type_ == TYPE_MAKER_BONUS)
@@ -749,25 +749,25 @@ namespace form
                 this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 if (this.apdat_.IsPushSoftLabel(3, 1048576) && (this.frame_ >= 75))
                 {
-                    int num5 = this.apdat_.GetMakerYearlySalesCount(this.maker_);
-                    long num6 = this.maker_.bonus_;
-                    if ((num5 >= 200) && (num5 < 1000))
+                    int salesCount = this.apdat_.GetMakerYearlySalesCount(this.maker_);
+                    long bonus = this.maker_.bonus_;
+                    if ((salesCount >= 200) && (salesCount < 1000))
                     {
-                        num6 *= num5 / 100;
+                        bonus *= salesCount / 100;
                     }
-                    else if ((num5 >= 1000) && (num5 < 2000))
+                    else if ((salesCount >= 1000) && (salesCount < 2000))
                     {
-                        num6 = 10L * num6;
+                        bonus = 10L * bonus;
                     }
-                    else if ((num5 >= 2000) && (num5 < 3000))
+                    else if ((salesCount >= 2000) && (salesCount < 3000))
                     {
-                        num6 = 20L * num6;
+                        bonus = 20L * bonus;
                     }
-                    else if (num5 >= 3000)
+                    else if (salesCount >= 3000)
                     {
-                        num6 = 30L * num6;
+                        bonus = 30L * bonus;
                     }
-                    this.apdat_.AddMoney(4, num5 * num6);
+                    this.apdat_.AddMoney(4, salesCount * bonus);
                     return this.Pop();
                 }
             }
@@ -777,11 +777,11 @@ namespace form
                 if (this.apdat_.IsPushSoftLabel(3, 1048576) && (this.frame_ >= 45))
                 {
                     this.Pop();
-                    data.Character character3 = this.apdat_.characters_[this.maker_.chara_];
+                    data.Character character = this.apdat_.characters_[this.maker_.chara_];
                     SubForm next = new SubForm(TYPE_CONTRACT_CLOTH);
                     next.maker_ = this.maker_;
                     this.Push(next);
-                    this.apdat_.ExecEvent(86, (string) null, new int[] { character3.id_, character3.GetHead(true), character3.GetBodyLower(true), character3.GetBodyUpper(true) });
+                    this.apdat_.ExecEvent(86, (string) null, new int[] { character.id_, character.GetHead(true), character.GetBodyLower(true), character.GetBodyUpper(true) });
                     return true;
                 }
             }
