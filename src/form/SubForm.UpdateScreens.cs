@@ -264,7 +264,7 @@ namespace form
                             SubForm salaryForm = new SubForm(TYPE_SALARY_UP);
                             salaryForm.selHuman_ = this.selHuman_;
                             this.Push(salaryForm);
-                            this.apdat_.ExecEvent(76, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                            this.apdat_.ExecEvent(76, null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
                         }
                         this.chara_.AddTalent(this.apdat_.talents_[this.talent_.talentData_.learnTalent_]);
                         this.chara_.UpdateParameter();
@@ -302,7 +302,7 @@ namespace form
                             SubForm salaryForm = new SubForm(TYPE_SALARY_UP);
                             salaryForm.selHuman_ = this.selHuman_;
                             this.Push(salaryForm);
-                            this.apdat_.ExecEvent(76, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                            this.apdat_.ExecEvent(76, null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
                         }
                         return this.Pop();
                     }
@@ -397,14 +397,14 @@ namespace form
                         {
                             if (this.apdat_.save_.ints[59] == 0)
                             {
-                                this.apdat_.ExecEvent(82, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                                this.apdat_.ExecEvent(82, null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
                                 this.apdat_.save_.ints[59] = 1;
                             }
                             this.chip_.reinforcementCount_ = 0;
                         }
                         else if (this.apdat_.save_.ints[57] == 0)
                         {
-                            this.apdat_.ExecEvent(80, (string) null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
+                            this.apdat_.ExecEvent(80, null, new int[] { this.selHuman_.chara_.id_, this.selHuman_.head_, this.selHuman_.bodyLower_, this.selHuman_.bodyUpper_ });
                             this.apdat_.save_.ints[57] = 1;
                         }
                         return true;
@@ -433,9 +433,9 @@ namespace form
                             this.apdat_.eventWaitMonth_ = 1;
                         }
                         this.apdat_.AddPopup(this.apdat_.popupFix_[8]);
-                        this.apdat_.SubMoney(4, (long) floor.price_);
+                        this.apdat_.SubMoney(4, floor.price_);
                         data.Character builder = this.apdat_.characters_[124];
-                        this.apdat_.ExecEvent(85, (string) null, new int[] { builder.id_, builder.GetHead(true), builder.GetBodyLower(true), builder.GetBodyUpper(true) });
+                        this.apdat_.ExecEvent(85, null, new int[] { builder.id_, builder.GetHead(true), builder.GetBodyLower(true), builder.GetBodyUpper(true) });
                     }
                     this.dialog_ = null;
                     this.result_ = answer;
@@ -668,7 +668,7 @@ namespace form
                     if (result == 0)
                     {
                         this.maker_.contract_ = true;
-                        this.apdat_.SubMoney(4, (long) this.maker_.contractPrice_);
+                        this.apdat_.SubMoney(4, this.maker_.contractPrice_);
                         this.apdat_.ExecEvent(this.maker_.contractEvent_);
                         SubForm contractForm = new SubForm(TYPE_CONTRACT_CLOTH);
                         contractForm.maker_ = this.maker_;
@@ -781,7 +781,7 @@ namespace form
                     SubForm next = new SubForm(TYPE_CONTRACT_CLOTH);
                     next.maker_ = this.maker_;
                     this.Push(next);
-                    this.apdat_.ExecEvent(86, (string) null, new int[] { character.id_, character.GetHead(true), character.GetBodyLower(true), character.GetBodyUpper(true) });
+                    this.apdat_.ExecEvent(86, null, new int[] { character.id_, character.GetHead(true), character.GetBodyLower(true), character.GetBodyUpper(true) });
                     return true;
                 }
             }
@@ -810,7 +810,7 @@ namespace form
                             }
                             if (clerk != null)
                             {
-                                this.apdat_.ExecEvent(79, (string) null, new int[] { clerk.chara_.id_, clerk.head_, clerk.bodyLower_, clerk.bodyUpper_ });
+                                this.apdat_.ExecEvent(79, null, new int[] { clerk.chara_.id_, clerk.head_, clerk.bodyLower_, clerk.bodyUpper_ });
                                 this.apdat_.save_.ints[56] = 1;
                             }
                         }
@@ -827,7 +827,7 @@ namespace form
                         this.chip_.RemakeRack();
                         this.chip_.ResetBonus();
                         this.chip_.makeCount_ = 0;
-                        this.apdat_.SubMoney(6, (long) this.cloth_.lvCondition_[this.cloth_.lv_ - 1]);
+                        this.apdat_.SubMoney(6, this.cloth_.lvCondition_[this.cloth_.lv_ - 1]);
                         this.chip_.preParameter_ = new int[4];
                         this.chip_.preParameter_[0] = this.chip_.capacity_;
                         this.chip_.preParameter_[1] = this.chip_.GetPopularity(false);
@@ -851,7 +851,7 @@ namespace form
                             }
                             if (nearClerk != null)
                             {
-                                this.apdat_.ExecEvent(81, (string) null, new int[] { nearClerk.chara_.id_, nearClerk.head_, nearClerk.bodyLower_, nearClerk.bodyUpper_ });
+                                this.apdat_.ExecEvent(81, null, new int[] { nearClerk.chara_.id_, nearClerk.head_, nearClerk.bodyLower_, nearClerk.bodyUpper_ });
                                 this.apdat_.save_.ints[58] = 1;
                             }
                         }
