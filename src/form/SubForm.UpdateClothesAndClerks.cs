@@ -39,8 +39,8 @@ namespace form {
                 formMan_.DrawAllForms();
 
                 // 入力受付
-                int addCategory = 3;
-                int addContent = 4;
+                int minFrame = 3;
+                int visibleRows = 4;
                 // Wraps to 0 one step before overflow: int.MaxValue - 1 becomes int.MaxValue, then
                 // 0.
                 ++frame2_;
@@ -48,7 +48,7 @@ namespace form {
 
                 // Input is taken only once frame_ is at least 3; this branch advances frame2_, not
                 // frame_.
-                if (frame_ >= addCategory) {
+                if (frame_ >= minFrame) {
                     int round = 0;
                     if (canvas_.CheckKeyPulse(65536)) {
                         round = -1;
@@ -66,15 +66,15 @@ namespace form {
                         }
                         // Wrapping to the last entry with more than 4 entries shows the last four:
                         // with 6, scrollValue_ becomes 2 and shows 2 to 5.
-                        if (buildList_[buildCategory_].Length > addContent && select_ == buildList_[buildCategory_].Length - 1) {
-                            scrollValue_ = buildList_[buildCategory_].Length - addContent;
+                        if (buildList_[buildCategory_].Length > visibleRows && select_ == buildList_[buildCategory_].Length - 1) {
+                            scrollValue_ = buildList_[buildCategory_].Length - visibleRows;
                         }
                     }
                     if (canvas_.CheckKeyRepeat(524288) && buildList_[buildCategory_].Length > 0) {
                         select_ = (select_ + 1 + buildList_[buildCategory_].Length) % buildList_[buildCategory_].Length;
                         // The view holds 4 entries, so the scroll moves only once the cursor
                         // passes scrollValue_ + 3.
-                        if (select_ >= scrollValue_ + addContent) {
+                        if (select_ >= scrollValue_ + visibleRows) {
                             scrollValue_ = (scrollValue_ + 1 + buildList_[buildCategory_].Length) % buildList_[buildCategory_].Length;
                         }
                         if (select_ == 0) {
@@ -167,8 +167,8 @@ namespace form {
                         }
                     }
                     if (apdat_.IsPushSoftLabel(15) && select_ < buildList_[buildCategory_].Length) {
-                        int[] p = buildList_[buildCategory_][select_];
-                        ChipModel model = apdat_.models_[p[1]];
+                        int[] buildData = buildList_[buildCategory_][select_];
+                        ChipModel model = apdat_.models_[buildData[1]];
                         SubForm subFrm = new SubForm(TYPE_BUILD_DETAIL);
                         subFrm.model_ = model;
                         return Push(subFrm);
@@ -836,8 +836,8 @@ namespace form {
                 }
                 // Cycles page_ through three pages, 0 to 2.
                 if (apdat_.IsPushSoftLabel(13)) {
-                    int categoryCount = 3;
-                    page_ = (page_ + 1 + categoryCount) % categoryCount;
+                    int pageCount = 3;
+                    page_ = (page_ + 1 + pageCount) % pageCount;
                 }
             }
             // 戻る
