@@ -158,8 +158,7 @@ namespace form {
                                 for (int i = 0; i < apdat_.characters_.Length; ++i) {
                                     apdat_.characters_[i].UpdateCompatibilityChip(apdat_.selChip_);
                                 }
-                                int gameImage = 6;
-                                apdat_.SubMoney(gameImage, model.buildCost_);
+                                apdat_.SubMoney(6, model.buildCost_);
                                 apdat_.PlaySe(24);
 
                                 return Pop();
@@ -546,7 +545,7 @@ namespace form {
 
                         // 解雇イベント
                         int eventNo = AppData.Random(AppData.EVENT_TALK_DISMISSALE.Length);
-                        SubForm subFrm = apdat_.ExecEvent(AppData.EVENT_TALK_DISMISSALE[eventNo], null, new int[]{ chara.id_, selHuman_.head_, selHuman_.bodyLower_, selHuman_.bodyUpper_ });
+                        apdat_.ExecEvent(AppData.EVENT_TALK_DISMISSALE[eventNo], null, new int[]{ chara.id_, selHuman_.head_, selHuman_.bodyLower_, selHuman_.bodyUpper_ });
                     }
                     return Pop();
                 }
@@ -617,10 +616,9 @@ namespace form {
                     apdat_.UpdateClerkParamAverage();
                     apdat_.UpdateTalentBonus();
 
-                    int totalMinute = apdat_.GetTime();
                     // hour is GetTime() / 3600, so 30000 gives 8; the new clerk walks in from 8 to
                     // 22 inclusive, or at any time while openShop_ is set.
-                    int hour = totalMinute / 3600;
+                    int hour = apdat_.GetTime() / 3600;
                     if (apdat_.openShop_ || (hour >= 8 && hour <= 22)) {
                         human.AddCommandShopInClerk(0, true);
                     }
