@@ -979,25 +979,25 @@ namespace form
                             }
                             return Push(MakeDialog("現在改築中のため\n実行できません。"));
                         }
-                        int num2 = -1;
+                        int enlargeFloor = -1;
                         // The first floor in ENLARGE_FLOOR_SEQUENCE that is not enabled is the one
                         // offered.
                         for (int j = 0; j < Map.ENLARGE_FLOOR_SEQUENCE.Length; j++)
                         {
-                            int num3 = Map.ENLARGE_FLOOR_SEQUENCE[j];
-                            if (!apdat_.map_[num3].enable_)
+                            int floor = Map.ENLARGE_FLOOR_SEQUENCE[j];
+                            if (!apdat_.map_[floor].enable_)
                             {
-                                num2 = num3;
+                                enlargeFloor = floor;
                                 break;
                             }
                         }
                         // If every floor is enabled, nothing opens and the screen stays.
-                        if (num2 == -1)
+                        if (enlargeFloor == -1)
                         {
                             return true;
                         }
                         dialog_ = new SubForm(TYPE_ENLARGE_SHOP);
-                        dialog_.floor_ = num2;
+                        dialog_.floor_ = enlargeFloor;
                         return Push(dialog_);
                     }
                     else if (request_.type_ == 6)
