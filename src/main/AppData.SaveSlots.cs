@@ -65,26 +65,26 @@ namespace main
 					character.itemBonusSense_ = StreamUtil.ReadShort(bytes);
 					character.itemBonusSpeed_ = StreamUtil.ReadShort(bytes);
 					// Talents are stored as a byte count followed by byte id / byte level pairs.
-					for(int length2 = StreamUtil.ReadByte(bytes), k = 0;k < length2;k++)
+					for(int talentCount = StreamUtil.ReadByte(bytes), k = 0;k < talentCount;k++)
 					{	
-						int id2 = StreamUtil.ReadByte(bytes);
+						int talentId = StreamUtil.ReadByte(bytes);
 						int lv = StreamUtil.ReadByte(bytes);
 						game.Talent talent = null;
-						bool flag = false;
+						bool hasTalent = false;
 						// Reuses a talent the character already has. A stored id that is already
 						// present only sets its level instead of adding it a second time.
 						for(int l = 0;l < character.talents_.Size();l++)
 						{
 							talent = (game.Talent)character.talents_.ElementAt(l);
-							if(talent.talentData_.id_ == id2)
+							if(talent.talentData_.id_ == talentId)
 							{
-								flag = true;
+								hasTalent = true;
 								break;
 							}
 						}
-						if(!flag)
+						if(!hasTalent)
 						{
-							talent = character.AddTalent(this.talents_[id2]);
+							talent = character.AddTalent(this.talents_[talentId]);
 						}
 						talent.lv_ = lv;
 					}
@@ -96,103 +96,103 @@ namespace main
 			}
 			if(this.sysSave_.bins[3].Length > 0)
 			{		
-				ByteArrayInputStream bytes2 = new ByteArrayInputStream(this.sysSave_.bins[3]);
-				for(int length3 = StreamUtil.ReadInt(bytes2), m = 0;m < length3;m++)
+				ByteArrayInputStream modelBytes = new ByteArrayInputStream(this.sysSave_.bins[3]);
+				for(int modelCount = StreamUtil.ReadInt(modelBytes), m = 0;m < modelCount;m++)
 				{	
-					int id3 = StreamUtil.ReadInt(bytes2);
-					this.models_[id3].itemBonusPrice_ = StreamUtil.ReadInt(bytes2);
-					this.models_[id3].itemBonusPopularity_ = StreamUtil.ReadShort(bytes2);
-					this.models_[id3].itemBonusAppeal_ = StreamUtil.ReadShort(bytes2);
-					this.models_[id3].itemBonusCasual_ = StreamUtil.ReadShort(bytes2);
-					this.models_[id3].itemBonusGrade_ = StreamUtil.ReadShort(bytes2);
-					this.models_[id3].itemBonusDandy_ = StreamUtil.ReadShort(bytes2);
-					this.models_[id3].itemBonusSexy_ = StreamUtil.ReadShort(bytes2);
+					int modelId = StreamUtil.ReadInt(modelBytes);
+					this.models_[modelId].itemBonusPrice_ = StreamUtil.ReadInt(modelBytes);
+					this.models_[modelId].itemBonusPopularity_ = StreamUtil.ReadShort(modelBytes);
+					this.models_[modelId].itemBonusAppeal_ = StreamUtil.ReadShort(modelBytes);
+					this.models_[modelId].itemBonusCasual_ = StreamUtil.ReadShort(modelBytes);
+					this.models_[modelId].itemBonusGrade_ = StreamUtil.ReadShort(modelBytes);
+					this.models_[modelId].itemBonusDandy_ = StreamUtil.ReadShort(modelBytes);
+					this.models_[modelId].itemBonusSexy_ = StreamUtil.ReadShort(modelBytes);
 					// The compatibility count comes from the data. itemBonusCompatibility_ must
 					// have at least that many entries or the write goes out of range.
-					for(int length4 = StreamUtil.ReadByte(bytes2), n = 0;n < length4;n++)
+					for(int compatibilityCount = StreamUtil.ReadByte(modelBytes), n = 0;n < compatibilityCount;n++)
 					{	
-						this.models_[id3].itemBonusCompatibility_[n] = StreamUtil.ReadShort(bytes2);
+						this.models_[modelId].itemBonusCompatibility_[n] = StreamUtil.ReadShort(modelBytes);
 					}
 				}
-				bytes2.Close();
+				modelBytes.Close();
 			}
 			if(this.sysSave_.bins[2].Length > 0)
 			{
-				ByteArrayInputStream bytes3 = new ByteArrayInputStream(this.sysSave_.bins[2]);
-				for(int length5 = StreamUtil.ReadInt(bytes3), num = 0;num < length5;num++)
+				ByteArrayInputStream clothBytes = new ByteArrayInputStream(this.sysSave_.bins[2]);
+				for(int clothCount = StreamUtil.ReadInt(clothBytes), entry = 0;entry < clothCount;entry++)
 				{	
-					int id4 = StreamUtil.ReadInt(bytes3);
+					int clothId = StreamUtil.ReadInt(clothBytes);
 					// Clothes carry a byte level before the price, unlike models.
-					this.clothes_[id4].lv_ = StreamUtil.ReadByte(bytes3);
-					this.clothes_[id4].itemBonusPrice_ = StreamUtil.ReadInt(bytes3);
-					this.clothes_[id4].itemBonusPopularity_ = StreamUtil.ReadShort(bytes3);
-					this.clothes_[id4].itemBonusAppeal_ = StreamUtil.ReadShort(bytes3);
-					this.clothes_[id4].itemBonusCasual_ = StreamUtil.ReadShort(bytes3);
-					this.clothes_[id4].itemBonusGrade_ = StreamUtil.ReadShort(bytes3);
-					this.clothes_[id4].itemBonusDandy_ = StreamUtil.ReadShort(bytes3);
-					this.clothes_[id4].itemBonusSexy_ = StreamUtil.ReadShort(bytes3);
-					for(int length6 = StreamUtil.ReadByte(bytes3), num2 = 0;num2 < length6;num2++)
+					this.clothes_[clothId].lv_ = StreamUtil.ReadByte(clothBytes);
+					this.clothes_[clothId].itemBonusPrice_ = StreamUtil.ReadInt(clothBytes);
+					this.clothes_[clothId].itemBonusPopularity_ = StreamUtil.ReadShort(clothBytes);
+					this.clothes_[clothId].itemBonusAppeal_ = StreamUtil.ReadShort(clothBytes);
+					this.clothes_[clothId].itemBonusCasual_ = StreamUtil.ReadShort(clothBytes);
+					this.clothes_[clothId].itemBonusGrade_ = StreamUtil.ReadShort(clothBytes);
+					this.clothes_[clothId].itemBonusDandy_ = StreamUtil.ReadShort(clothBytes);
+					this.clothes_[clothId].itemBonusSexy_ = StreamUtil.ReadShort(clothBytes);
+					for(int compatibilityCount = StreamUtil.ReadByte(clothBytes), compatibilityIndex = 0;compatibilityIndex < compatibilityCount;compatibilityIndex++)
 					{	
-						this.clothes_[id4].itemBonusCompatibility_[num2] = StreamUtil.ReadShort(bytes3);
+						this.clothes_[clothId].itemBonusCompatibility_[compatibilityIndex] = StreamUtil.ReadShort(clothBytes);
 					}
 				}
-				bytes3.Close();
+				clothBytes.Close();
 			}
 			if(this.sysSave_.bins[1].Length > 0)
 			{
-				ByteArrayInputStream bytes4 = new ByteArrayInputStream(this.sysSave_.bins[1]);
-				int num3 = StreamUtil.ReadInt(bytes4);
+				ByteArrayInputStream makerBytes = new ByteArrayInputStream(this.sysSave_.bins[1]);
+				int makerCount = StreamUtil.ReadInt(makerBytes);
 				// bins[1] holds an int count, then per entry an int id and a byte friendship, so 4
 				// + count * 5 bytes is its size without sales counts. Anything longer means every
 				// entry also has a trailing int salesCount. For 3 makers that is 19 bytes without
 				// counts and 31 with them.
-				int num4 = 4 + num3 * 5;
+				int sizeWithoutSales = 4 + makerCount * 5;
 				if(Config.PRINT)
 				{
-					Log.Info(this.sysSave_.bins[1].Length + "\t" + num4, null);
+					Log.Info(this.sysSave_.bins[1].Length + "\t" + sizeWithoutSales, null);
 				}
-				for(int num5 = 0;num5 < num3;num5++)
+				for(int entry = 0;entry < makerCount;entry++)
 				{		
-					int id5 = StreamUtil.ReadInt(bytes4);
-					int friendship = StreamUtil.ReadByte(bytes4);
-					this.makers_[id5].friendship_ = friendship;
-					if(this.sysSave_.bins[1].Length > num4)
+					int makerId = StreamUtil.ReadInt(makerBytes);
+					int friendship = StreamUtil.ReadByte(makerBytes);
+					this.makers_[makerId].friendship_ = friendship;
+					if(this.sysSave_.bins[1].Length > sizeWithoutSales)
 					{
-						int salesCount = StreamUtil.ReadInt(bytes4);
-						this.makers_[id5].salesCount_ = salesCount;
+						int salesCount = StreamUtil.ReadInt(makerBytes);
+						this.makers_[makerId].salesCount_ = salesCount;
 					}
 				}
-				bytes4.Close();
+				makerBytes.Close();
 			}
 			if(this.sysSave_.bins[4].Length > 0)
 			{		
-				ByteArrayInputStream bytes5 = new ByteArrayInputStream(this.sysSave_.bins[4]);
-				for(int length7 = StreamUtil.ReadInt(bytes5), num6 = 0;num6 < length7;num6++)
+				ByteArrayInputStream jobBytes = new ByteArrayInputStream(this.sysSave_.bins[4]);
+				for(int jobCount = StreamUtil.ReadInt(jobBytes), entry = 0;entry < jobCount;entry++)
 				{	
-					int id6 = StreamUtil.ReadInt(bytes5);
-					this.jobs_[id6].visible_ = StreamUtil.ReadBoolean(bytes5);
+					int jobId = StreamUtil.ReadInt(jobBytes);
+					this.jobs_[jobId].visible_ = StreamUtil.ReadBoolean(jobBytes);
 				}
-				bytes5.Close();
+				jobBytes.Close();
 			}
 			if(this.sysSave_.bins[5].Length > 0)
 			{		
-				ByteArrayInputStream bytes6 = new ByteArrayInputStream(this.sysSave_.bins[5]);
-				for(int length8 = StreamUtil.ReadInt(bytes6), num7 = 0;num7 < length8;num7++)
+				ByteArrayInputStream trophyBytes = new ByteArrayInputStream(this.sysSave_.bins[5]);
+				for(int trophyCount = StreamUtil.ReadInt(trophyBytes), entry = 0;entry < trophyCount;entry++)
 				{	
-					int id7 = StreamUtil.ReadInt(bytes6);
-					this.trophies_[id7].visible_ = StreamUtil.ReadBoolean(bytes6);
+					int trophyId = StreamUtil.ReadInt(trophyBytes);
+					this.trophies_[trophyId].visible_ = StreamUtil.ReadBoolean(trophyBytes);
 				}
-				bytes6.Close();
+				trophyBytes.Close();
 			}
 			if(this.sysSave_.bins[6].Length > 0)
 			{
-				ByteArrayInputStream bytes7 = new ByteArrayInputStream(this.sysSave_.bins[6]);
-				for(int length9 = StreamUtil.ReadInt(bytes7), i1 = 0;i1 < length9;i1++)
+				ByteArrayInputStream combinationBytes = new ByteArrayInputStream(this.sysSave_.bins[6]);
+				for(int combinationCount = StreamUtil.ReadInt(combinationBytes), entry = 0;entry < combinationCount;entry++)
 				{	
-					int id7 = StreamUtil.ReadInt(bytes7);
-					this.combinations_[id7].visible_ = StreamUtil.ReadBoolean(bytes7);
+					int combinationId = StreamUtil.ReadInt(combinationBytes);
+					this.combinations_[combinationId].visible_ = StreamUtil.ReadBoolean(combinationBytes);
 				}
-				bytes7.Close();
+				combinationBytes.Close();
 			}
 			// The second clerk group gets a single clerk, using characters_[3].
 			this.clerks_[1] = new game.Human[1];
