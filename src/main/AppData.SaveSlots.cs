@@ -196,10 +196,10 @@ namespace main
 			}
 			// The second clerk group gets a single clerk, using characters_[3].
 			this.clerks_[1] = new game.Human[1];
-			for(int i2 = 0;i2 < this.clerks_[1].Length;i2++)
+			for(int clerkIndex = 0;clerkIndex < this.clerks_[1].Length;clerkIndex++)
 			{
-				game.Human human = new game.Human();
-				this.clerks_[1][i2] = human;
+				game.Human clerk = new game.Human();
+				this.clerks_[1][clerkIndex] = clerk;
 			}
 			this.clerks_[1][0].SetCharacter(this.characters_[3]);
 			this.clerks_[1][0].EmployClerk(1);
@@ -207,19 +207,19 @@ namespace main
 			// allHumans_ is rebuilt in the order cleaners, passers, clerks. SaveGame writes
 			// bins[18] in this same order.
 			this.allHumans_ = new Vector();
-			for(int i4 = 0;i4 < this.cleaners_.Length;i4++)
+			for(int cleanerIndex = 0;cleanerIndex < this.cleaners_.Length;cleanerIndex++)
 			{
-				this.AddHuman(this.cleaners_[i4]);
+				this.AddHuman(this.cleaners_[cleanerIndex]);
 			}
-			for(int i5 = 0;i5 < this.passers_.Length;i5++)
+			for(int passerIndex = 0;passerIndex < this.passers_.Length;passerIndex++)
 			{
-				this.AddHuman(this.passers_[i5]);
+				this.AddHuman(this.passers_[passerIndex]);
 			}
-			for(int i6 = 0;i6 < this.clerks_.Length;i6++)
+			for(int group = 0;group < this.clerks_.Length;group++)
 			{
-				for(int i7 = 0;i7 < this.clerks_[i6].Length;i7++)
+				for(int clerkIndex = 0;clerkIndex < this.clerks_[group].Length;clerkIndex++)
 				{
-					this.AddHuman(this.clerks_[i6][i7]);
+					this.AddHuman(this.clerks_[group][clerkIndex]);
 				}
 			}
 			
@@ -232,26 +232,26 @@ namespace main
 			// row. Floor 1 must have at least two of these, otherwise an array slot stays null and
 			// SetEquipment below throws.
 			game.MapChip[] array = new game.MapChip[2];
-			int num9 = 0;
-			for(int i8 = 0;i8 < map_[1].chips_.Length;i8++)
+			int pickedCount = 0;
+			for(int y = 0;y < map_[1].chips_.Length;y++)
 			{
-				for(int j = 0;j < map_[1].chips_[i8].Length;j++)
+				for(int x = 0;x < map_[1].chips_[y].Length;x++)
 				{
-					game.MapChip mapChip = map_[1].chips_[i8][j];
+					game.MapChip mapChip = map_[1].chips_[y][x];
 					if(mapChip.layout_ != 2)
 					{
 						if(mapChip.cellWidth_ == 1 && mapChip.cellHeight_ == 1)
 						{
-							array[num9] = mapChip;
-							num9++;
-							if(num9 == array.Length)
+							array[pickedCount] = mapChip;
+							pickedCount++;
+							if(pickedCount == array.Length)
 							{
 								break;
 							}
 						}
 					}
 				}
-				if(num9 == array.Length)
+				if(pickedCount == array.Length)
 				{
 					break;
 				}
@@ -293,11 +293,11 @@ namespace main
 			array[1].BuildEnd(false);
 			map_[1].chips_[4][7].BuildEnd(false);
 			// Only enabled floors get their cloth combinations updated.
-			for(int i9 = 0;i9 < this.map_.Length;i9++)
+			for(int floor = 0;floor < this.map_.Length;floor++)
 			{
-				if(this.map_[i9].enable_)
+				if(this.map_[floor].enable_)
 				{
-					this.map_[i9].UpdateClothCombination(false);
+					this.map_[floor].UpdateClothCombination(false);
 				}
 			}
 			this.eventNum_ = new int[this.eventData_.Length];
@@ -305,9 +305,9 @@ namespace main
 			this.delayEvents_ = new Vector();
 			this.UpdateTalentBonus();
 			this.UpdateVistorList(false);
-			for(int j2 = 0;j2 < this.characters_.Length;j2++)
+			for(int characterIndex = 0;characterIndex < this.characters_.Length;characterIndex++)
 			{
-				this.characters_[j2].UpdateCompatibilityChip();
+				this.characters_[characterIndex].UpdateCompatibilityChip();
 			}
 			// Economy and weather tables are initialised before being updated for save_.ints[5].
 			this.InitializeEconomy(true);
@@ -605,7 +605,7 @@ namespace main
 				// entries. Both passes must use exactly the same filter (non-null chip, non-null
 				// model, buildCategory_ 0), or the count no longer matches the 12-byte floor/xi/yi
 				// entries that follow.
-				int num = 0;
+				int rackCount = 0;
 				for(int i19 = 0;i19 < this.order_.Size();i19++)
 				{
 					game.MapChip mapChip = (game.MapChip)this.order_.ElementAt(i19);
@@ -615,24 +615,24 @@ namespace main
 						{
 							if(mapChip.model_.buildCategory_ == 0)
 							{
-								num++;
+								rackCount++;
 							}
 						}
 					}
 				}
-				StreamUtil.WriteInt(bytes, num);
+				StreamUtil.WriteInt(bytes, rackCount);
 				for(int i20 = 0;i20 < this.order_.Size();i20++)
 				{
-					game.MapChip mapChip2 = (game.MapChip)this.order_.ElementAt(i20);
-					if(mapChip2 != null)
+					game.MapChip mapChip = (game.MapChip)this.order_.ElementAt(i20);
+					if(mapChip != null)
 					{
-						if(mapChip2.model_ != null)
+						if(mapChip.model_ != null)
 						{
-							if(mapChip2.model_.buildCategory_ == 0)
+							if(mapChip.model_.buildCategory_ == 0)
 							{
-								StreamUtil.WriteInt(bytes, mapChip2.map_.floor_);
-								StreamUtil.WriteInt(bytes, mapChip2.xi_);
-								StreamUtil.WriteInt(bytes, mapChip2.yi_);
+								StreamUtil.WriteInt(bytes, mapChip.map_.floor_);
+								StreamUtil.WriteInt(bytes, mapChip.xi_);
+								StreamUtil.WriteInt(bytes, mapChip.yi_);
 							}
 						}
 					}
