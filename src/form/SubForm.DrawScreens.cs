@@ -69,8 +69,8 @@ namespace form
 				{
 					int baseC  = bririlin.unity.ui.Graphics.GetColorOfRGB(211, 234, 255);
 					int coverC = bririlin.unity.ui.Graphics.GetColorOfRGB(243, 249, 255);
-					int baseC2 = bririlin.unity.ui.Graphics.GetColorOfRGB(164, 181, 204);
-					int coverC2= bririlin.unity.ui.Graphics.GetColorOfRGB(234, 244, 255);
+					int rowBorderC = bririlin.unity.ui.Graphics.GetColorOfRGB(164, 181, 204);
+					int labelBorderC= bririlin.unity.ui.Graphics.GetColorOfRGB(234, 244, 255);
 					int mainC  = bririlin.unity.ui.Graphics.GetColorOfRGB(192, 221, 255);
 
 					g.SetColor(baseC);
@@ -78,20 +78,20 @@ namespace form
 					g.SetColor(coverC);
 					g.DrawRect(25, 84, 61, 57);
 
-					int body  = chara_.GetBodyUpper(false);
-					int body2 = chara_.GetBodyLower(false);
+					int upperBody  = chara_.GetBodyUpper(false);
+					int lowerBody = chara_.GetBodyLower(false);
 					// A job body part of -1 keeps the character's own upper or lower body. Any
 					// other value replaces it.
 					if (chara_.job_!=null)
 					{
 						if (chara_.job_.bodyUpper_!=-1)
-							body = chara_.job_.bodyUpper_;
+							upperBody = chara_.job_.bodyUpper_;
 						if (chara_.job_.bodyLower_!=-1)
-							body2 = chara_.job_.bodyLower_;
+							lowerBody = chara_.job_.bodyLower_;
 					}
-					chara_.DrawMove(g, chara_.GetHead(false), body, body2, TYPE_CUSTOMER_LIST, 129, 1, frame_);
+					chara_.DrawMove(g, chara_.GetHead(false), upperBody, lowerBody, TYPE_CUSTOMER_LIST, 129, 1, frame_);
 
-					g.SetColor(baseC2);
+					g.SetColor(rowBorderC);
 					g.DrawRect(90,  83, 124, 18);
 					g.DrawRect(90, 101, 124, 18);
 					g.DrawRect(90, 119, 124, 18);
@@ -101,7 +101,7 @@ namespace form
 					g.FillRect(91, 102, 47, 16);
 					g.FillRect(91, 120, 47, 16);
 
-					g.SetColor(coverC2);
+					g.SetColor(labelBorderC);
 					g.DrawRect(91,  84, 47, 16);
 					g.DrawRect(91, 102, 47, 16);
 					g.DrawRect(91, 120, 47, 16);
@@ -148,9 +148,9 @@ namespace form
 					g.SetFont(font);
 
 					int blue  = bririlin.unity.ui.Graphics.GetColorOfRGB(229, 252, 255);
-					int blue2 = bririlin.unity.ui.Graphics.GetColorOfRGB(175, 207, 250);
+					int headerBlue = bririlin.unity.ui.Graphics.GetColorOfRGB(175, 207, 250);
 
-					g.SetColor(blue2);
+					g.SetColor(headerBlue);
 					g.FillRect(21, 144, 195, 15);
 					g.SetColor(AppData.COLOR_TEXT_BLACK);
 					g.DrawString("好きなジャンル", 120, 146, 2);
@@ -195,21 +195,21 @@ namespace form
 				else
 				{
 					int py = 86;
-					int num = 6;
+					int maxEntries = 6;
 					// Shows at most the first six history entries. Each entry is an object array
 					// of cloth, quantity and unit price.
-					for (int i = 0; i < num && i < chara_.history_.Size(); ++i)
+					for (int i = 0; i < maxEntries && i < chara_.history_.Size(); ++i)
 					{
 						object[] o = (object[])chara_.history_.ElementAt(i);
 						data.Cloth cloth = (data.Cloth)o[0];
-						JInteger j1 = (JInteger)o[1];
-						JInteger j2 = (JInteger)o[2];
+						JInteger quantity = (JInteger)o[1];
+						JInteger unitPrice = (JInteger)o[2];
 						apdat_.resCom_.seb[23].DrawFrame(g, 23, py-4, apdat_.resCom_.img, cloth.icon_, -1);
 						g.SetColor(AppData.COLOR_TEXT_BLACK);
 						g.DrawString(cloth.name_, 41, py, 1);
-						apdat_.DrawNumImage(g, j1.IntValue(), 10, 1, 115, py, 0, 1);
+						apdat_.DrawNumImage(g, quantity.IntValue(), 10, 1, 115, py, 0, 1);
 						// The line total is unit price times quantity, so 3 × 1200 = 3600.
-						int price = j2.IntValue()*j1.IntValue();
+						int price = unitPrice.IntValue()*quantity.IntValue();
 						apdat_.DrawNumCommaImage(g, apdat_.resNum_, 8, int.MaxValue, price, TYPE_TROPHY_LIST, 213, py, 0, 4, true);
 						py += 18;
 					}
@@ -233,13 +233,13 @@ namespace form
 				int white = bririlin.unity.ui.Graphics.GetColorOfRGB(255, 255, 255);
 				int gcover = bririlin.unity.ui.Graphics.GetColorOfRGB(209, 197, 191);
 				int yel = bririlin.unity.ui.Graphics.GetColorOfRGB(255, 219, 175);
-				int yel2 = bririlin.unity.ui.Graphics.GetColorOfRGB(237, 173, 113);
+				int selOuter = bririlin.unity.ui.Graphics.GetColorOfRGB(237, 173, 113);
 				int gback = bririlin.unity.ui.Graphics.GetColorOfRGB(240, 230, 223);
-				int t1 = bririlin.unity.ui.Graphics.GetColorOfRGB(211, 189, 163);
-				int t2 = bririlin.unity.ui.Graphics.GetColorOfRGB(255, 234, 188);
-				int white2 = bririlin.unity.ui.Graphics.GetColorOfRGB(255, 252, 252);
-				int yel3 = bririlin.unity.ui.Graphics.GetColorOfRGB(TYPE_MAKER_LIST, 255, TYPE_FORECAST);
-				int t3 = bririlin.unity.ui.Graphics.GetColorOfRGB(187, 255, 190);
+				int rowBack = bririlin.unity.ui.Graphics.GetColorOfRGB(211, 189, 163);
+				int iconBack = bririlin.unity.ui.Graphics.GetColorOfRGB(255, 234, 188);
+				int barBack = bririlin.unity.ui.Graphics.GetColorOfRGB(255, 252, 252);
+				int selInner = bririlin.unity.ui.Graphics.GetColorOfRGB(TYPE_MAKER_LIST, 255, TYPE_FORECAST);
+				int selMiddle = bririlin.unity.ui.Graphics.GetColorOfRGB(187, 255, 190);
 				int px = 16;
 				int py = 82;
 				int xx = 202;
@@ -248,7 +248,7 @@ namespace form
 				int barW = 176;
 				int addY = TYPE_MAKER_DETAIL;
 				int addH = TYPE_MAKER_BONUS;
-				int num = 3;
+				int visibleRows = 3;
 
 				g.SetColor(gcover);
 				g.FillRect(px, py, xx, xy);
@@ -267,15 +267,15 @@ namespace form
 				apdat_.SetFontSizeToSmall(g);
 
 				int y = py;
-				for (int i = 0; i < num; ++i)
+				for (int i = 0; i < visibleRows; ++i)
 				{
 					// n is the request index shown in visible row i after scrolling.
 					int n = i + scrollValue_;
-					g.SetColor(t1);
+					g.SetColor(rowBack);
 					g.FillRect(px+1, y+1, xx-2, addH);
 					g.SetColor(white);
 					g.DrawRect(px+2, y+2, icoSize-3, addH-3);
-					g.SetColor(white2);
+					g.SetColor(barBack);
 					g.FillRect(px+2+icoSize, y+2, barW-3, addH-3);
 					if (n == select_)
 					{
@@ -285,7 +285,7 @@ namespace form
 					}
 					else
 					{
-						g.SetColor(t2);
+						g.SetColor(iconBack);
 						g.FillRect(px+4, y+4, icoSize-6, addH-5);
 					}
 					g.SetColor(gback);
@@ -364,11 +364,11 @@ namespace form
 
 				// selecting panel
 				int sel = select_ - scrollValue_;
-				g.SetColor(yel2);
+				g.SetColor(selOuter);
 				g.DrawRect(px+icoSize-2, py+addY*sel-1, barW+3, addH+3);
-				g.SetColor(t3);
+				g.SetColor(selMiddle);
 				g.DrawRect(px+icoSize-1, py+addY*sel  , barW+1, addH+1);
-				g.SetColor(yel3);
+				g.SetColor(selInner);
 				g.DrawRect(px+icoSize  , py+addY*sel+1, barW-1, addH-1);
 				apdat_.resCom_.seb[6].Draw(g, 211, py+addY*sel+12, apdat_.resCom_.img, -1);
 
@@ -379,7 +379,7 @@ namespace form
 				g.DrawString("タッチで詳細を確認", 120, 207, 2);
 				apdat_.SetFontSizeToSmall(g);
 
-				surface.GameView.AddTouch(g, 12, 224, 79, 3, 122, 262144, TouchOption.Create(scrollMaximum_, num, 131072));
+				surface.GameView.AddTouch(g, 12, 224, 79, 3, 122, 262144, TouchOption.Create(scrollMaximum_, visibleRows, 131072));
 			}
 			else if (type_ == 26)
 			{
@@ -534,13 +534,13 @@ namespace form
 					g.DrawString2(LF("8, +1, +2"), "速さ ", 172, 182, 1);
 				}
 
-				int num = 5;
-				surface.GameView.AddTouch(g, 12, 223, 79, 3, 97, 262144, TouchOption.Create(chara.talents_.Size(), num, 131072));
+				int visibleRows = 5;
+				surface.GameView.AddTouch(g, 12, 223, 79, 3, 97, 262144, TouchOption.Create(chara.talents_.Size(), visibleRows, 131072));
 
-				// Draws at most num rows. Row i shows entry i + scrollValue_ of the talent list.
+				// Draws at most visibleRows rows. Row i shows entry i + scrollValue_ of the talent list.
 				for (int i = 0; i < chara.talents_.Size(); ++i)
 				{
-					if (i >= num)
+					if (i >= visibleRows)
 						break;
 					int n = i + scrollValue_;
 					game.Talent talent = (game.Talent)chara.talents_.ElementAt(n);
@@ -675,12 +675,12 @@ namespace form
 					g.DrawString2(LF("8, +1, +2"), "速さ ", 172, 182, 1);
 				}
 
-				int num = 5;
-				surface.GameView.AddTouch(g, 12, 223, 79, 3, 97, 262144, TouchOption.Create(talents_.Size(), num, 131072));
+				int visibleRows = 5;
+				surface.GameView.AddTouch(g, 12, 223, 79, 3, 97, 262144, TouchOption.Create(talents_.Size(), visibleRows, 131072));
 
 				for (int i = 0; i < talents_.Size(); ++i)
 				{
-					if (i >= num)
+					if (i >= visibleRows)
 						break;
 					int n = i + scrollValue_;
 					data.TalentData td = (data.TalentData)talents_.ElementAt(n);
@@ -893,8 +893,8 @@ namespace form
 				apdat_.DrawWindow(g, 222, 180, 25, StringUtil.Replace(LT("配置相性図鑑 全<0>件"), JString.ValueOf(combination_.Size())));
 				apdat_.DrawBox(g, 13, TYPE_NEW_CONTRACT, 222, 201);
 
-				int num = 5;
-				surface.GameView.AddTouch(g, 12, 225, TYPE_JOB_LIST, 3, 138, 262144, TouchOption.Create(combination_.Size(), num, 131072));
+				int visibleRows = 5;
+				surface.GameView.AddTouch(g, 12, 225, TYPE_JOB_LIST, 3, 138, 262144, TouchOption.Create(combination_.Size(), visibleRows, 131072));
 
 				int line = bririlin.unity.ui.Graphics.GetColorOfRGB(219,227,228);
 
@@ -909,7 +909,7 @@ namespace form
 				int AW  =   87;
 				int EX  =  217;
 
-				for (int i = 0; i < num; ++i)
+				for (int i = 0; i < visibleRows; ++i)
 				{
 					int y0 = TOP + i * TPY;
 
@@ -939,14 +939,14 @@ namespace form
 						// Only the first cloth id of each side of the pairing is shown as an icon.
 						data.Cloth cloth = apdat_.clothes_[cmb.combination_[0][0]];
 						apdat_.resCom_.seb[ 23].DrawFrame(g, AC+5, y0 + 6, apdat_.resCom_.img, cloth.icon_, -1);
-						data.Cloth cloth1 = apdat_.clothes_[cmb.combination_[1][0]];
-						apdat_.resCom_.seb[ 23].DrawFrame(g, CC+5, y0 + 6, apdat_.resCom_.img, cloth1.icon_, -1);
+						data.Cloth partnerCloth = apdat_.clothes_[cmb.combination_[1][0]];
+						apdat_.resCom_.seb[ 23].DrawFrame(g, CC+5, y0 + 6, apdat_.resCom_.img, partnerCloth.icon_, -1);
 						
 						if (n == select_)
 						{
 							g.SetColor(AppData.COLOR_TEXT_BLUE);
 							g.DrawString(cloth.name_,   13, 205, 1);
-							g.DrawString(cloth1.name_, 121, 205, 1);
+							g.DrawString(partnerCloth.name_, 121, 205, 1);
 						}
 					}
 					else if (n == select_)
