@@ -105,7 +105,7 @@ namespace form {
                             Log.Info(ex);
                             if (bririlin.common.cfg.Config.PRINT)
                             {
-                                Log.Info("おかしいぞー", (System.Exception)null);
+                                Log.Info("おかしいぞー", null);
                             }
 
                         }
@@ -524,17 +524,17 @@ namespace form {
             else if (type_ == 11)
             {
                 // Build list: racks, equipment and tenants are shown as a grid of 4 visible rows.
-                int color1 = Graphics.GetColorOfRGB(98, 87, 86);
-                int color2 = Graphics.GetColorOfRGB(233, 167, 192);
-                int color3 = Graphics.GetColorOfRGB(202, 136, 161);
-                int color4 = Graphics.GetColorOfRGB(239, 216, 223);
-                int color5 = Graphics.GetColorOfRGB(199, 185, 191);
-                int color6 = Graphics.GetColorOfRGB(255, 230, 195);
-                int color7 = Graphics.GetColorOfRGB(254, 254, 254);
-                int color8 = Graphics.GetColorOfRGB(153, 248, 248);
-                int color9 = Graphics.GetColorOfRGB(214, 252, 252);
-                int colorCA = Graphics.GetColorOfRGB(0, 209, 8);
-                int colorCB = Graphics.GetColorOfRGB(130, 255, 200);
+                int borderColor = Graphics.GetColorOfRGB(98, 87, 86);
+                int frameColor = Graphics.GetColorOfRGB(233, 167, 192);
+                int slotOuterColor = Graphics.GetColorOfRGB(202, 136, 161);
+                int slotMiddleColor = Graphics.GetColorOfRGB(239, 216, 223);
+                int slotInnerColor = Graphics.GetColorOfRGB(199, 185, 191);
+                int iconColor = Graphics.GetColorOfRGB(255, 230, 195);
+                int nameColor = Graphics.GetColorOfRGB(254, 254, 254);
+                int selectedIconColor = Graphics.GetColorOfRGB(153, 248, 248);
+                int selectedNameColor = Graphics.GetColorOfRGB(214, 252, 252);
+                int cursorColor = Graphics.GetColorOfRGB(0, 209, 8);
+                int cursorInnerColor = Graphics.GetColorOfRGB(130, 255, 200);
 
                 int x = 19;
                 int y = 28;
@@ -555,10 +555,10 @@ namespace form {
                     frame_ = maxFrame;
                 }
 
-                g.SetColor(color1);
+                g.SetColor(borderColor);
                 g.DrawRect(x, y, (width * frame_) / maxFrame, (height * frame_) / maxFrame);
                 g.DrawRect(x, y, ((width - 1) * frame_) / maxFrame, ((height - 1) * frame_) / maxFrame);
-                g.SetColor(color2);
+                g.SetColor(frameColor);
                 g.FillRect(x + 1, y + 1, ((width - 2) * frame_) / maxFrame, (header1Height * frame_) / maxFrame);
                 g.FillRect(x + 1, y + header1Height + 1, (header3Height * frame_) / maxFrame, (header2Width * frame_) / maxFrame);
                 g.FillRect(x + width - (header3Width + 1), y + header1Height + 1, (header3Width * frame_) / maxFrame, (header2Width * frame_) / maxFrame);
@@ -603,15 +603,15 @@ namespace form {
                 {
                     int index = scrollValue_ + i;
 
-                    g.SetColor(color3);
+                    g.SetColor(slotOuterColor);
                     g.DrawRect(x + 2 + 4, y + 22 + middleWidth * i, (middleHeight * frame_) / 3, (middleWidth * frame_) / maxFrame);
                     g.DrawRect(x + 2 + 79, y + 22 + middleWidth * i, (footerWidth * frame_) / 3, (middleWidth * frame_) / maxFrame);
 
-                    g.SetColor(color4);
+                    g.SetColor(slotMiddleColor);
                     g.DrawRect(x + 3 + 4, y + 23 + middleWidth * i, ((middleHeight - 2) * frame_) / maxFrame, ((middleWidth - 2) * frame_) / maxFrame);
                     g.DrawRect(x + 3 + 79, y + 23 + middleWidth * i, ((footerWidth - 2) * frame_) / maxFrame, ((middleWidth - 2) * frame_) / maxFrame);
 
-                    g.SetColor(color5);
+                    g.SetColor(slotInnerColor);
                     g.DrawRect(x + 4 + 4, y + 24 + middleWidth * i, ((middleHeight - 4) * frame_) / maxFrame, ((middleWidth - 4) * frame_) / maxFrame);
                     g.DrawRect(x + 4 + 79, y + 24 + middleWidth * i, ((footerWidth - 4) * frame_) / maxFrame, ((middleWidth - 4) * frame_) / maxFrame);
 
@@ -625,21 +625,21 @@ namespace form {
 					//選択バーの色を塗っている部分
                     if (index == select_)
                     {
-                        g.SetColor(color8);
+                        g.SetColor(selectedIconColor);
                     }
                     else
                     {
-                        g.SetColor(color6);
+                        g.SetColor(iconColor);
                     }
                     g.FillRect(x + 5 + 4, y + 25 + middleWidth * i, ((middleHeight - 5) * frame_) / maxFrame, ((middleWidth - 5) * frame_) / maxFrame);
 
                     if (index == select_)
                     {
-                        g.SetColor(color9);
+                        g.SetColor(selectedNameColor);
                     }
                     else
                     {
-                        g.SetColor(color7);
+                        g.SetColor(nameColor);
                     }
                     g.FillRect(x + 5 + 79, y + 25 + middleWidth * i, ((footerWidth - 5) * frame_) / maxFrame, ((middleWidth - 5) * frame_) / maxFrame);
 
@@ -662,7 +662,7 @@ namespace form {
                     }
                     if (build1List[0] != int.MaxValue)
                     {
-                        data.ChipModel cm = (data.ChipModel)apdat_.models_[build1List[1]];
+                        data.ChipModel cm = apdat_.models_[build1List[1]];
                         if (cm == null)
                         {
                             continue;
@@ -746,12 +746,12 @@ namespace form {
                 // top is the visible row of the selection and should be between 0 and 3; the
                 // cursor is drawn at that slot.
                 int top = (select_ - scrollValue_);
-                g.SetColor(colorCA);
+                g.SetColor(cursorColor);
                 g.FillRect(x + 4, y + 22 + middleWidth * top, 192, 2 + 1);
                 g.FillRect(x + 4, y + 22 + middleWidth * top + 38, 192, 2 + 1);
                 g.FillRect(x + 4, y + 22 + middleWidth * top, 3, 38);
                 g.FillRect(x + 193, y + 22 + middleWidth * top, 3, 38);
-                g.SetColor(colorCB);
+                g.SetColor(cursorInnerColor);
                 g.DrawRect(x + 5, y + 23 + middleWidth * top, 189, 36 + 2);
 
                 // スクロールバー設置箇所
@@ -790,7 +790,7 @@ namespace form {
 
                     int[] selectBuildList = buildList_[buildCategory_][select_];
                     int selModel = selectBuildList[1];
-                    data.ChipModel cm_SM = (data.ChipModel)apdat_.models_[selModel];
+                    data.ChipModel cm_SM = apdat_.models_[selModel];
                     if (cm_SM.buildCategory_ == 0)
                     {
                         string countInOrg;
