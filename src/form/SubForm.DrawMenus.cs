@@ -564,26 +564,26 @@ namespace form {
                 g.FillRect(x + width - (header3Width + 1), y + header1Height + 1, (header3Width * frame_) / maxFrame, (header2Width * frame_) / maxFrame);
                 g.FillRect(x + 1, y + height - 1 - header5Height, ((width - 2) * frame_) / maxFrame, (header5Height * frame_) / maxFrame);
 
-                int width2 = SubForm.TYPE_CLOTH_LIST;
+                int tabWidth = SubForm.TYPE_CLOTH_LIST;
                 string[] category = new string[] { "洋服棚", "設備", "ﾃﾅﾝﾄ" };
                 for (int i = 0; i < 3; i++)
                 {
                     // Tab opacity goes up in 1000ths: 333, 666, then 1000.
                     int colorAlpha = 1000 * frame_ / maxFrame;
-                    int x2 = x + 2 + width2 * i;
+                    int x2 = x + 2 + tabWidth * i;
                     if (i == buildCategory_)
                     {
                         apdat_.DrawSeb(g, x2 + 2, y + 4, apdat_.resCom_.seb[SubForm.TYPE_COMBINATION], apdat_.resCom_.img
-                            , 0, colorAlpha, colorAlpha, width2, -1);
+                            , 0, colorAlpha, colorAlpha, tabWidth, -1);
                         g.SetColor(main.AppData.COLOR_TEXT_WHITE);
                     }
                     else
                     {
                         apdat_.DrawSeb(g, x2 + 2, y + 4, apdat_.resCom_.seb[SubForm.TYPE_COMBINATION], apdat_.resCom_.img
-                            , 1, colorAlpha, colorAlpha, width2, -1);
+                            , 1, colorAlpha, colorAlpha, tabWidth, -1);
                         g.SetColor(main.AppData.COLOR_TEXT_LIGHT_ORANGE);
                     }
-                    g.DrawString(category[i], x2 + width2 / 2 + 1, y + 7, 2);
+                    g.DrawString(category[i], x2 + tabWidth / 2 + 1, y + 7, 2);
 
                     // 新商品の部分
                     if (buildCategoryNew_[i])
@@ -769,16 +769,16 @@ namespace form {
 				    }));
                 for (int i = 0; i < 3; i++)
                 {
-                    int x2 = x + 2 + width2 * i;
+                    int x2 = x + 2 + tabWidth * i;
                     // Each tab returns 327680 | i.
                     GameView.AddTouch(g, 3,
-                        x2 + 2, y + 4, width2, 20, 327680 | i, TouchOption.Create(2).Margin(0, 0, SubForm.TYPE_BUILD_RACK, 0));
+                        x2 + 2, y + 4, tabWidth, 20, 327680 | i, TouchOption.Create(2).Margin(0, 0, SubForm.TYPE_BUILD_RACK, 0));
                 }
 
                 GameView.AddTouch(g, 18,
                     x + 2 - frame2_ % 20 / 5 + 5, y + 6 + 5, apdat_.resCom_.seb[4], 3, 16, TouchOption.Create().Margin(40, 5, 40, 5));
                 GameView.AddTouch(g, 18,
-                    x + 2 + width2 * 2 + width2 - 12 + frame2_ % 20 / 5 + 5, y + 6 + 5, apdat_.resCom_.seb[4], 1, 18, TouchOption.Create().Margin(5, 40, 40, 5));
+                    x + 2 + tabWidth * 2 + tabWidth - 12 + frame2_ % 20 / 5 + 5, y + 6 + 5, apdat_.resCom_.seb[4], 1, 18, TouchOption.Create().Margin(5, 40, 40, 5));
 
                 // The info popup appears only when the selection points at a real entry; for racks
                 // it shows placement compatibility and built/remaining counts, and for others the
@@ -793,14 +793,14 @@ namespace form {
                     data.ChipModel cm_SM = apdat_.models_[selModel];
                     if (cm_SM.buildCategory_ == 0)
                     {
-                        string countInOrg;
+                        string placeTypeText;
                         int clothCount = cm_SM.GetBuiltClothCount();
                         int remainingClothCount = cm_SM.GetEnableClothCount(false);
                         string placeCompatStr = cm_SM.GetPlaceCompatibilitySymbol(apdat_.selChip_.placeType_);
-                        countInOrg = LT(data.ChipModel.PLACE_TYPE_TEXT[apdat_.selChip_.placeType_]);
+                        placeTypeText = LT(data.ChipModel.PLACE_TYPE_TEXT[apdat_.selChip_.placeType_]);
 
                         apdat_.popupBuildInfo_.text_ = bririlin.unity.util.StringUtil.Replace(LT("<0>の配置 <1>    全 <2>/<3>商品"),
-                                countInOrg + "\t" + placeCompatStr + "\t" + clothCount + "\t" + remainingClothCount);
+                                placeTypeText + "\t" + placeCompatStr + "\t" + clothCount + "\t" + remainingClothCount);
 
                     }
                     else
