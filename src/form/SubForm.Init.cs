@@ -450,7 +450,7 @@ public partial class SubForm : MyFormBase {
 				else if(chipModel.buildCategory_ == 2)		{vector = categories[2];}
 				if(vector == null){continue;}
 				
-				bool flag = false;
+				bool inserted = false;
 				for(int j = 0; j < vector.Size(); ++j)
 				{
 					JInteger integer = (JInteger)vector.ElementAt(j);
@@ -459,11 +459,11 @@ public partial class SubForm : MyFormBase {
 					if(vectorChipModel.indicationOrder_ > chipModel.indicationOrder_)
 					{
 						vector.InsertElementAt(new JInteger(chipModel.id_), j);
-						flag = true;
+						inserted = true;
 						break;
 					}
 				}
-				if(!flag){vector.AddElement(new JInteger(chipModel.id_));}
+				if(!inserted){vector.AddElement(new JInteger(chipModel.id_));}
 			}
 			buildList_ = new int[3][][];
 			
@@ -478,14 +478,14 @@ public partial class SubForm : MyFormBase {
 					
 					// -1 means no placed equipment uses this model yet, and that -1 is what marks
 					// the category as new below.
-					int cloth = -1;
+					int placed = -1;
 					for(int k = 0; k < apdat_.allEquipments_.Size(); k++)
 					{
 						game.MapChip mapChip = (game.MapChip)apdat_.allEquipments_.ElementAt(k);
-						if(mapChip.model_ == chipModel){cloth = 1;break;}
+						if(mapChip.model_ == chipModel){placed = 1;break;}
 					}
 					
-					buildList_[i][j] = new int[]{id, id, cloth};
+					buildList_[i][j] = new int[]{id, id, placed};
 				}
 			}
 			
@@ -804,7 +804,7 @@ public partial class SubForm : MyFormBase {
 			
 			if(selHuman_ == null){selHuman_ = (game.Human)humans_.FirstElement();}
 			
-			apdat_.ExecEvent(TYPE_LEARN_TALENT, "" + humans_.Size(), (int[])null);
+			apdat_.ExecEvent(TYPE_LEARN_TALENT, "" + humans_.Size(), null);
 		}
 		//[ショップメニュー]
 		else if(type_ == 16)
