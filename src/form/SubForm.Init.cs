@@ -191,7 +191,6 @@ public partial class SubForm : MyFormBase {
 				// are left unsynced.
 				if(requestData.type_ == 4 && requestData.state_ == 3)
 				{
-					int floor = requestData.GetFloor();
 					if(requestData.id_ == 4)
 					{
 						if(!apdat_.map_[6].enable_){requestData.state_ = 2;}
@@ -203,7 +202,6 @@ public partial class SubForm : MyFormBase {
 				}
 				else if(requestData.type_ == 4 && requestData.state_ == 2)
 				{
-					int floor = requestData.GetFloor();
 					if(requestData.id_ == 4)
 					{
 						if(apdat_.map_[6].enable_){requestData.state_ = 3;}
