@@ -176,7 +176,7 @@ namespace form {
                 }
 
             }//洋服、設備など形態がメニューであるフォームの描画
-            else if (type_ == 23 || type_ == 4 || type_ == 66 || type_ == 58 || type_ == 59)
+            else if (type_ == 23 || type_ == 4 || type_ == SubForm.TYPE_CLOTH_MENU || type_ == SubForm.TYPE_CLERK_MENU || type_ == SubForm.TYPE_SHOP_MENU)
             {
                 // These types are list menus (clothes, equipment and similar) drawn with style 1
                 // and no window of their own.
