@@ -201,7 +201,7 @@ namespace game
 					for (int j = 0; j < eleFrom.branches_.Length; j++)
 					{
 						RouteBranch eleBranch = eleFrom.branches_[j];
-						RouteNode eleBranchNode = null;
+						RouteNode eleBranchNode;
 						if (eleBranch.nodes_[0] == eleFrom)
 						{
 							eleBranchNode = eleBranch.nodes_[1];
@@ -771,7 +771,7 @@ namespace game
 					GameForm.errLine_ = 950;
 					if (chara_.job_.changeJobEvent_ > -1 && !apdat_.CheckAlreadyEvent(chara_.job_.changeJobEvent_))
 					{
-						SubForm sub_form = apdat_.ExecEvent(chara_.job_.changeJobEvent_, null, new int[] { chara_.id_, this.head_, this.bodyLower_, this.bodyUpper_ });
+						apdat_.ExecEvent(chara_.job_.changeJobEvent_, null, new int[] { chara_.id_, this.head_, this.bodyLower_, this.bodyUpper_ });
 					}
 					GameForm.errLine_ = 960;
 					apdat_.AddPopupCharacter(StringUtil.Replace(MyFormBase.LT("<co=000080><0></co>が<1>に変更"), chara_.GetFullName() + "\t" + chara_.job_.name_), chara_.id_, 76, 80);
@@ -817,7 +817,7 @@ namespace game
 							{
 								continue;
 							}
-							bool check = reqDat.CheckAppearCondition(chara_);
+							reqDat.CheckAppearCondition(chara_);
 						}
 					}
 					RemoveScript(0);
