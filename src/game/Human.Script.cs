@@ -310,16 +310,16 @@ namespace game
 									// so the modulo below never divides by zero.
 									compBase = 1;
 								}
-								int ec = apdat_.GetEconomy();
+								int economy = apdat_.GetEconomy();
 								int buyProb = 0;
 								buyProb += ((dstChip_.GetAppeal(true) + 1) / 100 + 1);
 								buyProb += ((dstChip_.GetCompatibility(chara_.clientele_, true) + 1) / 100 + 1);
 								buyProb += chara_.GetAssets(true);
-								if (ec == 2)
+								if (economy == 2)
 								{
 									buyProb += 2;
 								}
-								else if (ec == 0)
+								else if (economy == 0)
 								{
 									buyProb += 1;
 								}
@@ -511,17 +511,17 @@ namespace game
 				{
 					GameForm.errLine_ = 670;
 					Map map = apdat_.map_[floor_];
-					int cts = apdat_.GetGarbageCount();
+					int garbageCount = apdat_.GetGarbageCount();
 					// The missing cleanliness is split evenly over all garbage. At 70 with 3
 					// pieces, 30/3=10 is added. With one piece or none, it goes straight to 100.
 					int clean = 100 - apdat_.GetCleanlinessValue();
-					if (cts <= 1)
+					if (garbageCount <= 1)
 					{
 						apdat_.SetCleanlinessValue(100);
 					}
 					else
 					{
-						clean = (clean / cts);
+						clean = (clean / garbageCount);
 						apdat_.AddCleanlinessValue(clean);
 					}
 					map.RemoveGarbage((int)this.x_, (int)this.y_);
@@ -535,12 +535,12 @@ namespace game
 				{
 					GameForm.errLine_ = 690;
 					RemoveScript(0);
-					int rt = apdat_.GetTime();
-					// Game time is in seconds, so rh is the hour.
-					int rh = rt / 3600;
+					int time = apdat_.GetTime();
+					// Game time is in seconds, so time / 3600 is the hour.
+					int hour = time / 3600;
 
 					// 利用履歴なしで20時以降なら不満を出す
-					if (historyChip_.Size() == 0 && rh >= 20)
+					if (historyChip_.Size() == 0 && hour >= 20)
 					{
 						// A complaint is inserted ahead of the exit walk when the person used
 						// nothing and it is 20:00 or later.
@@ -548,16 +548,16 @@ namespace game
 					}
 					if (direction_ == 2) // 左
 					{
-						int first = ((int)x_ - 240);
-						int second = ((int)y_ + (120));
-						AddScript(14, first, second, chara_.GetWalkSpeed());
+						int toX = ((int)x_ - 240);
+						int toY = ((int)y_ + (120));
+						AddScript(14, toX, toY, chara_.GetWalkSpeed());
 						AddScript(16, 0);
 					}
 					else if (direction_ == 0)
 					{
-						int first = ((int)x_ + 240);
-						int second = ((int)y_ - 120);
-						AddScript(14, first, second, chara_.GetWalkSpeed());
+						int toX = ((int)x_ + 240);
+						int toY = ((int)y_ - 120);
+						AddScript(14, toX, toY, chara_.GetWalkSpeed());
 						AddScript(16, 0);
 					}
 					else
@@ -591,12 +591,12 @@ namespace game
 				else if (script[0] == 23)
 				{
 					GameForm.errLine_ = 750;
-					// cp is 100 plus the shop price setting. With a setting of 20, a sale of 1000
+					// percent is 100 plus the shop price setting. With a setting of 20, a sale of 1000
 					// books 1200.
-					int cp = 100 + AppData.SHOP_SETTING_PRICE[apdat_.save_.ints[40]];
-					long rs = (script[1] * cp) / 100;
+					int percent = 100 + AppData.SHOP_SETTING_PRICE[apdat_.save_.ints[40]];
+					long sales = (script[1] * percent) / 100;
 
-					dstChip_.UpdateSales((int)rs);
+					dstChip_.UpdateSales((int)sales);
 					int target = 0;
 					// Model 27 and category 2 book to account 3, category 1 books to account 2,
 					// and everything else books to 0.
@@ -612,8 +612,8 @@ namespace game
 					{
 						target = 2;
 					}
-					apdat_.AddMoney(target, rs);
-					apdat_.save_.lngs[5] += rs;
+					apdat_.AddMoney(target, sales);
+					apdat_.save_.lngs[5] += sales;
 					RemoveScript(0);
 					GameForm.errLine_ = 760;
 					continue;
@@ -625,22 +625,22 @@ namespace game
 					GameForm.errLine_ = 770;
 					// The count is read before this piece is removed, so the piece being picked up
 					// still counts toward it.
-					int gc = apdat_.GetGarbageCount();
+					int garbageCount = apdat_.GetGarbageCount();
 					apdat_.map_[this.floor_].RemoveGarbage(script[1], script[2]);
 
 					// Each pickup adds 4 plus the shop and talent cleaning bonuses.
-					int ac = 4;
-					ac += apdat_.GetBonusClean();
-					ac += chara_.GetTalentBonusValue(0);
+					int cleanGain = 4;
+					cleanGain += apdat_.GetBonusClean();
+					cleanGain += chara_.GetTalentBonusValue(0);
 
-					int ce = apdat_.GetCleanlinessValue();
-					if (ce + ac >= 100 && gc > 0)
+					int cleanliness = apdat_.GetCleanlinessValue();
+					if (cleanliness + cleanGain >= 100 && garbageCount > 0)
 					{
 						apdat_.SetCleanlinessValue(99); // カウンターサブイベントを起こせるよう残しておく
 					}
 					else
 					{
-						apdat_.AddCleanlinessValue(ac);
+						apdat_.AddCleanlinessValue(cleanGain);
 					}
 					dstGarbage_ = null;
 					RemoveScript(0);
@@ -689,8 +689,8 @@ namespace game
 					apdat_.items_[script[1]].visible_ = true;
 					apdat_.items_[script[1]].CountUp(1);
 					// Here event 58 fires only the first time, but the item is counted every time.
-					bool val = apdat_.CheckAlreadyEvent(58);
-					if (!val)
+					bool eventDone = apdat_.CheckAlreadyEvent(58);
+					if (!eventDone)
 					{
 						apdat_.ExecEvent(58, null, new int[] { script[1], chara_.id_, floor_ });
 					}
