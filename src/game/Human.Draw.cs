@@ -384,8 +384,8 @@ namespace game
                     {
                         // Image 1 shows for frames below 8 and from 32 on, and image 0 shows in
                         // between.
-                        int num = (frame < 8 || frame >= 32) ? 1 : 0;
-                        apdat_.resChip_.seb[37].DrawFrame(g, chip.x_, chip.y_, apdat_.resChip_.img, num, chip.layout_);
+                        int image = (frame < 8 || frame >= 32) ? 1 : 0;
+                        apdat_.resChip_.seb[37].DrawFrame(g, chip.x_, chip.y_, apdat_.resChip_.img, image, chip.layout_);
                     }
                 }
                 else if (state_ == 32)
@@ -482,10 +482,10 @@ namespace game
                     // Frames 72 to 95 give images 0 to 5, each held for 4 frames.
                     if (subState_ == SUB_STATE_CHANGE_JOB && (frame >= 72 && frame < 96))
                     {
-                        int num = frame - 72;
-                        num /= 4;
+                        int image = frame - 72;
+                        image /= 4;
 
-                        apdat_.resCom_.seb[118].DrawFrame(g, x, y - 20, apdat_.resCom_.img, num, -1);
+                        apdat_.resCom_.seb[118].DrawFrame(g, x, y - 20, apdat_.resCom_.img, image, -1);
                     }
                 }
                 else if (state_ == 6)
@@ -516,11 +516,11 @@ namespace game
                     {
                         // Curtain opening image is frame_/2 capped at 3. Frames 0 to 1 give 0, and
                         // frame 6 onward holds 3.
-                        int num = frame_ / 2 > 3 ? 3 : frame_ / 2;
+                        int image = frame_ / 2 > 3 ? 3 : frame_ / 2;
 
                         if (dstChip_ != null)
                         {
-                            apdat_.resChip_.seb[ChipModel.SEB_CURTAIN00[dstChip_.layout_]].DrawFrame(g, dstChip_.x_, dstChip_.y_, apdat_.resChip_.img, num, -1);
+                            apdat_.resChip_.seb[ChipModel.SEB_CURTAIN00[dstChip_.layout_]].DrawFrame(g, dstChip_.x_, dstChip_.y_, apdat_.resChip_.img, image, -1);
                         }
 
                     }
@@ -535,14 +535,14 @@ namespace game
                         // so the last 16 frames hold image 3.
                         if (subState_ == SUB_STATE_CHANGE_JOB && (frame >= 20 && frame < 52))
                         {
-                            int num = frame - 20;
-                            num /= 4;
-                            if (num > 3)
+                            int image = frame - 20;
+                            image /= 4;
+                            if (image > 3)
                             {
-                                num = 3;
+                                image = 3;
                             }
 
-                            apdat_.resCom_.seb[117].DrawFrame(g, x, y - 20, apdat_.resCom_.img, num, -1);
+                            apdat_.resCom_.seb[117].DrawFrame(g, x, y - 20, apdat_.resCom_.img, image, -1);
                         }
                     }
 
@@ -550,10 +550,10 @@ namespace game
                     {
                         // This is the opening sequence reversed, 3 down to 0, so the curtain
                         // closes.
-                        int num = frame_ / 2 > 3 ? 3 : frame_ / 2;
-                        num = 3 - num;
+                        int image = frame_ / 2 > 3 ? 3 : frame_ / 2;
+                        image = 3 - image;
 
-                        apdat_.resChip_.seb[ChipModel.SEB_CURTAIN00[dstChip_.layout_]].DrawFrame(g, dstChip_.x_, dstChip_.y_, apdat_.resChip_.img, num, -1);
+                        apdat_.resChip_.seb[ChipModel.SEB_CURTAIN00[dstChip_.layout_]].DrawFrame(g, dstChip_.x_, dstChip_.y_, apdat_.resChip_.img, image, -1);
                     }
 
 
@@ -885,16 +885,16 @@ namespace game
                 }
 
                 trace = 10;
-                // ind is 0 for one 10-frame slot out of every 80. During that slot the head turns
+                // step is 0 for one 10-frame slot out of every 80. During that slot the head turns
                 // to the paired direction (0 with 3, 1 with 2). The body keeps the original
                 // direction.
-                int ind = (frame / 10) % 8;
+                int step = (frame / 10) % 8;
 
                 int next_dir = direction;
 
                 if (direction == 0)
                 {
-                    if (ind == 0)
+                    if (step == 0)
                     {
                         next_dir = 3;
                     }
@@ -905,7 +905,7 @@ namespace game
                 }
                 else if (direction == 3)
                 {
-                    if (ind == 0)
+                    if (step == 0)
                     {
                         next_dir = 0;
                     }
@@ -916,7 +916,7 @@ namespace game
                 }
                 else if (direction == 1)
                 {
-                    if (ind == 0)
+                    if (step == 0)
                     {
                         next_dir = 2;
                     }
@@ -927,7 +927,7 @@ namespace game
                 }
                 else if (direction == 2)
                 {
-                    if (ind == 0)
+                    if (step == 0)
                     {
                         next_dir = 1;
                     }
