@@ -364,12 +364,12 @@ namespace game
 					this.AddPoint(points, chip.xi_ + chip.cellWidth_, chip.yi_ + dy);
 				}
 			}
-			RouteNode[] array = new RouteNode[points.Size()];
-			for (int i = 0; i < array.Length; i++)
+			RouteNode[] slotPoints = new RouteNode[points.Size()];
+			for (int i = 0; i < slotPoints.Length; i++)
 			{
-				array[i] = (RouteNode)points.ElementAt(i);
+				slotPoints[i] = (RouteNode)points.ElementAt(i);
 			}
-			return array;
+			return slotPoints;
 		}
 
 		private void AddPoint(Vector points, int xi, int yi)

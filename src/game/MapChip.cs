@@ -181,12 +181,12 @@ namespace game
 		/// <summary>People waiting in all lines.</summary>
 		public int GetQueueNum()
 		{
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < this.queues_.Length; i++)
 			{
-				num += this.queues_[i].Size();
+				count += this.queues_[i].Size();
 			}
-			return num;
+			return count;
 		}
 
 		/// <summary>

@@ -70,11 +70,11 @@ namespace surface {
 		/// 処理。
 			/// </summary>
 		public bool Frame() {
-			int frameTime_ = 8;
+			int duration = 8;
 			// v counts whole 50 ms steps since the effect appeared. At 8 steps (400 ms) Frame
 			// returns true to mark the effect finished, and no movement is applied.
 			int v = (int)(java.lang.JSystem.CurrentTimeMillis() - this.time_) / 50;
-			if (v >= frameTime_) {
+			if (v >= duration) {
 				return true;
 			}
 			double v0 = this.vx_;
