@@ -158,11 +158,11 @@ namespace game
 					// Passer routes are read in reverse, starting at the last node and ending at
 					// the first. The command is removed even if no route is found.
 					this.current_ = null;
-					int sel = JMath.Abs(random_.NextInt() % apdat_.map_[this.floor_].passerRoute_.Length);
+					int route = JMath.Abs(random_.NextInt() % apdat_.map_[this.floor_].passerRoute_.Length);
 					GameForm.errLine_ = 195;
-					RouteNode sto = (RouteNode)apdat_.map_[this.floor_].passerRoute_[sel].LastElement();
+					RouteNode sto = (RouteNode)apdat_.map_[this.floor_].passerRoute_[route].LastElement();
 					GameForm.errLine_ = 200;
-					RouteNode eto = (RouteNode)apdat_.map_[this.floor_].passerRoute_[sel].FirstElement();
+					RouteNode eto = (RouteNode)apdat_.map_[this.floor_].passerRoute_[route].FirstElement();
 					GameForm.errLine_ = 205;
 					this.x_ = sto.x_;
 					this.y_ = sto.y_;
