@@ -10,7 +10,6 @@ using game;
 using unity;
 using game.model;
 using bririlin.unity;
-using property = bririlin.unity.util.Property;
 
 using Boolean = System.Boolean;
 using ArrayIndexOutOfBoundsException = System.IndexOutOfRangeException;
@@ -21,8 +20,6 @@ using RuntimeException = System.Exception;
 using Short = System.Int16;
 using SecurityException = System.Security.SecurityException;
 using Thread = java.lang.Thread;
-using imax = System.Int32;
-using imin = System.Int32;
 using Runtime = System.Runtime;
 namespace form
 {
@@ -33,7 +30,7 @@ namespace form
             FormManager formMan = FormManager.GetInstance();
             // Wrapping at int.MaxValue keeps the counter non-negative instead of overflowing to a
             // negative value; after int.MaxValue - 1 it returns to 0.
-            loopCounter_ = (loopCounter_ + 1) % imax.MaxValue;
+            loopCounter_ = (loopCounter_ + 1) % int.MaxValue;
             // -1 means no jingle is pending. A jingle set on one frame is played at the start of
             // the next one, then cleared so it plays only once.
             if (this.jingle_ != -1)
@@ -75,7 +72,7 @@ namespace form
             }
             else if (this.type_ == 3)
             {
-                this.frame2_ = (this.frame2_ + 1) % imax.MaxValue;
+                this.frame2_ = (this.frame2_ + 1) % int.MaxValue;
                 // A child dialog stores its answer here. The answer is read once and the reference
                 // is cleared, so it is not handled again on the next frame. A result of -1 closes
                 // the whole menu stack.
@@ -158,7 +155,7 @@ namespace form
             {
                 // The info submenu pushes its target screen and then removes all menu forms in the
                 // same frame. The chosen screen is left without the menu chain behind it.
-                this.frame2_ = (this.frame2_ + 1) % imax.MaxValue;
+                this.frame2_ = (this.frame2_ + 1) % int.MaxValue;
                 if (this.dialog_ != null)
                 {
                     int dialogResult = this.dialog_.result_;
@@ -210,7 +207,7 @@ namespace form
             }
             else if (this.type_ == TYPE_CLOTH_MENU)
             {
-                this.frame2_ = (this.frame2_ + 1) % imax.MaxValue;
+                this.frame2_ = (this.frame2_ + 1) % int.MaxValue;
                 if (this.dialog_ != null)
                 {
                     int dialogResult = this.dialog_.result_;
@@ -250,7 +247,7 @@ namespace form
             }
             else if (this.type_ == TYPE_CLERK_MENU)
             {
-                this.frame2_ = (this.frame2_ + 1) % imax.MaxValue;
+                this.frame2_ = (this.frame2_ + 1) % int.MaxValue;
                 if (this.dialog_ != null)
                 {
                     int dialogResult = this.dialog_.result_;
@@ -344,7 +341,7 @@ namespace form
             }
             else if (this.type_ == TYPE_SHOP_MENU)
             {
-                this.frame2_ = (this.frame2_ + 1) % imax.MaxValue;
+                this.frame2_ = (this.frame2_ + 1) % int.MaxValue;
                 if (this.dialog_ != null)
                 {
                     int dialogResult = this.dialog_.result_;
@@ -583,7 +580,7 @@ namespace form
             else if (this.type_ == 6)
             {
                 this.frame_ = (this.frame_ + 1) % 20;
-                this.frame2_ = (this.frame2_ + 1) % imax.MaxValue;
+                this.frame2_ = (this.frame2_ + 1) % int.MaxValue;
                 // The local copy holds the page from before input, so the text is reset only when
                 // the page really changed.
                 int oldPage = this.page_;
@@ -812,7 +809,7 @@ namespace form
             {
                 if (this.type_ == 10)
                 {
-                    this.frame_ = (this.frame_ + 1) % imax.MaxValue;
+                    this.frame_ = (this.frame_ + 1) % int.MaxValue;
                     if (this.frame_ % 4 == 0)
                     {
                         this.apdat_.resCom_.seb[6].Frame();
@@ -850,7 +847,7 @@ namespace form
                             }
                             this.apdat_.ExecEvent(eventId, this.apdat_.save_.strs[0] + "\t" + AppData.CommaSeparate(this.edPoints_[13]), null);
 
-                            property sysSave_ = this.apdat_.sysSave_;
+                            Property sysSave_ = this.apdat_.sysSave_;
                             java.io.ByteArrayOutputStream byteArrayOutputStream = new java.io.ByteArrayOutputStream();
                             // Every record list below is written as a count followed by that many
                             // records, so a reader knows how many records follow. The count must

@@ -19,8 +19,8 @@ namespace form
                 this.frame_ = (this.frame_ + 1) % int.MaxValue;
                 if (this.select2_ > -1)
                 {
-                    this.selectXi_ = this.select2_ & 255;
-                    this.selectYi_ = (this.select2_ & 65280) >> 8;
+                    this.selectXi_ = this.select2_ & 0xff;
+                    this.selectYi_ = (this.select2_ & 0xff00) >> 8;
                     this.select2_ = -1;
                 }
                 if (this.canvas_.CheckKeyRepeat(65536))
