@@ -43,12 +43,12 @@ namespace form {
 			g.SetColor(color);
 			// Three nested fills, each inset 1 px, make the panel border. The tiled background
 			// below is clipped to the innermost 216x77 area.
-			g.FillRect((float)num2, (float)num, (float)num3, (float)num4);
+			g.FillRect(num2, num, num3, num4);
 			g.SetColor(color2);
-			g.FillRect((float)(num2 + 1), (float)(num + 1), (float)(num3 - 2), (float)(num4 - 2));
+			g.FillRect(num2 + 1, num + 1, num3 - 2, num4 - 2);
 			g.SetColor(color3);
-			g.FillRect((float)(num2 + 2), (float)(num + 2), (float)(num3 - 4), (float)(num4 - 4));
-			g.SetClip((float)(num2 + 3), (float)(num + 3), (float)(num3 - 6), 77f);
+			g.FillRect(num2 + 2, num + 2, num3 - 4, num4 - 4);
+			g.SetClip(num2 + 3, num + 3, num3 - 6, 77f);
 			for (int i = num2 + 3; i < num3 - 6; i += 36) {
 				this.apdat_.resCom_.seb[108].DrawFrame(g, i, num + 3, this.apdat_.resCom_.img, 0, -1);
 			}
@@ -65,7 +65,7 @@ namespace form {
 				int num8 = 13;
 				int num9 = 9;
 				g.SetColor(color4);
-				g.FillRect((float)(num2 + 2), (float)(num7 - 1), (float)(num3 - 4), 1f);
+				g.FillRect(num2 + 2, num7 - 1, num3 - 4, 1f);
 				// The chart scale is the largest absolute monthly value, but never less than
 				// 10000. This keeps small or all-zero years from filling the chart height.
 				long num10 = 10000L;
@@ -85,9 +85,9 @@ namespace form {
 				int num14 = (this.apdat_.save_.ints[5] + 11) % 12;
 				for (int k = 0; k < 12; k++) {
 					g.SetColor(color5);
-					g.FillRect((float)num12, (float)num13, (float)num8, (float)num9);
+					g.FillRect(num12, num13, num8, num9);
 					g.SetColor(array[(k + 1) % 2]);
-					g.FillRect((float)(num12 + 1), (float)num13, (float)(num8 - 2), (float)num9);
+					g.FillRect(num12 + 1, num13, num8 - 2, num9);
 					num14 = (num14 + 1) % 12;
 					this.apdat_.resNum_.seb[33].DrawFrame(g, num12, num13 + 1, this.apdat_.resNum_.img, num14, -1);
 					// Column 0 gets a label but no bar.
@@ -109,7 +109,7 @@ namespace form {
 						// 0..20.
 						if (k == 11 && num5 < 20) {
 							num16 = num16 * num5 / 20;
-							num15 = num15 * (long)num5 / 20L;
+							num15 = num15 * num5 / 20L;
 						}
 						int num17 = num6 + k * num8;
 						// Losses use sprite frame 1 and profits frame 0. Both use the absolute
@@ -129,14 +129,14 @@ namespace form {
 							}
 							if (num15 * 100L / num10 < 30L) {
 								g.SetColor(color6);
-								g.DrawRect((float)(num12 - 1), 132f, 13f, 38f);
+								g.DrawRect(num12 - 1, 132f, 13f, 38f);
 								g.SetColor(color7);
-								g.DrawRect((float)num12, 133f, 11f, 36f);
+								g.DrawRect(num12, 133f, 11f, 36f);
 							} else {
 								g.SetColor(color6);
-								g.DrawRect((float)(num12 - 1), 109f, 13f, 61f);
+								g.DrawRect(num12 - 1, 109f, 13f, 61f);
 								g.SetColor(color7);
-								g.DrawRect((float)num12, 110f, 11f, 59f);
+								g.DrawRect(num12, 110f, 11f, 59f);
 							}
 						}
 					}
@@ -145,9 +145,9 @@ namespace form {
 				// Extra label cell left of column 0, using number frame 12.
 				num12 = num6 - num8;
 				g.SetColor(color5);
-				g.FillRect((float)num12, (float)num13, (float)num8, (float)num9);
+				g.FillRect(num12, num13, num8, num9);
 				g.SetColor(array[0]);
-				g.FillRect((float)(num12 + 1), (float)num13, (float)(num8 - 2), (float)num9);
+				g.FillRect(num12 + 1, num13, num8 - 2, num9);
 				this.apdat_.resNum_.seb[33].DrawFrame(g, num12, num13 + 1, this.apdat_.resNum_.img, 12, -1);
 				g.SetColor(AppData.COLOR_TEXT_BLUE);
 				g.DrawString2(MyFormBase.LF("12, , -1"), "今月利益", 20f, 94f, 1);
@@ -196,13 +196,13 @@ namespace form {
 				int num24 = 116 + num18;
 				int num25 = num21 - num18;
 				if (num25 > 0) {
-					g.ClipRect(0f, (float)num24, (float)GameForm.VIEW_W, (float)num25, true);
+					g.ClipRect(0f, num24, GameForm.VIEW_W, num25, true);
 					this.apdat_.resCom_.seb[48].DrawFrame(g, 163f, num24, this.apdat_.resCom_.img, num22, -1);
 					g.SetColor(AppData.WEATHER_TEXT_COLOR[num22]);
 					if (Language.Japanese()) {
-						g.DrawString(AppData.WEATHER_TEXT[num22], 186f, (float)(num24 + 5), 1);
+						g.DrawString(AppData.WEATHER_TEXT[num22], 186f, num24 + 5, 1);
 					} else {
-						g.DrawString(AppData.WEATHER_TEXT[num22], 185f, (float)(num24 + 5), 1);
+						g.DrawString(AppData.WEATHER_TEXT[num22], 185f, num24 + 5, 1);
 					}
 					g.PopClip();
 				}
@@ -210,13 +210,13 @@ namespace form {
 				num24 -= num21;
 				num25 = num21;
 				if (num25 > 0) {
-					g.ClipRect(0f, 116f, (float)GameForm.VIEW_W, (float)num25, true);
+					g.ClipRect(0f, 116f, GameForm.VIEW_W, num25, true);
 					this.apdat_.resCom_.seb[48].DrawFrame(g, 163f, num24, this.apdat_.resCom_.img, num23, -1);
 					g.SetColor(AppData.WEATHER_TEXT_COLOR[num23]);
 					if (Language.Japanese()) {
-						g.DrawString(AppData.WEATHER_TEXT[num23], 186f, (float)(num24 + 5), 1);
+						g.DrawString(AppData.WEATHER_TEXT[num23], 186f, num24 + 5, 1);
 					} else {
-						g.DrawString(AppData.WEATHER_TEXT[num23], 185f, (float)(num24 + 5), 1);
+						g.DrawString(AppData.WEATHER_TEXT[num23], 185f, num24 + 5, 1);
 					}
 					g.PopClip();
 				}
@@ -237,26 +237,26 @@ namespace form {
 				num24 = 116 + num18;
 				num25 = num21 - num18;
 				if (num25 > 0) {
-					g.ClipRect(0f, (float)num24, (float)GameForm.VIEW_W, (float)num25, true);
+					g.ClipRect(0f, num24, GameForm.VIEW_W, num25, true);
 					this.apdat_.resCom_.seb[47].DrawFrame(g, 57f, num24, this.apdat_.resCom_.img, num26, -1);
 					g.SetColor(AppData.WEATHER_TEXT_COLOR[num26]);
 					if (Language.Japanese()) {
-						g.DrawString(AppData.ECONOMY_TEXT[num26], 86f, (float)(num24 + 5), 1);
+						g.DrawString(AppData.ECONOMY_TEXT[num26], 86f, num24 + 5, 1);
 					} else {
-						g.DrawString(AppData.ECONOMY_TEXT[num26], 78f, (float)(num24 + 5), 1);
+						g.DrawString(AppData.ECONOMY_TEXT[num26], 78f, num24 + 5, 1);
 					}
 					g.PopClip();
 				}
 				num24 -= num21;
 				num25 = num21;
 				if (num25 > 0) {
-					g.ClipRect(0f, 116f, (float)GameForm.VIEW_W, (float)num25, true);
+					g.ClipRect(0f, 116f, GameForm.VIEW_W, num25, true);
 					this.apdat_.resCom_.seb[47].DrawFrame(g, 57f, num24, this.apdat_.resCom_.img, num27, -1);
 					g.SetColor(AppData.WEATHER_TEXT_COLOR[num27]);
 					if (Language.Japanese()) {
-						g.DrawString(AppData.ECONOMY_TEXT[num27], 86f, (float)(num24 + 5), 1);
+						g.DrawString(AppData.ECONOMY_TEXT[num27], 86f, num24 + 5, 1);
 					} else {
-						g.DrawString(AppData.ECONOMY_TEXT[num27], 78f, (float)(num24 + 5), 1);
+						g.DrawString(AppData.ECONOMY_TEXT[num27], 78f, num24 + 5, 1);
 					}
 					g.PopClip();
 				}
@@ -304,24 +304,24 @@ namespace form {
 				int num33 = 65;
 				int num34 = 33;
 				g.SetColor(color13);
-				g.FillRect((float)num33, (float)num34, (float)num29, (float)num30);
+				g.FillRect(num33, num34, num29, num30);
 				g.SetColor(color14);
-				g.FillRect((float)(num33 + 1), (float)(num34 + 1), (float)(num29 - 2), (float)(num30 - 2));
+				g.FillRect(num33 + 1, num34 + 1, num29 - 2, num30 - 2);
 				g.SetColor(color15);
-				g.FillRect((float)(num33 + 2), (float)(num34 + 2), (float)(num29 - 4), (float)(num30 - 4));
+				g.FillRect(num33 + 2, num34 + 2, num29 - 4, num30 - 4);
 				g.SetColor(color16);
-				g.FillRect((float)(num33 + 3), (float)(num34 + 3), (float)(num29 - 6), (float)(num30 - 6));
+				g.FillRect(num33 + 3, num34 + 3, num29 - 6, num30 - 6);
 				g.SetColor(color18);
-				g.FillRect((float)(num33 + 4), (float)(num34 + 4), (float)(num29 - 8), (float)(num30 - 8));
+				g.FillRect(num33 + 4, num34 + 4, num29 - 8, num30 - 8);
 				g.SetColor(color17);
-				g.FillRect((float)(num33 + 3), (float)(num34 + 4), (float)num31, (float)num32);
+				g.FillRect(num33 + 3, num34 + 4, num31, num32);
 				g.SetColor(color19);
-				g.FillRect((float)(num33 + 4), (float)(num34 + 4), (float)(num31 - 2), (float)num32);
+				g.FillRect(num33 + 4, num34 + 4, num31 - 2, num32);
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				g.DrawString(this.apdat_.save_.strs[0], 120f, 38f, 2);
 				g.DrawString("今月 ", 75f, 66f, 1);
 				// Draws the ranking value with the number sprite sheet.
-				AppData.DrawNumImage(g, this.apdat_.resNum_, 23, 2147483647, (long)salesRanking, 2147483647, 130, 60, 0, 2);
+				AppData.DrawNumImage(g, this.apdat_.resNum_, 23, int.MaxValue, salesRanking, int.MaxValue, 130, 60, 0, 2);
 				g.DrawString("位", 160f, 66f, 1);
 				if (flag3 && this.frameMonthryReport_ / 4 % 4 != 0) {
 					this.apdat_.resCom_.seb[73].DrawFrame(g, 70f, 64f, this.apdat_.resCom_.img, 0, -1);
