@@ -22,138 +22,138 @@ namespace form {
 		/// drawn over any page.
 		/// </summary>
 		private void DrawMonthlySales(Graphics g, int page) {
-			int color = Graphics.GetColorOfRGB(212, 212, 212);
-			int color2 = Graphics.GetColorOfRGB(233, 233, 233);
-			int color3 = Graphics.GetColorOfRGB(119, 152, 255);
-			int color4 = Graphics.GetColorOfRGB(142, 204, 206);
-			int color5 = Graphics.GetColorOfRGB(208, 234, 235);
-			int color6 = Graphics.GetColorOfRGB(255, 179, 197);
-			int color7 = Graphics.GetColorOfRGB(255, 212, 222);
+			int outerBorderColor = Graphics.GetColorOfRGB(212, 212, 212);
+			int middleBorderColor = Graphics.GetColorOfRGB(233, 233, 233);
+			int innerBorderColor = Graphics.GetColorOfRGB(119, 152, 255);
+			int baselineColor = Graphics.GetColorOfRGB(142, 204, 206);
+			int labelEdgeColor = Graphics.GetColorOfRGB(208, 234, 235);
+			int highlightOuterColor = Graphics.GetColorOfRGB(255, 179, 197);
+			int highlightInnerColor = Graphics.GetColorOfRGB(255, 212, 222);
 			int color8 = Graphics.GetColorOfRGB(190, 255, 80);
 			int color9 = Graphics.GetColorOfRGB(255, 250, 198);
-			int color10 = Graphics.GetColorOfRGB(234, 232, 230);
-			int color11 = Graphics.GetColorOfRGB(247, 249, 251);
-			int[] array = new int[]{
-				color10, color11
+			int labelDarkColor = Graphics.GetColorOfRGB(234, 232, 230);
+			int labelLightColor = Graphics.GetColorOfRGB(247, 249, 251);
+			int[] labelColors = new int[]{
+				labelDarkColor, labelLightColor
 			};
-			int num = 89;
-			int num2 = 11;
-			int num3 = 222;
-			int num4 = 83;
-			g.SetColor(color);
+			int panelY = 89;
+			int panelX = 11;
+			int panelWidth = 222;
+			int panelHeight = 83;
+			g.SetColor(outerBorderColor);
 			// Three nested fills, each inset 1 px, make the panel border. The tiled background
 			// below is clipped to the innermost 216x77 area.
-			g.FillRect(num2, num, num3, num4);
-			g.SetColor(color2);
-			g.FillRect(num2 + 1, num + 1, num3 - 2, num4 - 2);
-			g.SetColor(color3);
-			g.FillRect(num2 + 2, num + 2, num3 - 4, num4 - 4);
-			g.SetClip(num2 + 3, num + 3, num3 - 6, 77f);
-			for (int i = num2 + 3; i < num3 - 6; i += 36) {
-				this.apdat_.resCom_.seb[108].DrawFrame(g, i, num + 3, this.apdat_.resCom_.img, 0, -1);
+			g.FillRect(panelX, panelY, panelWidth, panelHeight);
+			g.SetColor(middleBorderColor);
+			g.FillRect(panelX + 1, panelY + 1, panelWidth - 2, panelHeight - 2);
+			g.SetColor(innerBorderColor);
+			g.FillRect(panelX + 2, panelY + 2, panelWidth - 4, panelHeight - 4);
+			g.SetClip(panelX + 3, panelY + 3, panelWidth - 6, 77f);
+			for (int i = panelX + 3; i < panelWidth - 6; i += 36) {
+				this.apdat_.resCom_.seb[108].DrawFrame(g, i, panelY + 3, this.apdat_.resCom_.img, 0, -1);
 			}
 			g.ClearClip();
 			if (page == 0 || page == 1) {
-				int num5 = this.frameMonthryReport_;
+				int barFrame = this.frameMonthryReport_;
 				if (page == 1) {
 					// Frame 20 is the end of the growth animation, so page 1 shows the
 					// current-month bar at full height.
-					num5 = 20;
+					barFrame = 20;
 				}
-				int num6 = 55;
-				int num7 = 160;
-				int num8 = 13;
-				int num9 = 9;
-				g.SetColor(color4);
-				g.FillRect(num2 + 2, num7 - 1, num3 - 4, 1f);
+				int chartX = 55;
+				int baselineY = 160;
+				int columnWidth = 13;
+				int labelHeight = 9;
+				g.SetColor(baselineColor);
+				g.FillRect(panelX + 2, baselineY - 1, panelWidth - 4, 1f);
 				// The chart scale is the largest absolute monthly value, but never less than
 				// 10000. This keeps small or all-zero years from filling the chart height.
-				long num10 = 10000L;
+				long chartScale = 10000L;
 				for (int j = 0; j < this.apdat_.monthlySales_.Length; j++) {
-					long num11 = this.apdat_.monthlySales_[j];
-					if (num11 < 0L) {
-						num11 *= -1L;
+					long sales = this.apdat_.monthlySales_[j];
+					if (sales < 0L) {
+						sales *= -1L;
 					}
-					if (num10 < num11) {
-						num10 = num11;
+					if (chartScale < sales) {
+						chartScale = sales;
 					}
 				}
-				int num12 = num6;
-				int num13 = num7;
+				int labelX = chartX;
+				int labelY = baselineY;
 				// Starts one month back because it is incremented before the first label is drawn,
 				// so column 0 is labelled with save_.ints[5].
-				int num14 = (this.apdat_.save_.ints[5] + 11) % 12;
+				int month = (this.apdat_.save_.ints[5] + 11) % 12;
 				for (int k = 0; k < 12; k++) {
-					g.SetColor(color5);
-					g.FillRect(num12, num13, num8, num9);
-					g.SetColor(array[(k + 1) % 2]);
-					g.FillRect(num12 + 1, num13, num8 - 2, num9);
-					num14 = (num14 + 1) % 12;
-					this.apdat_.resNum_.seb[33].DrawFrame(g, num12, num13 + 1, this.apdat_.resNum_.img, num14, -1);
+					g.SetColor(labelEdgeColor);
+					g.FillRect(labelX, labelY, columnWidth, labelHeight);
+					g.SetColor(labelColors[(k + 1) % 2]);
+					g.FillRect(labelX + 1, labelY, columnWidth - 2, labelHeight);
+					month = (month + 1) % 12;
+					this.apdat_.resNum_.seb[33].DrawFrame(g, labelX, labelY + 1, this.apdat_.resNum_.img, month, -1);
 					// Column 0 gets a label but no bar.
 					if (k != 0 && k - 1 < this.apdat_.monthlySales_.Length) {
-						long num15 = this.apdat_.monthlySales_[k];
-						bool flag = false;
-						if (num15 < 0L) {
-							flag = true;
-							num15 *= -1L;
+						long sales = this.apdat_.monthlySales_[k];
+						bool loss = false;
+						if (sales < 0L) {
+							loss = true;
+							sales *= -1L;
 						}
 						// Bars are at most 48 px tall. With a scale of 20000 and a value of 5000:
 						// 5000*1000/20000 = 250, and 250*48/1000 = 12 px.
-						int num16 = (int)(num15 * 1000L / num10 * 48L / 1000L);
+						int barHeight = (int)(sales * 1000L / chartScale * 48L / 1000L);
 						// Any non-zero value shows at least 1 px.
-						if (num16 == 0 && num15 > 0L) {
-							num16 = 1;
+						if (barHeight == 0 && sales > 0L) {
+							barHeight = 1;
 						}
 						// The last column is the current month. It grows linearly over frames
 						// 0..20.
-						if (k == 11 && num5 < 20) {
-							num16 = num16 * num5 / 20;
-							num15 = num15 * num5 / 20L;
+						if (k == 11 && barFrame < 20) {
+							barHeight = barHeight * barFrame / 20;
+							sales = sales * barFrame / 20L;
 						}
-						int num17 = num6 + k * num8;
+						int barX = chartX + k * columnWidth;
 						// Losses use sprite frame 1 and profits frame 0. Both use the absolute
 						// height.
-						if (flag) {
-							this.apdat_.DrawSeb(g, num17 + 2, num7 - 1 - num16, this.apdat_.resCom_.seb[45], this.apdat_.resCom_.img, 1, 1000, (int)(num15 * 1000L / num10));
+						if (loss) {
+							this.apdat_.DrawSeb(g, barX + 2, baselineY - 1 - barHeight, this.apdat_.resCom_.seb[45], this.apdat_.resCom_.img, 1, 1000, (int)(sales * 1000L / chartScale));
 						} else {
-							this.apdat_.DrawSeb(g, num17 + 2, num7 - 1 - num16, this.apdat_.resCom_.seb[45], this.apdat_.resCom_.img, 0, 1000, (int)(num15 * 1000L / num10));
+							this.apdat_.DrawSeb(g, barX + 2, baselineY - 1 - barHeight, this.apdat_.resCom_.seb[45], this.apdat_.resCom_.img, 0, 1000, (int)(sales * 1000L / chartScale));
 						}
 						if (k == 11) {
 							// The highlight height uses the unanimated value, so the box does not
 							// jump while the bar grows. Values below 30% of the scale (under about
 							// 14 px) get the short box.
-							num15 = this.apdat_.monthlySales_[k];
-							if (num15 < 0L) {
-								num15 *= -1L;
+							sales = this.apdat_.monthlySales_[k];
+							if (sales < 0L) {
+								sales *= -1L;
 							}
-							if (num15 * 100L / num10 < 30L) {
-								g.SetColor(color6);
-								g.DrawRect(num12 - 1, 132f, 13f, 38f);
-								g.SetColor(color7);
-								g.DrawRect(num12, 133f, 11f, 36f);
+							if (sales * 100L / chartScale < 30L) {
+								g.SetColor(highlightOuterColor);
+								g.DrawRect(labelX - 1, 132f, 13f, 38f);
+								g.SetColor(highlightInnerColor);
+								g.DrawRect(labelX, 133f, 11f, 36f);
 							} else {
-								g.SetColor(color6);
-								g.DrawRect(num12 - 1, 109f, 13f, 61f);
-								g.SetColor(color7);
-								g.DrawRect(num12, 110f, 11f, 59f);
+								g.SetColor(highlightOuterColor);
+								g.DrawRect(labelX - 1, 109f, 13f, 61f);
+								g.SetColor(highlightInnerColor);
+								g.DrawRect(labelX, 110f, 11f, 59f);
 							}
 						}
 					}
-					num12 += num8;
+					labelX += columnWidth;
 				}
 				// Extra label cell left of column 0, using number frame 12.
-				num12 = num6 - num8;
-				g.SetColor(color5);
-				g.FillRect(num12, num13, num8, num9);
-				g.SetColor(array[0]);
-				g.FillRect(num12 + 1, num13, num8 - 2, num9);
-				this.apdat_.resNum_.seb[33].DrawFrame(g, num12, num13 + 1, this.apdat_.resNum_.img, 12, -1);
+				labelX = chartX - columnWidth;
+				g.SetColor(labelEdgeColor);
+				g.FillRect(labelX, labelY, columnWidth, labelHeight);
+				g.SetColor(labelColors[0]);
+				g.FillRect(labelX + 1, labelY, columnWidth - 2, labelHeight);
+				this.apdat_.resNum_.seb[33].DrawFrame(g, labelX, labelY + 1, this.apdat_.resNum_.img, 12, -1);
 				g.SetColor(AppData.COLOR_TEXT_BLUE);
 				g.DrawString2(MyFormBase.LF("12, , -1"), "今月利益", 20f, 94f, 1);
-				bool flag2 = this.apdat_.GetBestMonthlySalesCount() > 0;
+				bool hasBestSales = this.apdat_.GetBestMonthlySalesCount() > 0;
 				// Blinks: hidden for 4 frames out of every 16.
-				if (flag2 && this.frameMonthryReport_ / 4 % 4 != 0) {
+				if (hasBestSales && this.frameMonthryReport_ / 4 % 4 != 0) {
 					this.apdat_.resCom_.seb[73].DrawFrame(g, 71f, 93f, this.apdat_.resCom_.img, 0, -1);
 				}
 				g.SetColor(AppData.COLOR_TEXT_BLACK);
