@@ -163,23 +163,23 @@ namespace form {
 					g.DrawString2(MyFormBase.LF("12, , -1"), MyFormBase.YEN("円", this.apdat_.GetMonthSales()), 222f, 94f, 4);
 				}
 			} else if (page == 2 || page == 3) {
-				int color12 = Graphics.GetColorOfRGB(204, 255, 154);
-				int num18 = this.frameMonthryReport_;
+				int valueBoxColor = Graphics.GetColorOfRGB(204, 255, 154);
+				int slideFrame = this.frameMonthryReport_;
 				if (page == 3) {
-					num18 = 20;
+					slideFrame = 20;
 				}
 				// The roll-over animation is capped at 20 frames.
-				num18 = ((num18 <= 20) ? num18 : 20);
-				int num19 = this.apdat_.save_.ints[4] + 1;
-				int num20 = this.apdat_.save_.ints[5] + 1;
+				slideFrame = ((slideFrame <= 20) ? slideFrame : 20);
+				int year = this.apdat_.save_.ints[4] + 1;
+				int month = this.apdat_.save_.ints[5] + 1;
 				g.SetColor(AppData.COLOR_TEXT_BLACK);
-				g.DrawString2(MyFormBase.LF("12, ,"), StringUtil.Replace(MyFormBase.LT("<0>年目 <1>月"), num19 + "\t" + num20), 120f, 94f, 2);
-				int num21 = 20;
+				g.DrawString2(MyFormBase.LF("12, ,"), StringUtil.Replace(MyFormBase.LT("<0>年目 <1>月"), year + "\t" + month), 120f, 94f, 2);
+				int slideHeight = 20;
 				// Previous month, wrapping January back to index 11.
-				num20 = (this.apdat_.save_.ints[5] - 1 + 12) % 12;
-				int num22 = this.apdat_.weathers_[num20];
-				int num23 = this.apdat_.weathers_[this.apdat_.save_.ints[5]];
-				g.SetColor(color12);
+				month = (this.apdat_.save_.ints[5] - 1 + 12) % 12;
+				int lastWeather = this.apdat_.weathers_[month];
+				int weather = this.apdat_.weathers_[this.apdat_.save_.ints[5]];
+				g.SetColor(valueBoxColor);
 				if (Language.Japanese()) {
 					g.FillRect(160f, 116f, 58f, 20f);
 				} else {
@@ -191,38 +191,38 @@ namespace form {
 				} else {
 					g.DrawString2(MyFormBase.LF("9, , +1"), "天気", 121f, 121f, 1);
 				}
-				// The previous month's value slides down out of the 116..136 window as num18 goes
+				// The previous month's value slides down out of the 116..136 window as slideFrame goes
 				// 0..20. At 20 its clip height is 0 and it is skipped.
-				int num24 = 116 + num18;
-				int num25 = num21 - num18;
-				if (num25 > 0) {
-					g.ClipRect(0f, num24, GameForm.VIEW_W, num25, true);
-					this.apdat_.resCom_.seb[48].DrawFrame(g, 163f, num24, this.apdat_.resCom_.img, num22, -1);
-					g.SetColor(AppData.WEATHER_TEXT_COLOR[num22]);
+				int slideY = 116 + slideFrame;
+				int clipHeight = slideHeight - slideFrame;
+				if (clipHeight > 0) {
+					g.ClipRect(0f, slideY, GameForm.VIEW_W, clipHeight, true);
+					this.apdat_.resCom_.seb[48].DrawFrame(g, 163f, slideY, this.apdat_.resCom_.img, lastWeather, -1);
+					g.SetColor(AppData.WEATHER_TEXT_COLOR[lastWeather]);
 					if (Language.Japanese()) {
-						g.DrawString(AppData.WEATHER_TEXT[num22], 186f, num24 + 5, 1);
+						g.DrawString(AppData.WEATHER_TEXT[lastWeather], 186f, slideY + 5, 1);
 					} else {
-						g.DrawString(AppData.WEATHER_TEXT[num22], 185f, num24 + 5, 1);
+						g.DrawString(AppData.WEATHER_TEXT[lastWeather], 185f, slideY + 5, 1);
 					}
 					g.PopClip();
 				}
 				// The current month's value starts 20 px above and slides into the same window.
-				num24 -= num21;
-				num25 = num21;
-				if (num25 > 0) {
-					g.ClipRect(0f, 116f, GameForm.VIEW_W, num25, true);
-					this.apdat_.resCom_.seb[48].DrawFrame(g, 163f, num24, this.apdat_.resCom_.img, num23, -1);
-					g.SetColor(AppData.WEATHER_TEXT_COLOR[num23]);
+				slideY -= slideHeight;
+				clipHeight = slideHeight;
+				if (clipHeight > 0) {
+					g.ClipRect(0f, 116f, GameForm.VIEW_W, clipHeight, true);
+					this.apdat_.resCom_.seb[48].DrawFrame(g, 163f, slideY, this.apdat_.resCom_.img, weather, -1);
+					g.SetColor(AppData.WEATHER_TEXT_COLOR[weather]);
 					if (Language.Japanese()) {
-						g.DrawString(AppData.WEATHER_TEXT[num23], 186f, num24 + 5, 1);
+						g.DrawString(AppData.WEATHER_TEXT[weather], 186f, slideY + 5, 1);
 					} else {
-						g.DrawString(AppData.WEATHER_TEXT[num23], 185f, num24 + 5, 1);
+						g.DrawString(AppData.WEATHER_TEXT[weather], 185f, slideY + 5, 1);
 					}
 					g.PopClip();
 				}
-				int num26 = this.apdat_.economies_[num20];
-				int num27 = this.apdat_.economies_[this.apdat_.save_.ints[5]];
-				g.SetColor(color12);
+				int lastEconomy = this.apdat_.economies_[month];
+				int economy = this.apdat_.economies_[this.apdat_.save_.ints[5]];
+				g.SetColor(valueBoxColor);
 				if (Language.Japanese()) {
 					g.FillRect(55f, 116f, 70f, 20f);
 				} else {
@@ -234,36 +234,36 @@ namespace form {
 				} else {
 					g.DrawString2(MyFormBase.LF("9, , +1"), "景気", 15f, 121f, 1);
 				}
-				num24 = 116 + num18;
-				num25 = num21 - num18;
-				if (num25 > 0) {
-					g.ClipRect(0f, num24, GameForm.VIEW_W, num25, true);
-					this.apdat_.resCom_.seb[47].DrawFrame(g, 57f, num24, this.apdat_.resCom_.img, num26, -1);
-					g.SetColor(AppData.WEATHER_TEXT_COLOR[num26]);
+				slideY = 116 + slideFrame;
+				clipHeight = slideHeight - slideFrame;
+				if (clipHeight > 0) {
+					g.ClipRect(0f, slideY, GameForm.VIEW_W, clipHeight, true);
+					this.apdat_.resCom_.seb[47].DrawFrame(g, 57f, slideY, this.apdat_.resCom_.img, lastEconomy, -1);
+					g.SetColor(AppData.WEATHER_TEXT_COLOR[lastEconomy]);
 					if (Language.Japanese()) {
-						g.DrawString(AppData.ECONOMY_TEXT[num26], 86f, num24 + 5, 1);
+						g.DrawString(AppData.ECONOMY_TEXT[lastEconomy], 86f, slideY + 5, 1);
 					} else {
-						g.DrawString(AppData.ECONOMY_TEXT[num26], 78f, num24 + 5, 1);
+						g.DrawString(AppData.ECONOMY_TEXT[lastEconomy], 78f, slideY + 5, 1);
 					}
 					g.PopClip();
 				}
-				num24 -= num21;
-				num25 = num21;
-				if (num25 > 0) {
-					g.ClipRect(0f, 116f, GameForm.VIEW_W, num25, true);
-					this.apdat_.resCom_.seb[47].DrawFrame(g, 57f, num24, this.apdat_.resCom_.img, num27, -1);
-					g.SetColor(AppData.WEATHER_TEXT_COLOR[num27]);
+				slideY -= slideHeight;
+				clipHeight = slideHeight;
+				if (clipHeight > 0) {
+					g.ClipRect(0f, 116f, GameForm.VIEW_W, clipHeight, true);
+					this.apdat_.resCom_.seb[47].DrawFrame(g, 57f, slideY, this.apdat_.resCom_.img, economy, -1);
+					g.SetColor(AppData.WEATHER_TEXT_COLOR[economy]);
 					if (Language.Japanese()) {
-						g.DrawString(AppData.ECONOMY_TEXT[num27], 86f, num24 + 5, 1);
+						g.DrawString(AppData.ECONOMY_TEXT[economy], 86f, slideY + 5, 1);
 					} else {
-						g.DrawString(AppData.ECONOMY_TEXT[num27], 78f, num24 + 5, 1);
+						g.DrawString(AppData.ECONOMY_TEXT[economy], 78f, slideY + 5, 1);
 					}
 					g.PopClip();
 				}
 				g.SetColor(AppData.COLOR_TEXT_BLUE);
 				g.DrawString("ｲﾍﾞﾝﾄ", 34f, 148f, 2);
 				string text = null;
-				int num28 = 0;
+				int stageCount = 0;
 				for (int l = 0; l < this.apdat_.map_.Length; l++) {
 					if (this.apdat_.map_[l].enable_ && this.apdat_.map_[l].stageState_ == 1) {
 						// Only the first active stage's name is shown. When more than one is
@@ -271,12 +271,12 @@ namespace form {
 						if (text == null) {
 							text = this.apdat_.stages_[this.apdat_.map_[l].stage_].name_;
 						}
-						num28++;
+						stageCount++;
 					}
 				}
-				if (num28 == 0) {
+				if (stageCount == 0) {
 					text = "本日の予定はありません";
-				} else if (num28 > 1) {
+				} else if (stageCount > 1) {
 					text = StringUtil.Replace(MyFormBase.LT("<0>など"), text);
 				}
 				g.SetColor(AppData.COLOR_TEXT_BLACK);
