@@ -285,45 +285,45 @@ namespace form {
 			// On page 0 the badge waits until the bar animation (20 frames) has ended.
 			if ((page == 0 && this.frameMonthryReport_ > 20) || page != 0) {
 				int salesRanking = this.apdat_.GetSalesRanking();
-				bool flag3 = this.apdat_.GetBestMonthlySalesCount() > 0;
+				bool hasBestSales = this.apdat_.GetBestMonthlySalesCount() > 0;
 				// No badge when ranked first and the best-monthly-sales count is zero, or unranked.
-				if ((salesRanking == 1 && !flag3) || salesRanking == int.MaxValue) {
+				if ((salesRanking == 1 && !hasBestSales) || salesRanking == int.MaxValue) {
 					return;
 				}
-				int color13 = Graphics.GetColorOfRGB(255, 195, 83);
-				int color14 = Graphics.GetColorOfRGB(223, 169, 0);
-				int color15 = Graphics.GetColorOfRGB(255, 215, 91);
-				int color16 = Graphics.GetColorOfRGB(255, 99, 129);
-				int color17 = Graphics.GetColorOfRGB(255, 39, 51);
-				int color18 = Graphics.GetColorOfRGB(114, 0, 20);
-				int color19 = Graphics.GetColorOfRGB(95, 0, 4);
-				int num29 = 116;
-				int num30 = 50;
-				int num31 = 110;
-				int num32 = 17;
-				int num33 = 65;
-				int num34 = 33;
-				g.SetColor(color13);
-				g.FillRect(num33, num34, num29, num30);
-				g.SetColor(color14);
-				g.FillRect(num33 + 1, num34 + 1, num29 - 2, num30 - 2);
-				g.SetColor(color15);
-				g.FillRect(num33 + 2, num34 + 2, num29 - 4, num30 - 4);
-				g.SetColor(color16);
-				g.FillRect(num33 + 3, num34 + 3, num29 - 6, num30 - 6);
-				g.SetColor(color18);
-				g.FillRect(num33 + 4, num34 + 4, num29 - 8, num30 - 8);
-				g.SetColor(color17);
-				g.FillRect(num33 + 3, num34 + 4, num31, num32);
-				g.SetColor(color19);
-				g.FillRect(num33 + 4, num34 + 4, num31 - 2, num32);
+				int badgeGoldColor = Graphics.GetColorOfRGB(255, 195, 83);
+				int badgeDarkGoldColor = Graphics.GetColorOfRGB(223, 169, 0);
+				int badgeLightGoldColor = Graphics.GetColorOfRGB(255, 215, 91);
+				int badgePinkColor = Graphics.GetColorOfRGB(255, 99, 129);
+				int nameBarEdgeColor = Graphics.GetColorOfRGB(255, 39, 51);
+				int badgeFillColor = Graphics.GetColorOfRGB(114, 0, 20);
+				int nameBarColor = Graphics.GetColorOfRGB(95, 0, 4);
+				int badgeWidth = 116;
+				int badgeHeight = 50;
+				int nameBarWidth = 110;
+				int nameBarHeight = 17;
+				int badgeX = 65;
+				int badgeY = 33;
+				g.SetColor(badgeGoldColor);
+				g.FillRect(badgeX, badgeY, badgeWidth, badgeHeight);
+				g.SetColor(badgeDarkGoldColor);
+				g.FillRect(badgeX + 1, badgeY + 1, badgeWidth - 2, badgeHeight - 2);
+				g.SetColor(badgeLightGoldColor);
+				g.FillRect(badgeX + 2, badgeY + 2, badgeWidth - 4, badgeHeight - 4);
+				g.SetColor(badgePinkColor);
+				g.FillRect(badgeX + 3, badgeY + 3, badgeWidth - 6, badgeHeight - 6);
+				g.SetColor(badgeFillColor);
+				g.FillRect(badgeX + 4, badgeY + 4, badgeWidth - 8, badgeHeight - 8);
+				g.SetColor(nameBarEdgeColor);
+				g.FillRect(badgeX + 3, badgeY + 4, nameBarWidth, nameBarHeight);
+				g.SetColor(nameBarColor);
+				g.FillRect(badgeX + 4, badgeY + 4, nameBarWidth - 2, nameBarHeight);
 				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
 				g.DrawString(this.apdat_.save_.strs[0], 120f, 38f, 2);
 				g.DrawString("今月 ", 75f, 66f, 1);
 				// Draws the ranking value with the number sprite sheet.
 				AppData.DrawNumImage(g, this.apdat_.resNum_, 23, int.MaxValue, salesRanking, int.MaxValue, 130, 60, 0, 2);
 				g.DrawString("位", 160f, 66f, 1);
-				if (flag3 && this.frameMonthryReport_ / 4 % 4 != 0) {
+				if (hasBestSales && this.frameMonthryReport_ / 4 % 4 != 0) {
 					this.apdat_.resCom_.seb[73].DrawFrame(g, 70f, 64f, this.apdat_.resCom_.img, 0, -1);
 				}
 			}
