@@ -352,18 +352,18 @@ namespace form {
 				return this.formMan_.Push(new DebugForm());
 			}
 			// Logic steps to run this frame. Speed setting 1 runs two steps, but only in state 0.
-			int num2 = 1;
+			int steps = 1;
 			if (this.apdat_.save_.ints[2] == 1) {
-				num2 = 2;
+				steps = 2;
 			}
 			if (this.state_ != 0) {
-				num2 = 1;
+				steps = 1;
 			}
 			// touchSkip_ is read and cleared, so it forces a single step for one frame only.
-			bool flag = this.touchSkip_;
+			bool touchSkip = this.touchSkip_;
 			this.touchSkip_ = false;
-			if (flag) {
-				num2 = 1;
+			if (touchSkip) {
+				steps = 1;
 			}
 			if (this.apdat_.IsPushSoftLabel(8)) {
 				return base.Push(this.menu_);
@@ -373,10 +373,10 @@ namespace form {
 			}
 			GameForm.errLine_ = 10;
 			if (Config.DEBUG_FAST && this.canvas_.CheckKeyState(16)) {
-				num2 = 20;
+				steps = 20;
 				if (this.canvas_.CheckKeyState(32)) {
 					// Debug fast-forward: 20 steps, or 400 with the second key also held.
-					num2 *= 20;
+					steps *= 20;
 				}
 			}
 			GameForm.errLine_ = 20;
@@ -385,15 +385,15 @@ namespace form {
 				this.subWndDragFrame_++;
 				// The slide speed grows by 4 per frame up to 20 and is squared. The offsets are
 				// 16, 64, 144, 256, then 400 px per frame.
-				int num3 = this.subWndDragFrame_ * 4;
-				if (num3 > 20) {
-					num3 = 20;
+				int slideSpeed = this.subWndDragFrame_ * 4;
+				if (slideSpeed > 20) {
+					slideSpeed = 20;
 				}
 				if ((this.dragDir_ & 4) != 0) {
-					this.subWndX_ += num3 * num3;
+					this.subWndX_ += slideSpeed * slideSpeed;
 				}
 				if ((this.dragDir_ & 8) != 0) {
-					this.subWndX_ -= num3 * num3;
+					this.subWndX_ -= slideSpeed * slideSpeed;
 				}
 				// Bit 8 slides left and bit 4 slides right. Reaching ±240 with a neighbour state
 				// switches to that state. Crossing 0 back toward the start snaps home without a
@@ -416,7 +416,7 @@ namespace form {
 					this.dragDir_ = 0;
 				}
 			}
-			for (int i = 0; i < num2; i++) {
+			for (int i = 0; i < steps; i++) {
 				this._update(i);
 			}
 			// Saves after this frame's logic steps so the save includes them. The flag is cleared
