@@ -29,8 +29,6 @@ namespace form {
 			int labelEdgeColor = Graphics.GetColorOfRGB(208, 234, 235);
 			int highlightOuterColor = Graphics.GetColorOfRGB(255, 179, 197);
 			int highlightInnerColor = Graphics.GetColorOfRGB(255, 212, 222);
-			int color8 = Graphics.GetColorOfRGB(190, 255, 80);
-			int color9 = Graphics.GetColorOfRGB(255, 250, 198);
 			int labelDarkColor = Graphics.GetColorOfRGB(234, 232, 230);
 			int labelLightColor = Graphics.GetColorOfRGB(247, 249, 251);
 			int[] labelColors = new int[]{
