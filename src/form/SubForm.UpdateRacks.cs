@@ -169,11 +169,11 @@ namespace form
                         // Step is 10^select3_, e.g. select3_ 2 gives 100. Row 2 edits value_ and
                         // row 3 edits value1_. Both are capped at save_.ints[TYPE_MAKER_DETAIL]:
                         // with cap 1000, value_ 950 + 100 gives 1000.
-                        int num = 1;
-                        for (int i = 0; i < select3_; i++) num *= 10;
+                        int step = 1;
+                        for (int i = 0; i < select3_; i++) step *= 10;
                         if (select_ == 2)
                         {
-                            value_ += num;
+                            value_ += step;
                             if (value_ > apdat_.save_.ints[TYPE_MAKER_DETAIL])
                             {
                                 value_ = apdat_.save_.ints[TYPE_MAKER_DETAIL];
@@ -181,7 +181,7 @@ namespace form
                         }
                         else
                         {
-                            value1_ += num;
+                            value1_ += step;
                             if (value1_ > apdat_.save_.ints[TYPE_MAKER_DETAIL])
                             {
                                 value1_ = apdat_.save_.ints[TYPE_MAKER_DETAIL];
@@ -190,11 +190,11 @@ namespace form
                     }
                     else if (select_ == 3)
                     {
-                        int num = 1;
-                        for (int i = 0; i < select3_; i++) num *= 10;
+                        int step = 1;
+                        for (int i = 0; i < select3_; i++) step *= 10;
                         if (select_ == 2)
                         {
-                            value_ += num;
+                            value_ += step;
                             if (value_ > apdat_.save_.ints[TYPE_MAKER_DETAIL])
                             {
                                 value_ = apdat_.save_.ints[TYPE_MAKER_DETAIL];
@@ -202,7 +202,7 @@ namespace form
                         }
                         else
                         {
-                            value1_ += num;
+                            value1_ += step;
                             if (value1_ > apdat_.save_.ints[TYPE_MAKER_DETAIL])
                             {
                                 value1_ = apdat_.save_.ints[TYPE_MAKER_DETAIL];
@@ -240,11 +240,11 @@ namespace form
                     {
                         // Decrements use the same 10^select3_ step and are floored at 0, e.g. 30 -
                         // 100 gives 0.
-                        int num = 1;
-                        for (int i = 0; i < select3_; i++) num *= 10;
+                        int step = 1;
+                        for (int i = 0; i < select3_; i++) step *= 10;
                         if (select_ == 2)
                         {
-                            value_ -= num;
+                            value_ -= step;
                             if (value_ < 0)
                             {
                                 value_ = 0;
@@ -252,7 +252,7 @@ namespace form
                         }
                         else
                         {
-                            value1_ -= num;
+                            value1_ -= step;
                             if (value1_ < 0)
                             {
                                 value1_ = 0;
@@ -261,11 +261,11 @@ namespace form
                     }
                     else if (select_ == 3)
                     {
-                        int num = 1;
-                        for (int i = 0; i < select3_; i++) num *= 10;
+                        int step = 1;
+                        for (int i = 0; i < select3_; i++) step *= 10;
                         if (select_ == 2)
                         {
-                            value_ -= num;
+                            value_ -= step;
                             if (value_ < 0)
                             {
                                 value_ = 0;
@@ -273,7 +273,7 @@ namespace form
                         }
                         else
                         {
-                            value1_ -= num;
+                            value1_ -= step;
                             if (value1_ < 0)
                             {
                                 value1_ = 0;
@@ -369,10 +369,10 @@ namespace form
                 {
                     if (select_ == 0)
                     {
-                        int num = 1;
-                        for (int i = 0; i < select3_; i++) num *= 10;
+                        int step = 1;
+                        for (int i = 0; i < select3_; i++) step *= 10;
                         // Same 10^select3_ step and TYPE_MAKER_DETAIL cap as screen 20.
-                        value_ += num;
+                        value_ += step;
                         if (value_ > apdat_.save_.ints[TYPE_MAKER_DETAIL])
                         {
                             value_ = apdat_.save_.ints[TYPE_MAKER_DETAIL];
@@ -390,9 +390,9 @@ namespace form
                 {
                     if (select_ == 0)
                     {
-                        int num = 1;
-                        for (int i = 0; i < select3_; i++) num *= 10;
-                        value_ -= num;
+                        int step = 1;
+                        for (int i = 0; i < select3_; i++) step *= 10;
+                        value_ -= step;
                         if (value_ < 0)
                         {
                             value_ = 0;
@@ -497,8 +497,8 @@ namespace form
             //--------------------
             else if (type_ == 22)
             {
-                int num = 2;
-                int num2 = 2;
+                int rowCount = 2;
+                int pageCount = 2;
                 // In states 7, 12 and 11 the menu only reacts to confirm, which closes it.
                 if (apdat_.selChip_.state_ == 7 ||
                     apdat_.selChip_.state_ == 12 ||
@@ -519,11 +519,11 @@ namespace form
                         {
                             if (canvas_.CheckKeyRepeat(65536))
                             {
-                                select_ = (select_ - 1 + num) % num;
+                                select_ = (select_ - 1 + rowCount) % rowCount;
                             }
                             if (canvas_.CheckKeyRepeat(262144))
                             {
-                                select_ = (select_ + 1 + num) % num;
+                                select_ = (select_ + 1 + rowCount) % rowCount;
                             }
                         }
                         if (canvas_.CheckKeyRepeat(131072))
@@ -537,7 +537,7 @@ namespace form
                             }
                             else
                             {
-                                page_ = (page_ - 1 + num2) % num2;
+                                page_ = (page_ - 1 + pageCount) % pageCount;
                                 select_ = 2;
                             }
                         }
@@ -552,7 +552,7 @@ namespace form
                             }
                             else
                             {
-                                page_ = (page_ + 1 + num2) % num2;
+                                page_ = (page_ + 1 + pageCount) % pageCount;
                                 select_ = 2;
                             }
                         }
@@ -562,11 +562,11 @@ namespace form
                         // Other furniture has no rows, only two pages.
                         if (canvas_.CheckKeyRepeat(131072))
                         {
-                            page_ = (page_ - 1 + num2) % num2;
+                            page_ = (page_ - 1 + pageCount) % pageCount;
                         }
                         if (canvas_.CheckKeyRepeat(524288))
                         {
-                            page_ = (page_ + 1 + num2) % num2;
+                            page_ = (page_ + 1 + pageCount) % pageCount;
                         }
                     }
                     if (apdat_.selChip_.model_.id_ == TYPE_CONTRACT_CLOTH)//契約品設置棚
@@ -593,7 +593,7 @@ namespace form
                             }
                             // A finished register cannot be moved when it is the only counter.
                             // Unfinished registers are exempt.
-                            bool b = true;
+                            bool movable = true;
                             if (chip.IsBuildFinish())
                             {
                                 if (chip.model_.id_ == 36 ||
@@ -601,11 +601,11 @@ namespace form
                                 {
                                     if (apdat_.GetCounterCount() <= 1) //ひとつしかない場合
                                     {
-                                        b = false;
+                                        movable = false;
                                     }
                                 }
                             }
-                            if (b)
+                            if (movable)
                             {
                                 if (page_ == 0)
                                 {
@@ -666,7 +666,7 @@ namespace form
                             return Push(MakeDialog("接客中は\n変更できません。"));
                         }
                     }
-                    bool b = true;
+                    bool removable = true;
                     if (chip.IsBuildFinish())
                     {
                         if (chip.model_.id_ == 36 ||
@@ -674,11 +674,11 @@ namespace form
                         {
                             if (apdat_.GetCounterCount() <= 1) //ひとつしかない場合
                             {
-                                b = false;
+                                removable = false;
                             }
                         }
                     }
-                    if (b)
+                    if (removable)
                     {
                         // The floor is switched before destruction starts. UpdateParameters runs
                         // after StartDestroy so the change is reflected.
@@ -702,17 +702,17 @@ namespace form
             //--------------------
             else if (type_ == TYPE_BUILD_DETAIL)
             {
-                int num = 2;
+                int pageCount = 2;
                 // Only priced models or non-rack furniture have a second page.
                 if (model_.price_ > 0 || model_.buildCategory_ != 0)
                 {
                     if (canvas_.CheckKeyRepeat(131072))
                     {
-                        page_ = (page_ - 1 + num) % num;
+                        page_ = (page_ - 1 + pageCount) % pageCount;
                     }
                     if (canvas_.CheckKeyRepeat(524288))
                     {
-                        page_ = (page_ + 1 + num) % num;
+                        page_ = (page_ + 1 + pageCount) % pageCount;
                     }
                 }
 
@@ -734,23 +734,23 @@ namespace form
                     // characters_ must be non-empty: the modulo by Size() throws on an empty list.
                     // Browsing wraps at both ends.
                     int index = characters_.IndexOf(chara_);
-                    int index2 = (index - 1 + characters_.Size()) % characters_.Size();
-                    chara_ = (Character)characters_.ElementAt(index2);
+                    int previous = (index - 1 + characters_.Size()) % characters_.Size();
+                    chara_ = (Character)characters_.ElementAt(previous);
                 }
                 else if (canvas_.CheckKeyRepeat(262144))
                 {
                     int index = characters_.IndexOf(chara_);
-                    int index2 = (index + 1 + characters_.Size()) % characters_.Size();
-                    chara_ = (Character)characters_.ElementAt(index2);
+                    int next = (index + 1 + characters_.Size()) % characters_.Size();
+                    chara_ = (Character)characters_.ElementAt(next);
                 }
-                int max2 = 2;
+                int pageCount = 2;
                 if (canvas_.CheckKeyRepeat(131072))
                 {
-                    page_ = (page_ - 1 + max2) % max2;
+                    page_ = (page_ - 1 + pageCount) % pageCount;
                 }
                 if (canvas_.CheckKeyRepeat(524288))
                 {
-                    page_ = (page_ + 1 + max2) % max2;
+                    page_ = (page_ + 1 + pageCount) % pageCount;
                 }
                 if (apdat_.IsPushSoftLabel(3, 1048576))
                 {
@@ -774,7 +774,7 @@ namespace form
                     }
                 }
                 // Three rows are visible at once. scrollValue_ is the first visible index.
-                int num = 3;
+                int visibleRows = 3;
                 if (canvas_.CheckKeyRepeat(131072))
                 {
                     // With an empty list (scrollMaximum_ 0) select_ stays put.
@@ -786,9 +786,9 @@ namespace form
                     {
                         scrollValue_--;
                     }
-                    else if (select_ == scrollMaximum_ - 1 && scrollMaximum_ > num)
+                    else if (select_ == scrollMaximum_ - 1 && scrollMaximum_ > visibleRows)
                     {
-                        scrollValue_ = scrollMaximum_ - num;
+                        scrollValue_ = scrollMaximum_ - visibleRows;
                     }
                 }
                 if (canvas_.CheckKeyRepeat(524288))
@@ -799,9 +799,9 @@ namespace form
                     }
                     // Moving below the window scrolls so select_ is the last visible row, e.g.
                     // select_ 4 gives scrollValue_ 2.
-                    if (select_ - scrollValue_ >= num)
+                    if (select_ - scrollValue_ >= visibleRows)
                     {
-                        scrollValue_ = select_ - (num - 1);
+                        scrollValue_ = select_ - (visibleRows - 1);
                     }
                     // Wrapping to the first item resets the window to the top.
                     if (select_ == 0)
