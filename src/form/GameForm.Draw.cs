@@ -564,10 +564,10 @@ namespace form
 				g.SetOrigin(0, (GetGameHeight() - (215)) / 2);
 				// An index of -1 means there is no entry, and monthly sales are drawn only while
 				// this form is on top.
-				int loanIndex = apdat_.save_.ints[19];
-				if (loanIndex != -1) {
+				int salesPage = apdat_.save_.ints[19];
+				if (salesPage != -1) {
 					if (formMan_.GetTopForm() == this) {
-						DrawMonthlySales(g, loanIndex);
+						DrawMonthlySales(g, salesPage);
 					}
 				}
 

@@ -542,9 +542,9 @@ namespace form {
                 int width = 202;
                 int height = 185;
                 int header1Height = 21;
-                int header2Width = 158;
-                int header3Height = 5;
-                int header3Width = 8;
+                int header2Height = 158;
+                int header3LeftWidth = 5;
+                int header3RightWidth = 8;
                 int header5Height = 5;
 
                 // frame_ counts up to 3 to make the window grow open: every size is scaled by
@@ -560,8 +560,8 @@ namespace form {
                 g.DrawRect(x, y, ((width - 1) * frame_) / maxFrame, ((height - 1) * frame_) / maxFrame);
                 g.SetColor(frameColor);
                 g.FillRect(x + 1, y + 1, ((width - 2) * frame_) / maxFrame, (header1Height * frame_) / maxFrame);
-                g.FillRect(x + 1, y + header1Height + 1, (header3Height * frame_) / maxFrame, (header2Width * frame_) / maxFrame);
-                g.FillRect(x + width - (header3Width + 1), y + header1Height + 1, (header3Width * frame_) / maxFrame, (header2Width * frame_) / maxFrame);
+                g.FillRect(x + 1, y + header1Height + 1, (header3LeftWidth * frame_) / maxFrame, (header2Height * frame_) / maxFrame);
+                g.FillRect(x + width - (header3RightWidth + 1), y + header1Height + 1, (header3RightWidth * frame_) / maxFrame, (header2Height * frame_) / maxFrame);
                 g.FillRect(x + 1, y + height - 1 - header5Height, ((width - 2) * frame_) / maxFrame, (header5Height * frame_) / maxFrame);
 
                 int tabWidth = SubForm.TYPE_CLOTH_LIST;
@@ -594,8 +594,8 @@ namespace form {
                 }
 
                 // "商品棚に置ける商品名"の数分データを表示している。
-                int middleHeight = SubForm.TYPE_COMBINATION;
-                int middleWidth = SubForm.TYPE_MAKER_FRIENDSHIP;
+                int middleWidth = SubForm.TYPE_COMBINATION;
+                int middleHeight = SubForm.TYPE_MAKER_FRIENDSHIP;
                 int footerWidth = 112;
                 // Four row slots are drawn from scrollValue_ down; empty slots past the end of the
                 // list still get their frame.
@@ -604,16 +604,16 @@ namespace form {
                     int index = scrollValue_ + i;
 
                     g.SetColor(slotOuterColor);
-                    g.DrawRect(x + 2 + 4, y + 22 + middleWidth * i, (middleHeight * frame_) / 3, (middleWidth * frame_) / maxFrame);
-                    g.DrawRect(x + 2 + 79, y + 22 + middleWidth * i, (footerWidth * frame_) / 3, (middleWidth * frame_) / maxFrame);
+                    g.DrawRect(x + 2 + 4, y + 22 + middleHeight * i, (middleWidth * frame_) / 3, (middleHeight * frame_) / maxFrame);
+                    g.DrawRect(x + 2 + 79, y + 22 + middleHeight * i, (footerWidth * frame_) / 3, (middleHeight * frame_) / maxFrame);
 
                     g.SetColor(slotMiddleColor);
-                    g.DrawRect(x + 3 + 4, y + 23 + middleWidth * i, ((middleHeight - 2) * frame_) / maxFrame, ((middleWidth - 2) * frame_) / maxFrame);
-                    g.DrawRect(x + 3 + 79, y + 23 + middleWidth * i, ((footerWidth - 2) * frame_) / maxFrame, ((middleWidth - 2) * frame_) / maxFrame);
+                    g.DrawRect(x + 3 + 4, y + 23 + middleHeight * i, ((middleWidth - 2) * frame_) / maxFrame, ((middleHeight - 2) * frame_) / maxFrame);
+                    g.DrawRect(x + 3 + 79, y + 23 + middleHeight * i, ((footerWidth - 2) * frame_) / maxFrame, ((middleHeight - 2) * frame_) / maxFrame);
 
                     g.SetColor(slotInnerColor);
-                    g.DrawRect(x + 4 + 4, y + 24 + middleWidth * i, ((middleHeight - 4) * frame_) / maxFrame, ((middleWidth - 4) * frame_) / maxFrame);
-                    g.DrawRect(x + 4 + 79, y + 24 + middleWidth * i, ((footerWidth - 4) * frame_) / maxFrame, ((middleWidth - 4) * frame_) / maxFrame);
+                    g.DrawRect(x + 4 + 4, y + 24 + middleHeight * i, ((middleWidth - 4) * frame_) / maxFrame, ((middleHeight - 4) * frame_) / maxFrame);
+                    g.DrawRect(x + 4 + 79, y + 24 + middleHeight * i, ((footerWidth - 4) * frame_) / maxFrame, ((middleHeight - 4) * frame_) / maxFrame);
 
                     // When save ints[1] is 1 the fills are drawn in a blended render mode, and the
                     // mode is put back afterwards.
@@ -631,7 +631,7 @@ namespace form {
                     {
                         g.SetColor(iconColor);
                     }
-                    g.FillRect(x + 5 + 4, y + 25 + middleWidth * i, ((middleHeight - 5) * frame_) / maxFrame, ((middleWidth - 5) * frame_) / maxFrame);
+                    g.FillRect(x + 5 + 4, y + 25 + middleHeight * i, ((middleWidth - 5) * frame_) / maxFrame, ((middleHeight - 5) * frame_) / maxFrame);
 
                     if (index == select_)
                     {
@@ -641,7 +641,7 @@ namespace form {
                     {
                         g.SetColor(nameColor);
                     }
-                    g.FillRect(x + 5 + 79, y + 25 + middleWidth * i, ((footerWidth - 5) * frame_) / maxFrame, ((middleWidth - 5) * frame_) / maxFrame);
+                    g.FillRect(x + 5 + 79, y + 25 + middleHeight * i, ((footerWidth - 5) * frame_) / maxFrame, ((middleHeight - 5) * frame_) / maxFrame);
 
                     if (apdat_.save_.ints[1] == 1)
                     {
@@ -654,7 +654,7 @@ namespace form {
                     {
                         continue;
                     }
-                    int loc = y + middleWidth * (i + 1);
+                    int loc = y + middleHeight * (i + 1);
                     int[] build1List = buildList_[buildCategory_][index];
                     if (build1List == null)
                     {
@@ -678,20 +678,20 @@ namespace form {
                             x3 += 15;
                         }
 
-                        g.SetClip(x + 9, y + 25 + middleWidth * i, ((middleHeight - 5) * frame_) / maxFrame, ((middleWidth - 4) * frame_) / maxFrame);
+                        g.SetClip(x + 9, y + 25 + middleHeight * i, ((middleWidth - 5) * frame_) / maxFrame, ((middleHeight - 4) * frame_) / maxFrame);
                         cm.Draw(g, x3, dif);
                         g.ClearClip();
 
                         // The first row's touch area starts 12 pixels lower, so it stays clear of
                         // the tab touch areas above it.
                         GameView.AddTouch(g, 11,
-                            0, y + 22 + middleWidth * i + ((i == 0) ? 12 : 0), x + width, middleWidth, 131072
+                            0, y + 22 + middleHeight * i + ((i == 0) ? 12 : 0), x + width, middleHeight, 131072
                             | scrollValue_ + i);
 
                         // A negative third field marks the entry with overlay frame 74.
                         if (build1List[2] < 0)
                         {
-                            apdat_.resCom_.seb[74].DrawFrame(g, x + 2 + 6, y + 24 + middleWidth * i, apdat_.resCom_.img, 0, -1);
+                            apdat_.resCom_.seb[74].DrawFrame(g, x + 2 + 6, y + 24 + middleHeight * i, apdat_.resCom_.img, 0, -1);
                         }
                         if (cm.buildCategory_ == 0)
                         {
@@ -705,10 +705,10 @@ namespace form {
                                 add -= 8;
                             }
                             main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, clothCount, int.MaxValue,
-                                x + 67 + add, y + 50 + middleWidth * i, 0, 4);
-                            apdat_.resNum_.seb[SubForm.TYPE_ENLARGE_SHOP].DrawFrame(g, x + 65 + add, y + 50 + middleWidth * i, apdat_.resNum_.img, 0, -1);
+                                x + 67 + add, y + 50 + middleHeight * i, 0, 4);
+                            apdat_.resNum_.seb[SubForm.TYPE_ENLARGE_SHOP].DrawFrame(g, x + 65 + add, y + 50 + middleHeight * i, apdat_.resNum_.img, 0, -1);
                             main.AppData.DrawNumImage(g, apdat_.resNum_, 8, int.MaxValue, remainingClothCount, int.MaxValue,
-                                x + 71 + add, y + 50 + middleWidth * i, 0, 1);
+                                x + 71 + add, y + 50 + middleHeight * i, 0, 1);
                         }
                         // The price turns red when the money in save lngs[0] is less than the
                         // build cost.
@@ -721,16 +721,16 @@ namespace form {
                             g.SetColor(main.AppData.COLOR_TEXT_RED);
                         }
 
-                        g.DrawString(cm.name_, x + 87, y + 28 + middleWidth * i, 1);
+                        g.DrawString(cm.name_, x + 87, y + 28 + middleHeight * i, 1);
                         // In Japanese, when system save ints[17] is 0, the price uses the Japanese
                         // money format; otherwise the yen/currency helper is used.
                         if (Jp() && apdat_.sysSave_.ints[17] == 0)
                         {
-                            g.DrawString(main.AppData.GetJPMoney(cm.buildCost_), 207, y + SubForm.TYPE_TROPHY_LIST + middleWidth * i, 4);
+                            g.DrawString(main.AppData.GetJPMoney(cm.buildCost_), 207, y + SubForm.TYPE_TROPHY_LIST + middleHeight * i, 4);
                         }
                         else
                         {
-                            g.DrawString(MyFormBase.YEN("円", cm.buildCost_), 207, y + SubForm.TYPE_TROPHY_LIST + middleWidth * i, 4);
+                            g.DrawString(MyFormBase.YEN("円", cm.buildCost_), 207, y + SubForm.TYPE_TROPHY_LIST + middleHeight * i, 4);
                         }
 
                         // A warning mark blinks when the cell area differs from the selected
@@ -738,7 +738,7 @@ namespace form {
                         if (apdat_.selChip_.cellWidth_ * apdat_.selChip_.cellHeight_ != cm.cellWidth_ * cm.cellHeight_
                                 && frame2_ / 4 % 8 != 0)
                         {
-                            apdat_.resCom_.seb[81].DrawFrame(g, x + 28, y + SubForm.TYPE_NEW_CLOTH + middleWidth * i, apdat_.resCom_.img, 0, -1);
+                            apdat_.resCom_.seb[81].DrawFrame(g, x + 28, y + SubForm.TYPE_NEW_CLOTH + middleHeight * i, apdat_.resCom_.img, 0, -1);
                         }
                     }
                 }
@@ -747,15 +747,15 @@ namespace form {
                 // cursor is drawn at that slot.
                 int top = (select_ - scrollValue_);
                 g.SetColor(cursorColor);
-                g.FillRect(x + 4, y + 22 + middleWidth * top, 192, 2 + 1);
-                g.FillRect(x + 4, y + 22 + middleWidth * top + 38, 192, 2 + 1);
-                g.FillRect(x + 4, y + 22 + middleWidth * top, 3, 38);
-                g.FillRect(x + 193, y + 22 + middleWidth * top, 3, 38);
+                g.FillRect(x + 4, y + 22 + middleHeight * top, 192, 2 + 1);
+                g.FillRect(x + 4, y + 22 + middleHeight * top + 38, 192, 2 + 1);
+                g.FillRect(x + 4, y + 22 + middleHeight * top, 3, 38);
+                g.FillRect(x + 193, y + 22 + middleHeight * top, 3, 38);
                 g.SetColor(cursorInnerColor);
-                g.DrawRect(x + 5, y + 23 + middleWidth * top, 189, 36 + 2);
+                g.DrawRect(x + 5, y + 23 + middleHeight * top, 189, 36 + 2);
 
                 // スクロールバー設置箇所
-                apdat_.resCom_.seb[7].Draw(g, x + 5, y + middleWidth / 2 + middleWidth * top + 22, apdat_.resCom_.img, -1);
+                apdat_.resCom_.seb[7].Draw(g, x + 5, y + middleHeight / 2 + middleHeight * top + 22, apdat_.resCom_.img, -1);
                 // Scroll bar: item count, 4 visible rows, and a base of 131072 added to the
                 // returned value.
                 GameView.AddTouch(g, 12,
