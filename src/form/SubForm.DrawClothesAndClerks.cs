@@ -680,16 +680,16 @@ namespace form
 			
 				// When hiring, select_ itself is the index into humans_, not a row on screen.
 				Human applicant = (Human)this.humans_.ElementAt (this.select_);
-				data.Character character2 = applicant.chara_;
+				data.Character character = applicant.chara_;
 				// The new-clerk badge switches frame every 8 ticks of frame2_.
-				if (character2.new_) {
+				if (character.new_) {
 					this.apdat_.resCom_.seb [120].DrawFrame (g, 17f, 63f, this.apdat_.resCom_.img, this.frame2_ / 8 % 2, -1);
 				}
 				g.SetColor (AppData.COLOR_TEXT_BLACK);
-				g.DrawString2 (LF ("11, ,"), StringUtil.Replace (MyFormBase.LT ("<0>さん"), character2.GetFullName ()), 95f, 64f, 2);
+				g.DrawString2 (LF ("11, ,"), StringUtil.Replace (MyFormBase.LT ("<0>さん"), character.GetFullName ()), 95f, 64f, 2);
 				this.apdat_.resCom_.seb [TYPE_TROPHY_LIST].DrawFrame (g, 164f, 65f, this.apdat_.resCom_.img, 0, -1);
 
-				AppData.DrawNumImage (g, this.apdat_.resNum_, 1, 2147483647, (long)character2.GetLevel (), 2147483647, 198, TYPE_CLOTH_LIST, 0, 4);
+				AppData.DrawNumImage (g, this.apdat_.resNum_, 1, 2147483647, (long)character.GetLevel (), 2147483647, 198, TYPE_CLOTH_LIST, 0, 4);
 				int portraitBackColor = Graphics.GetColorOfRGB (213, 175, 125);
 				g.SetColor (portraitBackColor);
 				g.FillRect (23f, 82f, 50f, 50f);
@@ -701,7 +701,7 @@ namespace form
 					this.apdat_.resCom_.seb [TYPE_RANKING_LIST].DrawFrame (g, 48f, 102 - this.frame_ / 8 % 2, this.apdat_.resCom_.img, applicant.chara_.employmentFukidashi_, -1);
 				}
 				this.apdat_.DrawFukidashiBase (g, TYPE_ITEM_MAKE, 84, 141, TYPE_SALARY_UP, 3);
-				TextLayout.Draw (g, character2.commentExplain_, 84f, 93f, 120f, 44f, AppData.COLOR_TEXT_BLACK, 4, 17);
+				TextLayout.Draw (g, character.commentExplain_, 84f, 93f, 120f, 44f, AppData.COLOR_TEXT_BLACK, 4, 17);
 				int rowColor = Graphics.GetColorOfRGB (164, 181, 204);
 				int labelEdgeColor = Graphics.GetColorOfRGB (234, 244, 255);
 				int labelColor = Graphics.GetColorOfRGB (192, 221, 255);
@@ -753,24 +753,24 @@ namespace form
 					g.DrawString2 (LF ("9, , +1"), "速さ", 128f, 158f, 1);
 				}
 				g.SetColor (gaugeColor);
-				int rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetSense (), 400);
-				g.FillRect (163f, 139f, (float)rankGaugeClerkWidth2, 14f);
-				rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetCharisma (), 400);
-				g.FillRect (68f, 139f, (float)rankGaugeClerkWidth2, 14f);
-				rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetRepair (), 400);
-				g.FillRect (68f, 157f, (float)rankGaugeClerkWidth2, 14f);
-				rankGaugeClerkWidth2 = this.apdat_.GetRankGaugeClerkWidth (character2.GetSpeed (), 400);
-				g.FillRect (163f, 157f, (float)rankGaugeClerkWidth2, 14f);
+				int rankGaugeClerkWidth = this.apdat_.GetRankGaugeClerkWidth (character.GetSense (), 400);
+				g.FillRect (163f, 139f, (float)rankGaugeClerkWidth, 14f);
+				rankGaugeClerkWidth = this.apdat_.GetRankGaugeClerkWidth (character.GetCharisma (), 400);
+				g.FillRect (68f, 139f, (float)rankGaugeClerkWidth, 14f);
+				rankGaugeClerkWidth = this.apdat_.GetRankGaugeClerkWidth (character.GetRepair (), 400);
+				g.FillRect (68f, 157f, (float)rankGaugeClerkWidth, 14f);
+				rankGaugeClerkWidth = this.apdat_.GetRankGaugeClerkWidth (character.GetSpeed (), 400);
+				g.FillRect (163f, 157f, (float)rankGaugeClerkWidth, 14f);
 			
 				g.SetColor (AppData.COLOR_TEXT_BLACK);
-				g.DrawString (string.Empty + character2.GetSense (), 189f, 140f, 2);
-				g.DrawString (string.Empty + character2.GetCharisma (), 93f, 140f, 2);
-				g.DrawString (string.Empty + character2.GetRepair (), 93f, 158f, 2);
-				g.DrawString (string.Empty + character2.GetSpeed (), 189f, 158f, 2);
+				g.DrawString (string.Empty + character.GetSense (), 189f, 140f, 2);
+				g.DrawString (string.Empty + character.GetCharisma (), 93f, 140f, 2);
+				g.DrawString (string.Empty + character.GetRepair (), 93f, 158f, 2);
+				g.DrawString (string.Empty + character.GetSpeed (), 189f, 158f, 2);
 			
 				g.SetColor (AppData.COLOR_TEXT_BLACK);
 				g.DrawString2 (LF ("12, ,"), "月給", 79f, 179f, 1);
-				g.DrawString2 (LF ("12, ,"), MyFormBase.YEN ("円", (long)character2.salary_), 166f, 179f, 4);
+				g.DrawString2 (LF ("12, ,"), MyFormBase.YEN ("円", (long)character.salary_), 166f, 179f, 4);
 			
 				g.SetColor (AppData.COLOR_SELECT_FILL);
 				g.FillRect (90f, 202f, 60f, 16f);
@@ -783,26 +783,26 @@ namespace form
 				this.apdat_.DrawWindow (g, 220, 180, 25, "店員の解雇");
 				this.apdat_.DrawBox (g, 18, 78, 220, 199);
 			
-				Human human3 = this.selHuman_;
-				data.Character character3 = human3.chara_;
+				Human clerk = this.selHuman_;
+				data.Character character = clerk.chara_;
 				g.SetColor (AppData.COLOR_TEXT_BLACK);
-				g.DrawString (StringUtil.Replace (MyFormBase.LT ("<0>さん"), character3.GetFullName ()), 95f, 64f, 2);
+				g.DrawString (StringUtil.Replace (MyFormBase.LT ("<0>さん"), character.GetFullName ()), 95f, 64f, 2);
 			
 				this.apdat_.resCom_.seb [TYPE_TROPHY_LIST].DrawFrame (g, 164f, 65f, this.apdat_.resCom_.img, 0, -1);
 
-				AppData.DrawNumImage (g, this.apdat_.resNum_, 1, 2147483647, (long)character3.GetLevel (), 2147483647, 198, TYPE_CLOTH_LIST, 0, 4);
+				AppData.DrawNumImage (g, this.apdat_.resNum_, 1, 2147483647, (long)character.GetLevel (), 2147483647, 198, TYPE_CLOTH_LIST, 0, 4);
 				int portraitBackColor = Graphics.GetColorOfRGB (213, 175, 125);
 				g.SetColor (portraitBackColor);
 				g.FillRect (23f, 82f, 50f, 50f);
 				this.apdat_.resCom_.seb [TYPE_CLOTH_MENU].DrawFrame (g, 23f, 82f, this.apdat_.resCom_.img, 1, -1);
 			
-				human3.DrawWait (g, TYPE_CLERK_LIST_ITEM, 127, human3.bodyLower_, human3.bodyUpper_, human3.head_, -1, 1, 1, 0);
+				clerk.DrawWait (g, TYPE_CLERK_LIST_ITEM, 127, clerk.bodyLower_, clerk.bodyUpper_, clerk.head_, -1, 1, 1, 0);
 			
 				this.apdat_.DrawFukidashiBase (g, TYPE_ITEM_MAKE, 84, 141, TYPE_SALARY_UP, 3);
-				TextLayout.Draw (g, character3.commentDismissal_, 84f, 84f, 120f, 44f, AppData.COLOR_TEXT_GRAY, 4, TYPE_NEW_CLOTH);
+				TextLayout.Draw (g, character.commentDismissal_, 84f, 84f, 120f, 44f, AppData.COLOR_TEXT_GRAY, 4, TYPE_NEW_CLOTH);
 			
 				g.SetColor (AppData.COLOR_TEXT_BLACK);
-				g.DrawString (StringUtil.Replace (MyFormBase.LT ("<0>さんを解雇しますか？"), character3.GetFullName ()), 120f, 159f, 2);
+				g.DrawString (StringUtil.Replace (MyFormBase.LT ("<0>さんを解雇しますか？"), character.GetFullName ()), 120f, 159f, 2);
 				// The clip shows only a 16 x 21 part of the sprite drawn next.
 				g.SetClip (194f, 174f, 16f, 21f);
 				this.apdat_.resCom_.seb [3].DrawFrame (g, 192f, 204f, this.apdat_.resCom_.img, 0, 0);
@@ -856,8 +856,8 @@ namespace form
 			
 				int enabledFloors = 0;
 
-				for (int num25 = 0; num25 < this.apdat_.map_.Length; num25++) {
-					if (this.apdat_.map_ [num25].enable_) {
+				for (int floor = 0; floor < this.apdat_.map_.Length; floor++) {
+					if (this.apdat_.map_ [floor].enable_) {
 						enabledFloors++;
 					}
 				}
