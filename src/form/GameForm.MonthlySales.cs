@@ -341,9 +341,9 @@ namespace form {
 			GameForm.errFunc_ = 200;
 			GameForm.errLine_ = 0;
 			bool result = true;
-			long num = 0L;
+			long startTime = 0L;
 			if (Config.DEBUG && Config.COUNT_ENABLE) {
-				num = JSystem.CurrentTimeMillis();
+				startTime = JSystem.CurrentTimeMillis();
 			}
 			if (Config.DEBUG && this.canvas_.CheckKeyPulse(1)) {
 				GameForm.errFunc_ = -1;
@@ -425,7 +425,7 @@ namespace form {
 			}
 			GameForm.errLine_ = 30;
 			if (Config.DEBUG && Config.COUNT_ENABLE) {
-				cfg.MyConfig.updateTime_ = JSystem.CurrentTimeMillis() - num;
+				cfg.MyConfig.updateTime_ = JSystem.CurrentTimeMillis() - startTime;
 			}
 			return result;
 		}
