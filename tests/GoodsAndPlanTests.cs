@@ -336,9 +336,10 @@ namespace tests
 					Press(TopType == 24 ? KeyCode.F2 : TopType == -1 && Main.customerList_.ElementAt(Main.select2_) != fan ? DOWN : OK);
 				Assert.Equal(24, TopType);
 				Assert.Same(fan.chara_, Top.chara_);
-				Assert.True(Top.characters_.IndexOf(fan.chara_) >= 0);
+				int at = Top.characters_.IndexOf(fan.chara_);
+				Assert.True(at >= 0);
 				Press(RIGHT);
-				Assert.NotSame(fan.chara_, Top.chara_);
+				Assert.Same(Top.characters_.ElementAt((at + 1) % Top.characters_.Size()), Top.chara_);
 			}
 			finally { System.Console.SetError(old); }
 			Assert.Equal("", err.ToString());

@@ -198,12 +198,17 @@ namespace tests
 		{
 			var game = Start();
 			Until(game, 12 * 3600);
-			Press(game, KeyCode.RightArrow);
+			// Each key is tried again where a talk opened or a customer came or went on the frame.
+			for (int i = 0; i < 5 && Main.state_ != form.GameForm.State_CustomerList; i++)
+			{
+				Frames(game, 1);
+				Press(game, KeyCode.RightArrow);
+			}
 			Assert.Equal(form.GameForm.State_CustomerList, Main.state_);
 			for (int i = 0; i < 3000 && Main.customerList_.Size() < 5; i++) Frames(game, 1);
-			// Tried again where a customer came or went on the frame.
 			for (int i = 0; i < 5 && Main.select2_ != 2; i++)
 			{
+				Frames(game, 1);
 				Main.select2_ = Main.scrollValue2_ = 1;
 				Press(game, KeyCode.DownArrow);
 			}
@@ -211,6 +216,7 @@ namespace tests
 			Assert.Equal(1, Main.scrollValue2_);
 			for (int i = 0; i < 5 && Main.select2_ != 0; i++)
 			{
+				Frames(game, 1);
 				Main.select2_ = Main.customerList_.Size() - 1;
 				Main.scrollValue2_ = 1;
 				Press(game, KeyCode.DownArrow);
